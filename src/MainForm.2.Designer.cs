@@ -8,11 +8,8 @@ using GlacialComponents.Controls;
 
 using ZedGraph;
 
-using AutoScrollbars;
-using ExtendedDataGridView;
 
 
-using VIN_Decoder;
 using TELDAFEN.CarDiagnosticCenter;
 
 
@@ -23,7 +20,6 @@ using TELDAFEN.CarDiagnosticCenter;
 
 
 
-using TELDAFEN.CarDiagnosticCenter.Revolution;
 
 
 namespace TELDAFEN.CarDiagnosticCenter

@@ -4,16 +4,7 @@ using System.Windows.Forms;
 using System.Globalization;
 using Microsoft.Win32;
 
-using TELDAFEN.CarDiagnosticCenter.Definitions;
 using TELDAFEN.CarDiagnosticCenter.UI.Controls;
-using TELDAFEN.CarDiagnosticCenter.SettingsSystem;
-using TELDAFEN.CarDiagnosticCenter.DataFormatConverter;
-using TELDAFEN.CarDiagnosticCenter.InterfaceConfig;
-using TELDAFEN.CarDiagnosticCenter.Forms;
-using TELDAFEN.CarDiagnosticCenter.Messenger;
-using TELDAFEN.CarDiagnosticCenter.GIS;
-using TELDAFEN.CarDiagnosticCenter.DatabaseCarInfo;
-using TELDAFEN.CarDiagnosticCenter.UI.FolderTreeView;
 using TELDAFEN.CarDiagnosticCenter.Report.PdfFile;
 using TELDAFEN.CarDiagnosticCenter.TraceLogger;
 

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using System.Xml;
 using ComponentFactory.Krypton.Toolkit;
 using GlacialComponents.Controls;
-using GraphAnalyzing;
 using TELDAFEN.CarDiagnosticCenter.DataAccess;
 using TELDAFEN.CarDiagnosticCenter.Obd2;
 using TELDAFEN.CarDiagnosticCenter.TraceLogger;
@@ -18,7 +17,6 @@ using TELDAFEN.CarDiagnosticCenter.UI.Controls.MBTerminal;
 using Microsoft.Win32;
 using ZedGraph;
 using TELDAFEN.CarDiagnosticCenter.Properties;
-using TELDAFEN.Forms.UI.Dialogs;
 
 namespace TELDAFEN.CarDiagnosticCenter
 {

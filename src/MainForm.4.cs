@@ -7,7 +7,6 @@ namespace TELDAFEN.CarDiagnosticCenter
     using TELDAFEN.CarDiagnosticCenter.MBControls;
     using TELDAFEN.CarDiagnosticCenter.NavigationButton;
     using TELDAFEN.CarDiagnosticCenter.Obd2;
-    using TELDAFEN.CarDiagnosticCenter.Obd2.Emulation;
     using TELDAFEN.CarDiagnosticCenter.Properties;
     using TELDAFEN.CarDiagnosticCenter.TraceLogger;
     using TELDAFEN.CarDiagnosticCenter.UI.Controls.MBTerminal;

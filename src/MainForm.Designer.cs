@@ -13,11 +13,9 @@ namespace TELDAFEN.CarDiagnosticCenter
     using ZedGraph;
 
     using TELDAFEN.CarDiagnosticCenter.MBControls;
-    using TELDAFEN.CarDiagnosticCenter.Common.CodeReader;
     using TELDAFEN.CarDiagnosticCenter.UI.Controls.Gauge;
     using TELDAFEN.CarDiagnosticCenter.UI.Controls.MBTerminal;
     using TELDAFEN.CarDiagnosticCenter.UI.Controls.GroupPanel;
-    using TELDAFEN.CarDiagnosticCenter.UI.Controls.MBButton.Generic;
 
     public partial class MainForm : KryptonForm
     {

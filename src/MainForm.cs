@@ -16,13 +16,9 @@ using System.Threading;
 using TELDAFEN.CarDiagnosticCenter.Obd2;
 using TELDAFEN.CarDiagnosticCenter.DataAccess;
 using TELDAFEN.CarDiagnosticCenter.TraceLogger;
-using TELDAFEN.CarDiagnosticCenter.CrcCalc;
-using TELDAFEN.CarDiagnosticCenter.ECUInfoFile;
 using TELDAFEN.CarDiagnosticCenter.UI.Controls.GroupPanel;
 using ComponentFactory.Krypton.Toolkit;
 using TELDAFEN.CarDiagnosticCenter.MBControls;
-using TELDAFEN.CarDiagnosticCenter.Lanlarel.IO;
-using TELDAFEN.CarDiagnosticCenter.Lanlarel.ObdReceiverAnalyzer.FileIO;
 using GlacialComponents.Controls;
 
 namespace TELDAFEN.CarDiagnosticCenter

@@ -32,10 +32,12 @@ namespace TELDAFEN.CarDiagnosticCenter {
                     Application.EnableVisualStyles();
                     Application.SetCompatibleTextRenderingDefault(false);
                     if (cmdAction.ShowSpalsh) {
-                        // The splash screen runs its own modal loop on a separate thread so the
-                        // main form can load at the same time.
+                        // The splash screen runs its own modal loop on a separate thread. Mono's
+                        // text drawing is not safe on two threads at once, so the main form is
+                        // built once the splash has closed itself.
                         Thread thread = new Thread(new ThreadStart(Program.ShowSplashScreen));
                         thread.Start();
+                        thread.Join();
                     }
                     using (MainForm form = new MainForm()) {
                         form._cmdActions = cmdAction;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.ObjectModel;
 using TELDAFEN.CarDiagnosticCenter.TraceLogger;
 using TELDAFEN.CarDiagnosticCenter.MBExceptions;
-using TELDAFEN.CarDiagnosticCenter.DataAccess.Exceptions;
 using TELDAFEN.CarDiagnosticCenter.DataAccess;
 
 namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using TELDAFEN.CarDiagnosticCenter.DataAccess;
-using TELDAFEN.CarDiagnosticCenter.MBReportModel;
 using TELDAFEN.CarDiagnosticCenter.TraceLogger;
 using System.Collections.ObjectModel;
 
@@ -637,7 +636,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                         int dtcHigh = 0;
                         int dtcLow = 0;
                         Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN29(index, out dtcHigh, out dtcLow);
-                        retList.Add(new EmissionRelatedInfoReturn(ecuId, TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR.EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + dtcHigh], bufferObd2[i + dtcLow])));
+                        retList.Add(new EmissionRelatedInfoReturn(ecuId, TELDAFEN.CarDiagnosticCenter.Obd2.EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + dtcHigh], bufferObd2[i + dtcLow])));
                     }
                     lastEcuId = ecuId;
                 }
@@ -673,7 +672,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                         int dtcHigh = 0;
                         int dtcLow = 0;
                         Obd2InterfaceDiamexDXM.GetPendingRelatedDTCFromCountCAN29(index, out dtcHigh, out dtcLow);
-                        retList.Add(new EmissionRelatedInfoReturn(ecuId, TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR.EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + dtcHigh], bufferObd2[i + dtcLow])));
+                        retList.Add(new EmissionRelatedInfoReturn(ecuId, TELDAFEN.CarDiagnosticCenter.Obd2.EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + dtcHigh], bufferObd2[i + dtcLow])));
                     }
                     lastEcuId = ecuId;
                 }

@@ -170,7 +170,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             {
                 // Any exception, such as a read timeout, a missing DataAccess or a cast fault,
                 // counts as not ready instead of reaching the caller.
-                ret = (ReadFoundProtocol() != Obd2Protocol.NoProto);
+                ret = (ReadFoundProtocol() != Obd2Protocol.NoProtocol);
             }
             catch
             {

@@ -121,11 +121,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                         mCommand2 = new Obd2ProtocolKwp2000Slow(mDataAccess, bufferObd2);
                         break;
 
-                    case Obd2Protocol.Can11Bit500Kbaud:
-                    case Obd2Protocol.Can11Bit250Kbaud:
-                    case Obd2Protocol.Can11Bit125Kbaud:
-                    case Obd2Protocol.Can29Bit500Kbaud:
-                    case Obd2Protocol.Can29Bit250Kbaud:
+                    case Obd2Protocol.CAN11Ident500:
+                    case Obd2Protocol.CAN11Ident250:
+                    case Obd2Protocol.CAN29Ident500:
+                    case Obd2Protocol.CAN29Ident250:
                     default:
                         // CAN protocols and unknown values have no handler here; GenericMode
                         // throws for them.

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.ObjectModel;
 using TELDAFEN.CarDiagnosticCenter.DataAccess;
 using TELDAFEN.CarDiagnosticCenter.TraceLogger;
-using TELDAFEN.CarDiagnosticCenter.Abstraction;
 using TELDAFEN.CarDiagnosticCenter.MBExceptions;
 namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 {
@@ -399,7 +398,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
         public override string GetProtocolName()
         {
             // The name comes from the shared protocol table, keyed by Kwp2000SlowInit.
-            return TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic.Obd2ProtocolBase.ConvertProtocolToName(Obd2Protocol.Kwp2000SlowInit);
+            return TELDAFEN.CarDiagnosticCenter.Obd2.Obd2ProtocolBase.ConvertProtocolToName(Obd2Protocol.Kwp2000SlowInit);
         }
 
         public override string GetFuelStatusSystem1(Int32 ecuTarget, Int32 mode)

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
 
-using TELDAFEN.CarDiagnosticCenter.Interface;
 using ComponentFactory.Krypton.Toolkit;
 
 

@@ -7,7 +7,6 @@ using TELDAFEN.CarDiagnosticCenter.Properties;
 using System.IO;
 using GlacialComponents.Controls;
 using System.Collections.Generic;
-using TELDAFEN.CarDiagnosticCenter.GUICommunication.Interface;
 using System.Globalization;
 
 namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare

@@ -1,0 +1,167 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Windows.Forms;
+
+namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
+{
+    /// <summary>
+    /// Read-only list of the known diagnostic trouble codes and their descriptions (the DTC table
+    /// the main window loads from data/DTCTable*.xml). The field above the list narrows it to the
+    /// rows whose code or description contains the typed text.
+    /// </summary>
+    public partial class DtcListDialog : ComponentFactory.Krypton.Toolkit.KryptonForm
+    {
+        private readonly DataTable mDtcTable;
+        private readonly DataView mDtcView;
+
+        /// <summary>
+        /// Initialisiert die Fehlercodeliste mit der übergebenen Tabelle. The table is shown
+        /// through a DataView of its own and is not changed; null shows an empty list.
+        /// </summary>
+        public DtcListDialog(DataTable dtcTable)
+        {
+            InitializeComponent();
+            InitializeCultureInfo(System.Globalization.CultureInfo.CurrentCulture.Name);
+
+            pictureBoxFilter.Image = TELDAFEN.CarDiagnosticCenter.Properties.Resources.zoom;
+
+            mDtcTable = dtcTable ?? new DataTable();
+            mDtcView = new DataView(mDtcTable);
+            // Sorted by code when the table has the PID column the main window searches in.
+            if (mDtcTable.Columns.Contains("PID"))
+            {
+                mDtcView.Sort = "PID ASC";
+            }
+
+            CreateColumns();
+            dataGridDtc.DataSource = mDtcView;
+            UpdateCountLabel();
+        }
+
+        private void InitializeCultureInfo(string culture)
+        {
+            // This sets the shared resource culture for the whole application, not just this
+            // dialog.
+            TELDAFEN.CarDiagnosticCenter.Properties.Resources.Culture = new System.Globalization.CultureInfo(culture);
+
+            this.Text = TELDAFEN.CarDiagnosticCenter.Properties.Resources.RESDtcListDialogTitle;
+            this.buttonClose.Text = TELDAFEN.CarDiagnosticCenter.Properties.Resources.RESButtonClose;
+        }
+
+        /// <summary>
+        /// One text column per table column: the code (column "PID", else the first) headed
+        /// REScolDTC, the description (the first other column) headed REScolDescriptionCol and
+        /// taking the remaining width, any further column under its own name.
+        /// </summary>
+        private void CreateColumns()
+        {
+            dataGridDtc.AutoGenerateColumns = false;
+            dataGridDtc.Columns.Clear();
+
+            int codeIndex = mDtcTable.Columns.Contains("PID") ? mDtcTable.Columns["PID"].Ordinal : 0;
+            int descIndex = codeIndex == 0 ? 1 : 0;
+
+            for (int i = 0; i < mDtcTable.Columns.Count; i++)
+            {
+                DataColumn dataColumn = mDtcTable.Columns[i];
+                DataGridViewTextBoxColumn column = new DataGridViewTextBoxColumn();
+                column.DataPropertyName = dataColumn.ColumnName;
+                column.Name = "col" + i;
+                column.ReadOnly = true;
+                column.SortMode = DataGridViewColumnSortMode.Automatic;
+
+                if (i == codeIndex)
+                {
+                    column.HeaderText = TELDAFEN.CarDiagnosticCenter.Properties.Resources.REScolDTC;
+                    // A fixed width: sizing to all cells would measure every row of a table with
+                    // thousands of codes.
+                    column.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+                    column.Width = 80;
+                }
+                else if (i == descIndex)
+                {
+                    column.HeaderText = TELDAFEN.CarDiagnosticCenter.Properties.Resources.REScolDescriptionCol;
+                    // Long descriptions are cut at the column edge; the cell tool tip shows them
+                    // in full.
+                    column.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                }
+                else
+                {
+                    column.HeaderText = dataColumn.ColumnName;
+                    column.AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
+                }
+                dataGridDtc.Columns.Add(column);
+            }
+        }
+
+        private void UpdateCountLabel()
+        {
+            labelCount.Text = string.Format("{0} / {1}", mDtcView.Count, mDtcTable.Rows.Count);
+        }
+
+        /// <summary>
+        /// Row filter matching rows where any column contains the text (case-insensitive, as
+        /// DataView compares by default); empty for an empty text.
+        /// </summary>
+        private string BuildRowFilter(string text)
+        {
+            if (string.IsNullOrEmpty(text) || mDtcTable.Columns.Count == 0)
+                return string.Empty;
+
+            string pattern = EscapeLikeValue(text);
+            StringBuilder filter = new StringBuilder();
+            foreach (DataColumn column in mDtcTable.Columns)
+            {
+                if (filter.Length > 0)
+                    filter.Append(" OR ");
+                string name = "[" + column.ColumnName.Replace("\\", "\\\\").Replace("]", "\\]") + "]";
+                if (column.DataType == typeof(string))
+                    filter.AppendFormat("{0} LIKE '%{1}%'", name, pattern);
+                else
+                    filter.AppendFormat("Convert({0}, 'System.String') LIKE '%{1}%'", name, pattern);
+            }
+            return filter.ToString();
+        }
+
+        /// <summary>
+        /// Escapes a value for a LIKE pattern in a DataView row filter: quotes are doubled and
+        /// the wildcard and bracket characters are put in brackets.
+        /// </summary>
+        private static string EscapeLikeValue(string value)
+        {
+            StringBuilder sb = new StringBuilder(value.Length);
+            foreach (char c in value)
+            {
+                switch (c)
+                {
+                    case '*':
+                    case '%':
+                    case '[':
+                    case ']':
+                        sb.Append('[').Append(c).Append(']');
+                        break;
+                    case '\'':
+                        sb.Append("''");
+                        break;
+                    default:
+                        sb.Append(c);
+                        break;
+                }
+            }
+            return sb.ToString();
+        }
+
+        private void textFilter_TextChanged(object sender, EventArgs e)
+        {
+            mDtcView.RowFilter = BuildRowFilter(textFilter.Text.Trim());
+            UpdateCountLabel();
+        }
+
+        private void buttonClose_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.OK;
+            Close();
+        }
+    }
+}

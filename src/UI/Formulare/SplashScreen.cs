@@ -1,0 +1,54 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
+{
+    /// <summary>
+    /// Start picture shown while the main window loads. Program.ShowSplashScreen shows it modally
+    /// on a thread of its own; it closes itself when timerClose runs out (2.5 s), or on a click.
+    /// </summary>
+    /// <remarks>
+    /// A plain borderless Form: it has no caption for Krypton to draw. Since it runs next to the
+    /// main window's construction, it measures and draws no text (no font scaling, no labels):
+    /// Mono's libgdiplus/pango text layout is not safe to use from two threads at once.
+    /// </remarks>
+    public partial class SplashScreen : Form
+    {
+        /// <summary>
+        /// Initialises the splash screen with the picture Splash_Main; the window takes the size
+        /// of the picture.
+        /// </summary>
+        public SplashScreen()
+        {
+            InitializeComponent();
+            // Only the caption is read here (for the task switcher; it is never drawn): the
+            // splash runs on its own thread and leaves the shared resource culture alone.
+            this.Text = TELDAFEN.CarDiagnosticCenter.Properties.Resources.AppName;
+
+            Image splash = this.BackgroundImage;
+            if (splash != null)
+            {
+                this.ClientSize = splash.Size;
+            }
+        }
+
+        private void SplashScreen_Shown(object sender, EventArgs e)
+        {
+            // The time counts from the moment the picture is on the screen.
+            timerClose.Start();
+        }
+
+        private void timerClose_Tick(object sender, EventArgs e)
+        {
+            timerClose.Stop();
+            Close();
+        }
+
+        private void SplashScreen_Click(object sender, EventArgs e)
+        {
+            timerClose.Stop();
+            Close();
+        }
+    }
+}

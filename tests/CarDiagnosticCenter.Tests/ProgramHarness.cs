@@ -1,0 +1,312 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+using TELDAFEN.CarDiagnosticCenter;
+using TELDAFEN.CarDiagnosticCenter.TraceLogger;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CarDiagnosticCenter.Tests
+{
+    internal static class Harness
+    {
+        /// <summary>The program's trace logger, which every class writes to, created as Main does.</summary>
+        public static TELDAFEN.CarDiagnosticCenter.DataAccess.DataAccessBase Logger()
+        {
+            if (Program.mbDeb == null)
+            {
+                Program.mbDeb = new MBTraceLogger();
+            }
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// Runs the program's main window as Program.Main joins it, on one UI thread that lives for
+    /// the whole test run. Message boxes are answered (and recorded) by a timer on that thread,
+    /// so a handler that asks something does not block a test.
+    /// </summary>
+    internal static class Ui
+    {
+        private static Thread thread;
+        private static Form host;
+        private static readonly object sync = new object();
+
+        /// <summary>Texts of the message boxes closed so far.</summary>
+        public static readonly List<string> Messages = new List<string>();
+
+        /// <summary>Answer given to the next message boxes.</summary>
+        public static DialogResult Answer = DialogResult.Yes;
+
+        private static void Start()
+        {
+            lock (sync)
+            {
+                if (thread != null)
+                {
+                    return;
+                }
+                if (Program.mbDeb == null)
+                {
+                    Program.mbDeb = new MBTraceLogger();
+                }
+                ProvideProgramFolder();
+                var ready = new ManualResetEvent(false);
+                thread = new Thread(() =>
+                {
+                    host = new Form { ShowInTaskbar = false, Opacity = 0 };
+                    host.Load += (s, e) => ready.Set();
+                    var closer = new System.Windows.Forms.Timer { Interval = 100 };
+                    closer.Tick += (s, e) => CloseMessageBoxes();
+                    closer.Start();
+                    Application.Run(host);
+                });
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.IsBackground = true;
+                thread.Start();
+                ready.WaitOne();
+            }
+        }
+
+        /// <summary>
+        /// The program looks for its data files and the emulator in Application.StartupPath,
+        /// which under the test host is the host's folder: the files the build put beside the
+        /// tests are copied there.
+        /// </summary>
+        private static void ProvideProgramFolder()
+        {
+            string own = AppDomain.CurrentDomain.BaseDirectory;
+            string host = Application.StartupPath;
+            if (string.Equals(Path.GetFullPath(own).TrimEnd('/'), Path.GetFullPath(host).TrimEnd('/')))
+            {
+                return;
+            }
+            foreach (string file in Directory.GetFiles(Path.Combine(own, "data")))
+            {
+                Directory.CreateDirectory(Path.Combine(host, "data"));
+                File.Copy(file, Path.Combine(host, "data", Path.GetFileName(file)), true);
+            }
+            foreach (string name in new[] { "obd2Emulator.exe" })
+            {
+                if (File.Exists(Path.Combine(own, name)))
+                {
+                    File.Copy(Path.Combine(own, name), Path.Combine(host, name), true);
+                }
+            }
+        }
+
+        private static void CloseMessageBoxes()
+        {
+            foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+            {
+                if (form.GetType().Name.IndexOf("MessageBox", StringComparison.OrdinalIgnoreCase) >= 0 && form.Visible)
+                {
+                    string text = string.Empty;
+                    foreach (Control c in form.Controls)
+                    {
+                        text += c.Text + " ";
+                    }
+                    lock (Messages)
+                    {
+                        Messages.Add(form.Text + ": " + text);
+                    }
+                    form.DialogResult = Answer;
+                }
+            }
+        }
+
+        private static IEnumerable<Form> Cast(this FormCollection forms)
+        {
+            foreach (Form f in forms)
+            {
+                yield return f;
+            }
+        }
+
+        public static T Run<T>(Func<T> func)
+        {
+            Start();
+            return (T)host.Invoke(func);
+        }
+
+        public static void Run(Action action)
+        {
+            Start();
+            host.Invoke(action);
+        }
+
+        /// <summary>Waits, while the UI thread runs, until the condition holds on it.</summary>
+        public static bool WaitFor(Func<bool> condition, int timeoutMs = 15000)
+        {
+            var watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < timeoutMs)
+            {
+                if (Run(condition))
+                {
+                    return true;
+                }
+                Thread.Sleep(50);
+            }
+            return false;
+        }
+
+        public static void ClearMessages()
+        {
+            lock (Messages)
+            {
+                Messages.Clear();
+            }
+        }
+
+        public static string AllMessages()
+        {
+            lock (Messages)
+            {
+                return string.Join("\n", Messages);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The main window as the program starts it, with access to its private parts.
+    /// </summary>
+    internal sealed class MainWindow : IDisposable
+    {
+        public readonly MainForm Form;
+
+        public MainWindow()
+        {
+            Form = Ui.Run(() =>
+            {
+                var form = new MainForm();
+                form._cmdActions = new MBCommandLineAction();
+                form.Show();
+                return form;
+            });
+        }
+
+        /// <summary>Calls a private method of the form (an event handler) on the UI thread.</summary>
+        public object Call(string method, params object[] args)
+        {
+            MethodInfo info = typeof(MainForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            if (info == null)
+            {
+                throw new MissingMethodException(typeof(MainForm).Name, method);
+            }
+            return Ui.Run(() =>
+            {
+                try
+                {
+                    return info.Invoke(Form, args);
+                }
+                catch (TargetInvocationException ex)
+                {
+                    throw new Exception(method + " threw: " + ex.InnerException, ex.InnerException);
+                }
+            });
+        }
+
+        /// <summary>Calls an event handler with (form, EventArgs.Empty).</summary>
+        public void Click(string handler)
+        {
+            Call(handler, Form, EventArgs.Empty);
+        }
+
+        /// <summary>Reads a private field of the form (a control or state) on the UI thread.</summary>
+        public T Get<T>(string field)
+        {
+            FieldInfo info = typeof(MainForm).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            if (info == null)
+            {
+                throw new MissingFieldException(typeof(MainForm).Name, field);
+            }
+            return Ui.Run(() => (T)info.GetValue(Form));
+        }
+
+        public void Set(string field, object value)
+        {
+            FieldInfo info = typeof(MainForm).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            Ui.Run(() => info.SetValue(Form, value));
+        }
+
+        /// <summary>Runs a function on the UI thread with the form.</summary>
+        public T On<T>(Func<MainForm, T> func)
+        {
+            return Ui.Run(() => func(Form));
+        }
+
+        public void Dispose()
+        {
+            // The window is closed without the exit question's side effects on the settings.
+            Ui.Run(() => Form.Dispose());
+        }
+    }
+
+    /// <summary>
+    /// The OBD2 adapter stand-in (stubs/obd2Emulator), started from the program folder on a free
+    /// port of this machine.
+    /// </summary>
+    internal sealed class Emulator : IDisposable
+    {
+        private readonly Process process;
+        public readonly int Port;
+
+        public Emulator(string dialect, string protocol = "iso9141")
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "obd2Emulator.exe");
+            var info = new ProcessStartInfo("mono", "\"" + exe + "\" --port " + Port + " --dialect " + dialect + " --protocol " + protocol)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            process = Process.Start(info);
+            var watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < 10000)
+            {
+                try
+                {
+                    using (var client = new TcpClient())
+                    {
+                        client.Connect(IPAddress.Loopback, Port);
+                        break;
+                    }
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+        }
+
+        public string Address
+        {
+            get { return "127.0.0.1:" + Port; }
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                if (!process.HasExited)
+                {
+                    process.Kill();
+                }
+            }
+            catch (InvalidOperationException)
+            {
+            }
+        }
+    }
+}
