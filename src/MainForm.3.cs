@@ -739,13 +739,6 @@ namespace TELDAFEN.CarDiagnosticCenter
 
             for (int i = 0x03; i < 0x20; i++)
             {
-                // PID 0x1C is never listed in the sensor table, although it has a name and appears
-                // in freeze frames.
-                if (i == 0x1C)
-                {
-                    continue;
-                }
-
                 // Create entry
                 GLItem item = this.glListSensorData.Items.Add(string.Empty);
 

@@ -177,6 +177,7 @@ namespace TELDAFEN.CarDiagnosticCenter {
                         tabCtrlAnalyzing.SelectedTab = tabCtrlAnalyzing.TabPages[3];
                         
                         zedGraphAnalyzePie.AxisChange();
+                        zedGraphAnalyzePie.Invalidate();
 
                         break;
                     case AnalyzerDataItem.AnalyzeViewType.SpeedUpGraph:
@@ -237,12 +238,9 @@ namespace TELDAFEN.CarDiagnosticCenter {
                                 // curve (index 1). The curve order set up above has to match.
                                 if ((int)row[2] == 13) {
                                     if (firstItem) {
-                                        // The origin is midnight of the first matching row's date,
-                                        // not the first sample. So x is seconds since that
-                                        // midnight, for example 14:00:05.250 gives 50405.25. A
-                                        // recording that runs past midnight keeps counting upward
-                                        // from the same origin.
-                                        startRowTime = new DateTime(((DateTime)row[1]).Year, ((DateTime)row[1]).Month, ((DateTime)row[1]).Day);
+                                        // The origin is the first matching row, so x is seconds
+                                        // since the first sample.
+                                        startRowTime = (DateTime)row[1];
                                     }
 
                                     double timestamp = 0;
@@ -263,7 +261,7 @@ namespace TELDAFEN.CarDiagnosticCenter {
                             foreach (DataRow row in _dataFileView.Data.Tables[0].Rows) {
                                 if ((int)row[2] == 12) {
                                     if (firstItem) {
-                                        startRowTime = new DateTime(((DateTime)row[1]).Year, ((DateTime)row[1]).Month, ((DateTime)row[1]).Day);
+                                        startRowTime = (DateTime)row[1];
                                     }
 
                                     double timestamp = 0;

@@ -468,6 +468,7 @@ namespace TELDAFEN.CarDiagnosticCenter
             // in the chosen language. They must also be ready before the interface combo is
             // searched below.
             InitializeControls();
+            SynchronizeOpenFileHistory();
 
             // zuletzt verwendetes Interface auswählen
             foreach (ComboDataItem interfaceItem in comboBoxInterfaces.Items)
