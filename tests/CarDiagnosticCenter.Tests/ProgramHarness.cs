@@ -9,6 +9,8 @@ using System.Threading;
 using System.Windows.Forms;
 
 using TELDAFEN.CarDiagnosticCenter;
+using TELDAFEN.CarDiagnosticCenter.Obd2;
+using TELDAFEN.CarDiagnosticCenter.Properties;
 using TELDAFEN.CarDiagnosticCenter.TraceLogger;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -108,11 +110,9 @@ namespace CarDiagnosticCenter.Tests
             {
                 if (form.GetType().Name.IndexOf("MessageBox", StringComparison.OrdinalIgnoreCase) >= 0 && form.Visible)
                 {
-                    string text = string.Empty;
-                    foreach (Control c in form.Controls)
-                    {
-                        text += c.Text + " ";
-                    }
+                    // Mono's message box draws its text, held in a private field.
+                    FieldInfo textField = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    string text = textField == null ? string.Empty : (string)textField.GetValue(form);
                     lock (Messages)
                     {
                         Messages.Add(form.Text + ": " + text);
@@ -192,6 +192,41 @@ namespace CarDiagnosticCenter.Tests
             });
         }
 
+        /// <summary>
+        /// Chooses the adapter kind in the start page's list and connects through the form's own
+        /// handler: the emulator entry over TCP to the given stand-in, the serial adapters through
+        /// a pseudo-terminal that socat links to it.
+        /// </summary>
+        public void Connect(Emulator emulator, Obd2Interface kind)
+        {
+            if (kind == Obd2Interface.Emulation)
+            {
+                Settings.Default.EmulatorAddress = emulator.Address;
+            }
+            else
+            {
+                Settings.Default.Comport = emulator.SerialPort();
+                Settings.Default.ComBaud = "38400";
+                Settings.Default.IsPortVirtual = false;
+            }
+            Settings.Default.UseProtocol = 0;
+            Ui.Run(() =>
+            {
+                var combo = (ComboBox)typeof(MainForm).GetField("comboBoxInterfaces", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+                foreach (ComboDataItem item in combo.Items)
+                {
+                    if ((Obd2Interface)item.Data == kind)
+                    {
+                        combo.SelectedItem = item;
+                    }
+                }
+            });
+            // Choosing the emulator entry starts obd2Emulator.exe on its default port, as the
+            // program does; the tests use their own instance.
+            Emulator.KillDefaultInstances();
+            Click("buttonConStart_Click");
+        }
+
         /// <summary>Calls a private method of the form (an event handler) on the UI thread.</summary>
         public object Call(string method, params object[] args)
         {
@@ -264,7 +299,7 @@ namespace CarDiagnosticCenter.Tests
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "obd2Emulator.exe");
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "obd2Emulator.exe");
             var info = new ProcessStartInfo("mono", "\"" + exe + "\" --port " + Port + " --dialect " + dialect + " --protocol " + protocol)
             {
                 UseShellExecute = false,
@@ -295,10 +330,52 @@ namespace CarDiagnosticCenter.Tests
             get { return "127.0.0.1:" + Port; }
         }
 
+        private Process socat;
+
+        /// <summary>A pseudo-terminal linked to the stand-in, for the serial adapters.</summary>
+        public string SerialPort()
+        {
+            string link = Path.Combine(Path.GetTempPath(), "cdc-pty-" + Port);
+            socat = Process.Start(new ProcessStartInfo("socat", "pty,link=" + link + ",raw,echo=0 tcp:127.0.0.1:" + Port)
+            {
+                UseShellExecute = false,
+            });
+            var watch = Stopwatch.StartNew();
+            while (!File.Exists(link) && watch.ElapsedMilliseconds < 5000)
+            {
+                Thread.Sleep(50);
+            }
+            return link;
+        }
+
+        /// <summary>Ends emulators started without a port, i.e. by the program's emulator entry.</summary>
+        public static void KillDefaultInstances()
+        {
+            Thread.Sleep(300);
+            foreach (string dir in Directory.GetDirectories("/proc"))
+            {
+                try
+                {
+                    string cmd = File.ReadAllText(Path.Combine(dir, "cmdline")).Replace('\0', ' ');
+                    if (cmd.Contains("obd2Emulator.exe") && !cmd.Contains("--port"))
+                    {
+                        Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+
         public void Dispose()
         {
             try
             {
+                if (socat != null && !socat.HasExited)
+                {
+                    socat.Kill();
+                }
                 if (!process.HasExited)
                 {
                     process.Kill();

@@ -236,11 +236,11 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
 
             // The trailing prompt is stripped before the line breaks are removed. Without this,
-            // the final ">" would stay in DataResp. Replies shorter than 5 characters skip this
-            // step.
-            if (respString.Length >= 5)
+            // the final ">" would stay in DataResp, also after an error text. Replies shorter than
+            // 3 characters skip this step.
+            if (respString.Length >= 3)
             {
-                if (respString.Substring(respString.Length - 5) == "\r\n\r\n>")
+                if (respString.Length >= 5 && respString.Substring(respString.Length - 5) == "\r\n\r\n>")
                 {
                     respString = respString.Substring(0, respString.Length - 5);
                 }

@@ -195,9 +195,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				}
 
 			// Removes one trailing prompt, either "\r\n\r\n>" (5 chars) or "\r\r>" (3 chars).
-			// Other endings keep their ">". Strings shorter than 5 chars are left as they are.
-			if(respString.Length >= 5)
-				if(respString.Substring(respString.Length - 5) == "\r\n\r\n>")
+			// Other endings keep their ">". Strings shorter than 3 chars are left as they are.
+			if(respString.Length >= 3)
+				if(respString.Length >= 5 && respString.Substring(respString.Length - 5) == "\r\n\r\n>")
 					respString=respString.Substring(0, respString.Length - 5);
 				else if(respString.Substring(respString.Length - 3) == "\r\r>")
 					respString=respString.Substring(0, respString.Length - 3);

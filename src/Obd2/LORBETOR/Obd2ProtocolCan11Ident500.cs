@@ -114,10 +114,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
         {
             Program.mbDeb.WriteLog("@_Obd2ProtocolCan11Ident500::GetECUList", MBTraceLogger.MBTraceTypes.Obd2Communication);
             dataAccessBase.Write("0100\r");
-            // Each CR-terminated line is one reply frame. The trailing CR is trimmed first so that
-            // no empty line reaches Substring, which would throw on a line shorter than 3
+            // Each CR-terminated line is one reply frame. The trailing CRs and prompt are trimmed
+            // first so that no empty line reaches Substring, which would throw on a line shorter than 3
             // characters.
-            string[] retString = Obd2InterfaceDiamexDXM.ReadResponse(ref this.dataAccessBase).TrimEnd(new char[] { '\r' }).Split(new char[] { '\r' });
+            string[] retString = Obd2InterfaceDiamexDXM.ReadResponse(ref this.dataAccessBase).TrimEnd(new char[] { '\r', '>' }).Split(new char[] { '\r' });
             Program.mbDeb.WriteLog("count:" + retString.Length, MBTraceLogger.MBTraceTypes.OnlyDebugVersion);
 
             Collection<long> retColle = new Collection<long>();

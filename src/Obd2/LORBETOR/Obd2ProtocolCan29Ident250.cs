@@ -146,7 +146,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 String response = Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase);
 
                 //Trata a string de resposta 
-                String[] responseTratada = response.TrimEnd(ObdConstants.CharCarriageReturn).Split(ObdConstants.CharCarriageReturn);
+                String[] responseTratada = response.TrimEnd(ObdConstants.CharCarriageReturn, '>').Split(ObdConstants.CharCarriageReturn);
 
                 Collection<long> listaEcu = new Collection<long>();
 

@@ -113,7 +113,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             dataAccessBase.Write("0100" + "\r");
             // The trailing carriage return is trimmed before splitting so that the last line does
             // not produce an empty entry.
-            string[] readValue = Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase).TrimEnd('\r').Split('\r');
+            string[] readValue = Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase).TrimEnd('\r', '>').Split('\r');
             Collection<long> ecuList = new Collection<long>();
             foreach (string resp in readValue)
             {
