@@ -149,6 +149,7 @@ namespace TELDAFEN.CarDiagnosticCenter
 
         private void MainForm_Shown(object sender, EventArgs e)
         {
+            mbNavButton_Click(mbNavButtonStart, e);
             if (_cmdActions != null && _cmdActions.IsShowAnalyzingFile)
             {
                 OpenAnalyzingFile(_cmdActions.AnalyzingFile);

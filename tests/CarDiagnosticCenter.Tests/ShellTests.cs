@@ -1,5 +1,8 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
+
+using TELDAFEN.CarDiagnosticCenter.Properties;
 
 using TELDAFEN.CarDiagnosticCenter.NavigationButton;
 using Xunit;
@@ -29,6 +32,39 @@ namespace CarDiagnosticCenter.Tests
                 window.Click("mnuViewTerminal_Click");
                 Assert.Equal("5", window.On(f => (string)tabs.SelectedTab.Tag));
                 Assert.True(window.On(f => window.Get<ToolStrip>("toolBarTerminal").Visible));
+            }
+        }
+
+        [Fact]
+        public void ClosingAsksSavesTheLayoutAndTheNextStartRestoresIt()
+        {
+            Size size;
+            using (var window = new MainWindow())
+            {
+                size = window.On(f =>
+                {
+                    f.WindowState = FormWindowState.Normal;
+                    f.Size = new Size(900, 640);
+                    return f.Size;
+                });
+                window.On(f => window.Get<Control>("mbGroupPanelNavigation").Width = 230);
+                Ui.ClearMessages();
+                Ui.Answer = DialogResult.No;
+                var args = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                window.Call("MainForm_FormClosing", window.Form, args);
+                Assert.True(args.Cancel);
+                Assert.Contains(Resources.MSGCloseApplicationQuestion, Ui.AllMessages());
+
+                Ui.Answer = DialogResult.Yes;
+                args = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                window.Call("MainForm_FormClosing", window.Form, args);
+                Assert.False(args.Cancel);
+            }
+            Settings.Default.Reload();
+            using (var window = new MainWindow())
+            {
+                Assert.Equal(size, window.On(f => f.Size));
+                Assert.Equal(230, window.On(f => window.Get<Control>("mbGroupPanelNavigation").Width));
             }
         }
 
