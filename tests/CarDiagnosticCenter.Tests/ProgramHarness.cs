@@ -359,7 +359,9 @@ namespace CarDiagnosticCenter.Tests
                     string cmd = File.ReadAllText(Path.Combine(dir, "cmdline")).Replace('\0', ' ');
                     if (cmd.Contains("obd2Emulator.exe") && !cmd.Contains("--port"))
                     {
-                        Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill();
+                        Process stray = Process.GetProcessById(int.Parse(Path.GetFileName(dir)));
+                        stray.Kill();
+                        stray.WaitForExit();
                     }
                 }
                 catch (Exception)
@@ -379,6 +381,7 @@ namespace CarDiagnosticCenter.Tests
                 if (!process.HasExited)
                 {
                     process.Kill();
+                    process.WaitForExit();
                 }
             }
             catch (InvalidOperationException)
