@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+using GlacialComponents.Controls;
 using TELDAFEN.CarDiagnosticCenter;
 using TELDAFEN.CarDiagnosticCenter.Properties;
 using TELDAFEN.CarDiagnosticCenter.UI.Formulare;
@@ -35,7 +36,15 @@ namespace CarDiagnosticCenter.Tests
                         {
                             timer.Stop();
                             timer.Dispose();
-                            act(form);
+                            try
+                            {
+                                act(form);
+                            }
+                            catch (Exception)
+                            {
+                                // The test's own checks then fail instead of waiting forever.
+                                form.Close();
+                            }
                             return;
                         }
                     }
@@ -123,6 +132,61 @@ namespace CarDiagnosticCenter.Tests
         }
 
         [Fact]
+        public void RecordWizardWalksItsStepsAndMarksTheChosenSensors()
+        {
+            using (var emulator = new Emulator("text"))
+            using (var window = new MainWindow())
+            {
+                window.Connect(emulator, TELDAFEN.CarDiagnosticCenter.Obd2.Obd2Interface.Emulation);
+                Assert.True(window.Get<bool>("isConnected"), Ui.AllMessages());
+                window.Call("ReadSensorData");
+
+                var steps = new List<int>();
+                string finishText = null;
+                Modal.Handle(form => form is SensorDataRecordDialog, form =>
+                {
+                    var wizard = (WizardBase.WizardControl)Modal.Field(form, "wizardDatalogging");
+                    Action next = () => { wizard.NextButton.PerformClick(); steps.Add(wizard.CurrentStepIndex); };
+                    next();
+                    // No sensor chosen: MSGNoSensorIsChoosen keeps the step.
+                    next();
+                    var available = (ListBox)Modal.Field(form, "listBoxAvailablePIDS");
+                    foreach (object item in available.Items.Cast<object>().ToList())
+                    {
+                        int pid = ((DataItem)item).Pid;
+                        available.SetSelected(available.Items.IndexOf(item), pid == 0x0C || pid == 0x0D || pid == 0x1C);
+                    }
+                    ((Button)Modal.Field(form, "buttonSingleAdd")).PerformClick();
+                    next();
+                    ((TextBox)Modal.Field(form, "textFilename")).Text = recordingFile;
+                    next();
+                    ((TextBox)Modal.Field(form, "textTitle")).Text = "Wizard drive";
+                    ((TextBox)Modal.Field(form, "textDescription")).Text = "Speed, RPM and OBD type";
+                    ((Button)Modal.Field(wizard, "buttonBack")).PerformClick();
+                    steps.Add(wizard.CurrentStepIndex);
+                    next();
+                    next();
+                    finishText = wizard.NextButton.Text;
+                    wizard.NextButton.PerformClick();
+                });
+                window.Click("mnuSensorRecord_Click");
+
+                Assert.Equal(new[] { 1, 1, 2, 3, 2, 3, 4 }, steps.ToArray());
+                Assert.Equal(Resources.RESWizardFinishButton, finishText);
+                Assert.Contains(Resources.MSGNoSensorIsChoosen, Ui.AllMessages());
+                var marked = window.On(f => window.Get<GlacialList>("glListSensorData").Items.Cast<GLItem>()
+                    .Where(i => i.SubItems[0].Checked).Select(i => i.SubItems[2].Text).ToArray());
+                Assert.Equal(new[] { "0c", "0d", "1c" }, marked);
+                Assert.Equal(recordingFile, Settings.Default.DataRecordingFile);
+                Assert.Equal("Wizard drive", window.Get<MBRecordingDataFile>("_dataFileRecording").Title);
+                Assert.True(window.Get<bool>("isDataRecordingMode"));
+                Assert.True(window.On(f => window.Get<ToolStripItem>("toolBarDataRecording").Visible));
+                window.Click("buttonSensorStopData_Click");
+                window.Click("buttonConStop_Click");
+            }
+        }
+
+        [Fact]
         public void RecordingIsSavedAndOpensInTheAnalysisWithItsInformation()
         {
             using (var window = new MainWindow())
@@ -135,6 +199,7 @@ namespace CarDiagnosticCenter.Tests
                 // Yes to MSGDataRecordingFinished opens the saved file.
                 Record(window);
 
+                Assert.Contains(Resources.MSGDataRecordingFinished, Ui.AllMessages());
                 Assert.True(File.Exists(recordingFile));
                 Assert.False(window.Get<bool>("isDataRecordingMode"));
                 Assert.Equal("7", window.On(f => (string)window.Get<TabControl>("tabCtrlMain").SelectedTab.Tag));
@@ -175,8 +240,7 @@ namespace CarDiagnosticCenter.Tests
             {
                 window.Call("OpenAnalyzingFile", bad);
 
-                // MSGInvalidCDDFile: one message with an OK button (Mono draws the text itself).
-                Assert.EndsWith(": OK ", Ui.AllMessages());
+                Assert.Contains(Resources.MSGInvalidCDDFile, Ui.AllMessages());
                 Assert.Null(window.Get<MBRecordingDataFile>("_dataFileView").Data);
                 Assert.Equal(string.Empty, window.On(f => window.Get<Label>("labelLoadedDataFile").Text));
                 Assert.False(window.On(f => window.Get<Button>("buttonChooseAnalyzingMode").Enabled));
@@ -244,8 +308,7 @@ namespace CarDiagnosticCenter.Tests
                 Ui.ClearMessages();
                 Modal.AnswerFileDialog(csv);
                 window.Click("toolStripExcelExport_Click");
-                // MSGExportSuccessfull comes when the export worker has finished.
-                Assert.True(Ui.WaitFor(() => Ui.AllMessages().EndsWith(": OK ")));
+                Assert.True(Ui.WaitFor(() => Ui.AllMessages().Contains(Resources.MSGExportSuccessfull)));
 
                 string[] lines = File.ReadAllLines(csv);
                 Assert.Equal(Resources.RESHeaderCSVCycle + ";" + Resources.RESHeaderCSVPID + ";" + Resources.RESHeaderCSVTime + ";" + Resources.RESHeaderCSVValue, lines[0]);
@@ -269,6 +332,7 @@ namespace CarDiagnosticCenter.Tests
                 File.Delete(recordingFile);
                 window.Call("historyItem_Click", window.On(f => menu.DropDownItems[0]), EventArgs.Empty);
 
+                Assert.Contains(Resources.MSGCDDFileNotFoundQuestDelete, Ui.AllMessages());
                 Assert.Empty(Settings.Default.OpenFileHistory);
                 Assert.Equal(0, window.On(f => menu.DropDownItems.Count));
             }
@@ -290,6 +354,7 @@ namespace CarDiagnosticCenter.Tests
                 Modal.AnswerFileDialog(speedFile);
                 window.Call("SaveSpeedUpFile", points);
 
+                Assert.Contains(Resources.MSGSaveSpeedUpFile, Ui.AllMessages());
                 Assert.Equal(speedFile, window.On(f => window.Get<Label>("labelLoadedDataFile").Text));
                 Assert.Equal(1, window.Get<MBRecordingDataFile>("_dataFileView").FileMode);
 
