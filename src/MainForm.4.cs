@@ -199,7 +199,7 @@ namespace TELDAFEN.CarDiagnosticCenter
                 var isStarted = false;
                 // Any process named obd2emulator, in any case, counts as running, so a second
                 // emulator is not started.
-                foreach (Process item in Process.GetProcesses())
+                foreach (Process item in Process.GetProcessesByName("obd2emulator"))
                 {
                     if (item.ProcessName.Equals("obd2emulator", StringComparison.OrdinalIgnoreCase))
                     {

@@ -754,7 +754,7 @@ namespace TELDAFEN.CarDiagnosticCenter
             this.mbGroupPanelMainMaskInfo.Controls.Add(this.pictureInfo);
             this.mbGroupPanelMainMaskInfo.Controls.Add(this.labelKFZAvailable);
             this.mbGroupPanelMainMaskInfo.ImeMode = System.Windows.Forms.ImeMode.On;
-            this.mbGroupPanelMainMaskInfo.Location = new System.Drawing.Point(6, 169);
+            this.mbGroupPanelMainMaskInfo.Location = new System.Drawing.Point(6, 186);
             this.mbGroupPanelMainMaskInfo.Name = "mbGroupPanelMainMaskInfo";
             this.mbGroupPanelMainMaskInfo.Padding = new System.Windows.Forms.Padding(0, 34, 0, 0);
             this.mbGroupPanelMainMaskInfo.ShowExitButton = false;
@@ -810,7 +810,7 @@ namespace TELDAFEN.CarDiagnosticCenter
             this.mbGroupPanelMainMaskInterface.Name = "mbGroupPanelMainMaskInterface";
             this.mbGroupPanelMainMaskInterface.Padding = new System.Windows.Forms.Padding(0, 16, 0, 0);
             this.mbGroupPanelMainMaskInterface.ShowExitButton = false;
-            this.mbGroupPanelMainMaskInterface.Size = new System.Drawing.Size(233, 101);
+            this.mbGroupPanelMainMaskInterface.Size = new System.Drawing.Size(233, 118);
             this.mbGroupPanelMainMaskInterface.TabIndex = 17;
             // 
             // lblOBDTypeData
@@ -818,7 +818,7 @@ namespace TELDAFEN.CarDiagnosticCenter
             this.lblOBDTypeData.AutoSize = true;
             this.lblOBDTypeData.BackColor = System.Drawing.Color.White;
             this.lblOBDTypeData.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblOBDTypeData.Location = new System.Drawing.Point(100, 135);
+            this.lblOBDTypeData.Location = new System.Drawing.Point(100, 99);
             this.lblOBDTypeData.Name = "lblOBDTypeData";
             this.lblOBDTypeData.Size = new System.Drawing.Size(25, 14);
             this.lblOBDTypeData.TabIndex = 20;
@@ -862,7 +862,7 @@ namespace TELDAFEN.CarDiagnosticCenter
             this.lblOBDType.AutoSize = true;
             this.lblOBDType.BackColor = System.Drawing.Color.White;
             this.lblOBDType.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblOBDType.Location = new System.Drawing.Point(9, 135);
+            this.lblOBDType.Location = new System.Drawing.Point(9, 99);
             this.lblOBDType.Name = "lblOBDType";
             this.lblOBDType.Size = new System.Drawing.Size(54, 14);
             this.lblOBDType.TabIndex = 16;

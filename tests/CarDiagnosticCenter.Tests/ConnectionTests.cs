@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using GlacialComponents.Controls;
 using TELDAFEN.CarDiagnosticCenter.Obd2;
 using TELDAFEN.CarDiagnosticCenter.Properties;
+using TELDAFEN.CarDiagnosticCenter.UI.Formulare;
 using Xunit;
 
 namespace CarDiagnosticCenter.Tests
@@ -22,6 +23,16 @@ namespace CarDiagnosticCenter.Tests
                 }
                 return text;
             });
+        }
+
+        /// <summary>
+        /// Mono's SerialPort sets the modem lines, which the pseudo-terminal lacks: the serial
+        /// tests need stubs/ptymodem preloaded, as .ci/run and the README run the tests.
+        /// </summary>
+        private static void AssertPtyModemLoaded()
+        {
+            Assert.True(System.IO.File.ReadAllText("/proc/self/maps").Contains("libptymodem.so"),
+                "run the tests with LD_PRELOAD=<test folder>/libptymodem.so (see README)");
         }
 
         private static void AssertConnected(MainWindow window)
@@ -54,6 +65,100 @@ namespace CarDiagnosticCenter.Tests
                 Assert.False(window.On(f => window.Get<Control>("mbNavButtonErrorDiag").Enabled));
                 Assert.Equal(Resources.RESNotAvailable, window.On(f => window.Get<Label>("lblProtocolData").Text));
                 Assert.Contains(Resources.STATUSInitDisconnect, StatusLines(window));
+            }
+        }
+
+        [Fact]
+        public void Mobydic2700ConnectsOverASerialPort()
+        {
+            AssertPtyModemLoaded();
+            using (var emulator = new Emulator("mobydic"))
+            using (var window = new MainWindow())
+            {
+                Ui.ClearMessages();
+                window.Connect(emulator, Obd2Interface.mobydic2700);
+                AssertConnected(window);
+                Assert.False(window.On(f => window.Get<ToolStripItem>("mnuModifyLORBETORInterface").Enabled));
+                window.Click("buttonConStop_Click");
+            }
+        }
+
+        [Fact]
+        public void TheAutomaticSearchFindsTheCanBus()
+        {
+            AssertPtyModemLoaded();
+            using (var emulator = new Emulator("text", "can11"))
+            using (var window = new MainWindow())
+            {
+                Ui.ClearMessages();
+                window.Connect(emulator, Obd2Interface.OBDDiag_DiamexDXM);
+                Assert.True(window.Get<bool>("isConnected"), Ui.AllMessages() + StatusLines(window));
+                Assert.Contains("CAN", window.On(f => window.Get<Label>("lblProtocolData").Text));
+                Assert.Equal(0x7E8, window.Get<int>("mEcuTarget"));
+                Assert.EndsWith(" 2", window.On(f => window.Get<Label>("lblDTCCount").Text));
+                window.Click("buttonConStop_Click");
+            }
+        }
+
+        [Fact]
+        public void ChoosingEmulationStartsTheEmulatorFromTheProgramFolder()
+        {
+            using (var window = new MainWindow())
+            {
+                window.Choose(Obd2Interface.KL);
+                Emulator.KillDefaultInstances();
+                window.Choose(Obd2Interface.Emulation);
+                string started = string.Empty;
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                while (started.Length == 0 && watch.ElapsedMilliseconds < 5000)
+                {
+                    started = string.Join("\n", Emulator.DefaultInstances().Values);
+                }
+                Emulator.KillDefaultInstances();
+                Assert.Contains(System.IO.Path.Combine(Application.StartupPath, "obd2Emulator.exe"), started);
+            }
+        }
+
+        [Fact]
+        public void TheAdapterNameIsSetAndRestoredOnceConnected()
+        {
+            using (var emulator = new Emulator("text"))
+            using (var window = new MainWindow())
+            {
+                window.Connect(emulator, Obd2Interface.Emulation);
+                string original = window.On(f => window.Get<Label>("lblInterfaceTypeData").Text);
+                string named = null;
+                string restored = null;
+                window.On(f =>
+                {
+                    // The dialog is modal: a timer on the UI thread works it while it is open.
+                    var timer = new Timer { Interval = 100 };
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form open in Application.OpenForms)
+                        {
+                            if (open is LORBETORInterfaceDialog)
+                            {
+                                timer.Stop();
+                                Control.ControlCollection controls = open.Controls;
+                                controls["textNewName"].Text = "CDC TEST";
+                                ((Button)controls["buttonNewName"]).PerformClick();
+                                named = controls["textOriginalName"].Text;
+                                ((Button)controls["buttonOriginalName"]).PerformClick();
+                                restored = controls["textOriginalName"].Text;
+                                open.DialogResult = DialogResult.OK;
+                                return;
+                            }
+                        }
+                    };
+                    timer.Start();
+                    return 0;
+                });
+                window.Click("mnuModifyLORBETORInterface_Click");
+                Assert.Equal("CDC TEST", named);
+                Assert.Equal(original, restored);
+                Assert.Equal(original, window.On(f => window.Get<Label>("lblInterfaceTypeData").Text));
+                window.Click("buttonConStop_Click");
             }
         }
 

@@ -210,6 +210,16 @@ namespace CarDiagnosticCenter.Tests
                 Settings.Default.IsPortVirtual = false;
             }
             Settings.Default.UseProtocol = 0;
+            Choose(kind);
+            // Choosing the emulator entry starts obd2Emulator.exe on its default port, as the
+            // program does; the tests use their own instance.
+            Emulator.KillDefaultInstances();
+            Click("buttonConStart_Click");
+        }
+
+        /// <summary>Chooses the adapter kind in the start page's list, as the user does.</summary>
+        public void Choose(Obd2Interface kind)
+        {
             Ui.Run(() =>
             {
                 var combo = (ComboBox)typeof(MainForm).GetField("comboBoxInterfaces", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
@@ -221,10 +231,6 @@ namespace CarDiagnosticCenter.Tests
                     }
                 }
             });
-            // Choosing the emulator entry starts obd2Emulator.exe on its default port, as the
-            // program does; the tests use their own instance.
-            Emulator.KillDefaultInstances();
-            Click("buttonConStart_Click");
         }
 
         /// <summary>Calls a private method of the form (an event handler) on the UI thread.</summary>
@@ -348,19 +354,42 @@ namespace CarDiagnosticCenter.Tests
             return link;
         }
 
-        /// <summary>Ends emulators started without a port, i.e. by the program's emulator entry.</summary>
-        public static void KillDefaultInstances()
+        /// <summary>
+        /// Emulators that this test process started without a port, i.e. by the program's
+        /// emulator entry: process id and command line.
+        /// </summary>
+        public static Dictionary<int, string> DefaultInstances()
         {
-            Thread.Sleep(300);
+            var found = new Dictionary<int, string>();
+            string own = Process.GetCurrentProcess().Id.ToString();
             foreach (string dir in Directory.GetDirectories("/proc"))
             {
                 try
                 {
                     string cmd = File.ReadAllText(Path.Combine(dir, "cmdline")).Replace('\0', ' ');
-                    if (cmd.Contains("obd2Emulator.exe") && !cmd.Contains("--port"))
+                    string stat = File.ReadAllText(Path.Combine(dir, "stat"));
+                    string parent = stat.Substring(stat.LastIndexOf(')') + 2).Split(' ')[1];
+                    if (cmd.Contains("obd2Emulator.exe") && !cmd.Contains("--port") && parent == own)
                     {
-                        Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill();
+                        found[int.Parse(Path.GetFileName(dir))] = cmd;
                     }
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return found;
+        }
+
+        /// <summary>Ends the emulators started by the program's emulator entry (DefaultInstances).</summary>
+        public static void KillDefaultInstances()
+        {
+            Thread.Sleep(300);
+            foreach (int id in DefaultInstances().Keys)
+            {
+                try
+                {
+                    Process.GetProcessById(id).Kill();
                 }
                 catch (Exception)
                 {
