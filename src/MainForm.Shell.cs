@@ -63,6 +63,8 @@ namespace TELDAFEN.CarDiagnosticCenter
             bool hasGraph = page == "2" || page == "4" || page == "7";
             toolBarDiagramm.Visible = hasGraph;
             diagrammToolStripMenuDiagram.Visible = hasGraph;
+            // Mono lays the top row out again only when a tool bar of it is shown.
+            toolBarMain.Visible = true;
         }
 
         /// <summary>
