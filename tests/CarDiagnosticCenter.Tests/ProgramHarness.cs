@@ -389,7 +389,9 @@ namespace CarDiagnosticCenter.Tests
             {
                 try
                 {
-                    Process.GetProcessById(id).Kill();
+                    Process stray = Process.GetProcessById(id);
+                    stray.Kill();
+                    stray.WaitForExit();
                 }
                 catch (Exception)
                 {
@@ -408,6 +410,7 @@ namespace CarDiagnosticCenter.Tests
                 if (!process.HasExited)
                 {
                     process.Kill();
+                    process.WaitForExit();
                 }
             }
             catch (InvalidOperationException)
