@@ -240,6 +240,9 @@ namespace TELDAFEN.CarDiagnosticCenter
             timerKFZAvailable.Enabled = false;
             var dialog = new LORBETORInterfaceDialog(ref _obd2Interface);
             dialog.ShowDialog();
+            // Disposed here: under Mono an undisposed dialog is released by the finalizer thread,
+            // which then works on the window system beside the UI thread.
+            dialog.Dispose();
 
             lblInterfaceTypeData.Text = _obd2Interface.ReadChipIdent();
             timerKFZAvailable.Enabled = true;

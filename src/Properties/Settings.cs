@@ -11,9 +11,16 @@ namespace TELDAFEN.CarDiagnosticCenter.Properties
         /// setting left at its default (AppLanguage, DebugLogFileName, EmulatorAddress, ...) would
         /// come back as "". Assigning such values to themselves first makes the provider
         /// serialize the real default. On .NET this only means that all values are written.
+        /// Mono also writes a setting never read in this run as empty (its value does not count
+        /// as the default), so every setting is read first.
         /// </summary>
         public override void Save()
         {
+            foreach (SettingsProperty property in this.Properties)
+            {
+                object unused = this[property.Name];
+            }
+
             foreach (SettingsPropertyValue value in this.PropertyValues)
             {
                 if (value.UsingDefaultValue)

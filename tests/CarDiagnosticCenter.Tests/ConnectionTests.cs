@@ -113,6 +113,7 @@ namespace CarDiagnosticCenter.Tests
                 while (started.Length == 0 && watch.ElapsedMilliseconds < 5000)
                 {
                     started = string.Join("\n", Emulator.DefaultInstances().Values);
+                    System.Threading.Thread.Sleep(20);
                 }
                 Emulator.KillDefaultInstances();
                 Assert.Contains(System.IO.Path.Combine(Application.StartupPath, "obd2Emulator.exe"), started);

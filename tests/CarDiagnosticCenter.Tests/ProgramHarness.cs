@@ -337,11 +337,12 @@ namespace CarDiagnosticCenter.Tests
         }
 
         private Process socat;
+        private string link;
 
         /// <summary>A pseudo-terminal linked to the stand-in, for the serial adapters.</summary>
         public string SerialPort()
         {
-            string link = Path.Combine(Path.GetTempPath(), "cdc-pty-" + Port);
+            link = Path.Combine(Path.GetTempPath(), "cdc-pty-" + Port);
             socat = Process.Start(new ProcessStartInfo("socat", "pty,link=" + link + ",raw,echo=0 tcp:127.0.0.1:" + Port)
             {
                 UseShellExecute = false,
@@ -406,6 +407,8 @@ namespace CarDiagnosticCenter.Tests
                 if (socat != null && !socat.HasExited)
                 {
                     socat.Kill();
+                    socat.WaitForExit();
+                    File.Delete(link);
                 }
                 if (!process.HasExited)
                 {
