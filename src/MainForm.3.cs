@@ -655,62 +655,62 @@ namespace TELDAFEN.CarDiagnosticCenter
                     {
                         case 0x03:
                             item.SubItems[2].Text =
-                                this._obd2Interface.GenericMode.GetFuelStatusSystem1(this.mEcuTarget, 1);
+                                this._obd2Interface.GenericMode.GetFuelStatusSystem1(this.mEcuTarget, 2);
                             break;
                         case 0x04:
                             // Three decimals: 12.5 is shown as "12.500".
                             item.SubItems[2].Text = string.Format("{0:0.000}",
                                                                   this._obd2Interface.GenericMode.
-                                                                      GetCalculatedLoadValue(this.mEcuTarget, 1));
+                                                                      GetCalculatedLoadValue(this.mEcuTarget, 2));
                             break;
                         case 0x05:
                             item.SubItems[2].Text =
-                                this._obd2Interface.GenericMode.GetEngineCoolTemp(this.mEcuTarget, 1).ToString();
+                                this._obd2Interface.GenericMode.GetEngineCoolTemp(this.mEcuTarget, 2).ToString();
                             break;
                         case 0x06:
                             item.SubItems[2].Text = string.Format("{0:0.000}",
                                                                   this._obd2Interface.GenericMode.
-                                                                      GetShortFuelTrimBank1(this.mEcuTarget, 1));
+                                                                      GetShortFuelTrimBank1(this.mEcuTarget, 2));
                             break;
                         case 0x07:
                             item.SubItems[2].Text = string.Format("{0:0.000}",
                                                                   this._obd2Interface.GenericMode.
-                                                                      GetLongFuelTrimBank1(this.mEcuTarget, 1));
+                                                                      GetLongFuelTrimBank1(this.mEcuTarget, 2));
                             break;
                         case 0x08:
                             item.SubItems[2].Text = string.Format("{0:0.000}",
                                                                   this._obd2Interface.GenericMode.
-                                                                      GetShortFuelTrimBank2(this.mEcuTarget, 1));
+                                                                      GetShortFuelTrimBank2(this.mEcuTarget, 2));
                             break;
                         case 0x09:
                             item.SubItems[2].Text = string.Format("{0:0.000}",
                                                                   this._obd2Interface.GenericMode.
-                                                                      GetLongFuelTrimBank2(this.mEcuTarget, 1));
+                                                                      GetLongFuelTrimBank2(this.mEcuTarget, 2));
                             break;
                         case 0x0B:
                             item.SubItems[2].Text =
-                                this._obd2Interface.GenericMode.GetIntakeManifoldPressure(this.mEcuTarget, 1).ToString();
+                                this._obd2Interface.GenericMode.GetIntakeManifoldPressure(this.mEcuTarget, 2).ToString();
                             break;
                         case 0x0C:
-                            item.SubItems[2].Text = this._obd2Interface.GenericMode.GetRPM(this.mEcuTarget, 1).ToString();
+                            item.SubItems[2].Text = this._obd2Interface.GenericMode.GetRPM(this.mEcuTarget, 2).ToString();
                             break;
                         case 0x0D:
                             item.SubItems[2].Text =
-                                this._obd2Interface.GenericMode.GetSpeed(this.mEcuTarget, 1).ToString();
+                                this._obd2Interface.GenericMode.GetSpeed(this.mEcuTarget, 2).ToString();
                             break;
                         case 0x0E:
                             item.SubItems[2].Text = string.Format("{0:0.000}",
                                                                   this._obd2Interface.GenericMode.
-                                                                      GetIgnitionTimingAdv1Cyl(this.mEcuTarget, 1));
+                                                                      GetIgnitionTimingAdv1Cyl(this.mEcuTarget, 2));
                             break;
                         case 0x0F:
                             item.SubItems[2].Text =
-                                this._obd2Interface.GenericMode.GetIntakeAirTemperature(this.mEcuTarget, 1).ToString();
+                                this._obd2Interface.GenericMode.GetIntakeAirTemperature(this.mEcuTarget, 2).ToString();
                             break;
                         case 0x11:
                             item.SubItems[2].Text = string.Format("{0:0.000}",
                                                                   this._obd2Interface.GenericMode.
-                                                                      GetAbsolutThrottlePosition(this.mEcuTarget, 1));
+                                                                      GetAbsolutThrottlePosition(this.mEcuTarget, 2));
                             break;
                     }
 

@@ -159,7 +159,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     ret.Add(new FreezeFrameReturn(
                                     256 * bufferObd2[e] + bufferObd2[e + 1],
-                                    string.Format("P{0:x2}{1:x2}", bufferObd2[e + 6], bufferObd2[e + 7]),
+                                    EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[e + 6], bufferObd2[e + 7]),
                                     bufferObd2[e + 6] + bufferObd2[e + 7]));
                 }
             }
@@ -191,7 +191,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref bufferObd2, e))
                 {
-                    return bufferObd2[e + 5];
+                    return bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)];
                 }
             }
 
@@ -222,7 +222,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Encoded with an offset of 128 in half-degree steps. For example, 148 gives
                     // (148 - 128) / 2.0 = 10.0, and 0 gives -64.0.
-                    return (bufferObd2[e + 5] - 128) / 2.0;
+                    return (bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)] - 128) / 2.0;
                 }
             }
             return 0;
@@ -247,7 +247,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref bufferObd2, e))
                 {
-                    return bufferObd2[e + 5];
+                    return bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)];
                 }
             }
             return 0;
@@ -300,7 +300,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Two bytes, high byte first, in quarter revolutions. For example, 0x1A and
                     // 0xF8 give 6904 / 4 = 1726 rpm, with integer division dropping any fraction.
-                    return ((bufferObd2[e + 5] * 256 + bufferObd2[e + 6]) / 4);
+                    return ((bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)] * 256 + bufferObd2[e + 6 + ((mode == 0x02) ? 1 : 0)]) / 4);
                 }
             }
             return 0;
@@ -326,7 +326,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref bufferObd2, e))
                 {
                     // Offset by 40, so 0 reads as -40 and 255 reads as 215.
-                    return (bufferObd2[e + 5] - 40);
+                    return (bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)] - 40);
                 }
             }
             return 0;
@@ -352,7 +352,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 // Each flag is tested in a fixed order and the first set bit wins. If no bit is
                 // set, the loop moves to the next record, and when all records are used up the
                 // result is an empty string.
-                int actived = bufferObd2[e + 6 + ((mode == 0x02) ? 1 : 0)];
+                int actived = bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)];
                 if ((actived & 0x01) != 0)
                 {
                     return "open loop";
@@ -397,7 +397,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref bufferObd2, e))
                 {
                     // Scales 0..255 to 0..100 %. For example, 128 gives about 50.2.
-                    return (bufferObd2[e + 5] * 100.0 / 255.0);
+                    return (bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)] * 100.0 / 255.0);
                 }
             }
             return 0;
@@ -424,7 +424,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Centred on 128 and scaled to ±100 %. For example, 100 gives (100 - 128) *
                     // 100 / 128 = -21.875, and 255 gives 99.2.
-                    return (bufferObd2[e + 5] - 128) * 100.0 / 128.0;
+                    return (bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128.0;
                 }
             }
             return 0;
@@ -449,7 +449,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref bufferObd2, e))
                 {
-                    return (bufferObd2[e + 5] - 128) * 100.0 / 128.0;
+                    return (bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128.0;
                 }
             }
             return 0;
@@ -474,7 +474,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if( ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref bufferObd2,e) )
                 {
-                    return (bufferObd2[e+5]-128)*100.0/128.0;
+                    return (bufferObd2[e+5 + ((mode == 0x02) ? 1 : 0)]-128)*100.0/128.0;
                 }
             }
             return 0;
@@ -499,7 +499,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref bufferObd2, e))
                 {
-                    return (bufferObd2[e + 5] - 128) * 100.0 / 128.0;
+                    return (bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128.0;
                 }
             }
             return 0;
@@ -528,7 +528,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                     // Multiplying by 100 stays an int and only the division by 255.00 turns it
                     // into a double. With a one-byte input there is no overflow, and 255 gives
                     // 100.0.
-                    return (bufferObd2[e + 5] * 100 / 255.00);
+                    return (bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)] * 100 / 255.00);
                 }
             }
             return 0;
@@ -553,7 +553,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref bufferObd2, e))
                 {
-                    return (bufferObd2[e + 5] - 40);
+                    return (bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)] - 40);
                 }
             }
             return 0;
@@ -584,7 +584,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Two bytes, high byte first, in hundredths. For example, 0x01 and 0x90 give
                     // 400 * 0.01 = 4.0.
-                    return (((bufferObd2[e + 5] * 256 + bufferObd2[e + 6])) * 0.01);
+                    return (((bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)] * 256 + bufferObd2[e + 6 + ((mode == 0x02) ? 1 : 0)])) * 0.01);
                 }
             }
             return 0;
@@ -646,10 +646,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 // gives offsets counted from that first record.
                 if (ecuNow != EcuTargetPre)
                 {
-                    // The count sits at offset 5 here and at offset 4 for pending codes. The
-                    // offsets come from the helper that matches each mode, so the two must stay
-                    // paired.
-                    int countMax = bufferObd2[e + 5];
+                    // The count sits at offset 5 of a first frame (PCI 0x1n). A single frame has
+                    // no length byte, so its count and codes sit one byte earlier.
+                    int singleFrame = (bufferObd2[e + 2] & 0xF0) == 0x10 ? 0 : 1;
+                    int countMax = bufferObd2[e + 5 - singleFrame];
                     for (int i = 1; i <= countMax; i++)
                     {
                         int eCount;
@@ -660,7 +660,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                         Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN11(i, out eCount, out eCount2);
 
                         ret.Add(new EmissionRelatedInfoReturn(ecuNow,
-                            EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[e + eCount], bufferObd2[e + eCount2])));
+                            EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[e + eCount - singleFrame], bufferObd2[e + eCount2 - singleFrame])));
                     }
 
                     EcuTargetPre = ecuNow;
@@ -691,7 +691,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 int ecuNow = Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11( ref bufferObd2, e );
                 if( ecuNow != EcuTargetPre )
                 {
-                    int countMax = bufferObd2[e+4];
+                    int firstFrame = (bufferObd2[e + 2] & 0xF0) == 0x10 ? 1 : 0;
+                    int countMax = bufferObd2[e+4+firstFrame];
                     for( int i=1; i<=countMax; i++ )
                     {
                         int eCount;
@@ -699,7 +700,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                         Obd2InterfaceDiamexDXM.GetPendingRelatedDTCFromCountCAN11(i, out eCount, out eCount2);
                         
                         ret.Add( new EmissionRelatedInfoReturn( ecuNow, 
-                            EmissionRelatedInfoReturn.CastErrorCodeToString( bufferObd2[e+eCount],bufferObd2[e+eCount2]) ) );
+                            EmissionRelatedInfoReturn.CastErrorCodeToString( bufferObd2[e+eCount+firstFrame],bufferObd2[e+eCount2+firstFrame]) ) );
                     }
 
                     EcuTargetPre = ecuNow;
@@ -782,7 +783,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // The raw byte is multiplied by 3 and then by a fixed factor. For example, 100
                     // gives 300 * 0.1450377, which is about 43.5.
-                    return (bufferObd2[e + 5] * 3 * 0.1450377);
+                    return (bufferObd2[e + 5 + ((mode == 0x02) ? 1 : 0)] * 3 * 0.1450377);
                 }
             }
             return 0;

@@ -158,9 +158,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
                     // The first value is built from row bytes 0 and 1 as a big-endian number. The
-                    // code text is "P" followed by bytes 6 and 7 in lowercase hex, and the last
+                    // code text is bytes 6 and 7 as an SAE J2012 code, and the last
                     // argument is their plain sum. Example: bytes 0x01,0x33 give "P0133" and 52.
-                    collData.Add(new FreezeFrameReturn((this.bufferObd2[rowIndex] * 256) + this.bufferObd2[rowIndex + 1], string.Format("P{0:x2}{1:x2}", this.bufferObd2[rowIndex + 6], this.bufferObd2[rowIndex + 7]), this.bufferObd2[rowIndex + 6] + this.bufferObd2[rowIndex + 7]));
+                    collData.Add(new FreezeFrameReturn((this.bufferObd2[rowIndex] * 256) + this.bufferObd2[rowIndex + 1], EmissionRelatedInfoReturn.CastErrorCodeToString(this.bufferObd2[rowIndex + 6], this.bufferObd2[rowIndex + 7]), this.bufferObd2[rowIndex + 6] + this.bufferObd2[rowIndex + 7]));
                 }
             }
 
@@ -191,7 +191,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
                     // Speed is the raw byte in km/h, from 0 to 255.
-                    return this.bufferObd2[rowIndex + 5];
+                    return this.bufferObd2[rowIndex + 5 + ((mode == 0x02) ? 1 : 0)];
                 }
             }
 
@@ -222,7 +222,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Timing advance is (A-128)/2 degrees. Example: 0x90 = 144 gives 8.0, and 0x00
                     // gives -64.0.
-                    return (this.bufferObd2[rowIndex + 5] - 128) / 2.0;
+                    return (this.bufferObd2[rowIndex + 5 + ((mode == 0x02) ? 1 : 0)] - 128) / 2.0;
                 }
             }
 
@@ -247,7 +247,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
-                    return this.bufferObd2[rowIndex + 5];
+                    return this.bufferObd2[rowIndex + 5 + ((mode == 0x02) ? 1 : 0)];
                 }
             }
 
@@ -303,7 +303,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // RPM is (A*256+B)/4 with integer division, so quarter revolutions are
                     // truncated. Example: 0x1A,0xF8 = 6904 gives 1726.
-                    return ((this.bufferObd2[rowIndex + 5] * 256) + this.bufferObd2[rowIndex + 6]) / 4;
+                    return ((this.bufferObd2[rowIndex + 5 + ((mode == 0x02) ? 1 : 0)] * 256) + this.bufferObd2[rowIndex + 6 + ((mode == 0x02) ? 1 : 0)]) / 4;
                 }
             }
 
@@ -329,7 +329,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Coolant temperature is A-40 °C, so it ranges from -40 to 215. Example: 0x7B
                     // = 123 gives 83.
-                    return this.bufferObd2[rowIndex + 5] - 40;
+                    return this.bufferObd2[rowIndex + 5 + ((mode == 0x02) ? 1 : 0)] - 40;
                 }
             }
 
@@ -354,14 +354,14 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             int ecuPlus = 0;
             // The bound uses the byte at buffer position 1 rather than the row size, and rows
-            // advance by 10. On the first row the status byte is at offset 6 (7 for mode 2). From
+            // advance by 10. On the first row the status byte is at offset 5 (6 for mode 2). From
             // the second row on, ecuPlus moves it two bytes earlier. No ecuTarget filter is
             // applied.
             for (int rowIndex = 0; bufferObd2[1] >= rowIndex + 8; rowIndex += 10)
             {
                 // The bits are tested from lowest to highest and the first set bit wins, so a byte
                 // with both 0x01 and 0x02 set reports "open loop".
-                int statusSys1 = this.bufferObd2[rowIndex + 6 + ecuPlus + (mode == 2 ? 1 : 0)];
+                int statusSys1 = this.bufferObd2[rowIndex + 5 + ecuPlus + (mode == 2 ? 1 : 0)];
                 if ((statusSys1 & 0x01) != 0)
                 {
                     return "open loop";
@@ -405,7 +405,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // No row or unit filtering is done here. The value always comes from byte 5 of the
             // first buffered row. Load is A*100/255 %, so 255 gives 100 and 128 gives about 50.2.
-            return (this.bufferObd2[5] * 100.0) / 255.0;
+            return (this.bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100.0) / 255.0;
         }
         public override double GetShortFuelTrimBank1(int ecuTarget, int mode)
         {
@@ -425,7 +425,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // Fuel trim is (A-128)*100/128 %. Example: 0 gives -100, 128 gives 0, and 255 gives
             // about 99.2.
-            return (this.bufferObd2[5] - 128.0) * 100.0 / 128.0;
+            return (this.bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128.0) * 100.0 / 128.0;
         }
         public override double GetLongFuelTrimBank1(int ecuTarget, int mode)
         {
@@ -444,7 +444,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
 
             // Same scaling as the short trim: 128 is 0 % and 160 is +25 %.
-            return (this.bufferObd2[5] - 128.0) * 100.0 / 128.0;
+            return (this.bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128.0) * 100.0 / 128.0;
         }
         public override double GetShortFuelTrimBank2(int ecuTarget, int mode)
         {
@@ -462,7 +462,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
 
-            return (this.bufferObd2[5] - 128.0) * 100.0 / 128.0;
+            return (this.bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128.0) * 100.0 / 128.0;
         }
         public override double GetLongFuelTrimBank2(int ecuTarget, int mode)
         {
@@ -480,7 +480,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
 
-            return (this.bufferObd2[5] - 128.0) * 100.0 / 128.0;
+            return (this.bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128.0) * 100.0 / 128.0;
         }
         public override double GetAbsolutThrottlePosition(int ecuTarget, int mode)
         {
@@ -498,7 +498,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
 
             // Throttle position is A*100/255 %. The int product is exact because A is at most 255.
-            return (this.bufferObd2[5] * 100) / 255.0;
+            return (this.bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100) / 255.0;
         }
         public override int GetIntakeAirTemperature(int ecuTarget, int mode)
         {
@@ -517,7 +517,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
 
             // Intake air temperature is A-40 °C, read from the first row without a unit check.
-            return this.bufferObd2[5] - 40;
+            return this.bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 40;
         }
         public override double GetAirFlowRate(int ecuTarget, int mode)
         {
@@ -543,7 +543,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
                     // Air flow is (A*256+B)*0.01 g/s. Example: 0x01,0xF4 = 500 gives 5.0.
-                    return ((this.bufferObd2[rowIndex + 5] * 256) + this.bufferObd2[rowIndex + 6]) * 0.01;
+                    return ((this.bufferObd2[rowIndex + 5 + ((mode == 0x02) ? 1 : 0)] * 256) + this.bufferObd2[rowIndex + 6 + ((mode == 0x02) ? 1 : 0)]) * 0.01;
                 }
             }
             return 0;
@@ -595,15 +595,17 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 int ecuTargetWk = Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex);
                 if (ecuTargetWk != ecuTargetCurrent)
                 {
-                    // The DTC count byte is at row offset 5 here. Each count selects a byte pair
-                    // through the helper, and a count of 0 adds nothing.
-                    int numberOfDtcReport = this.bufferObd2[rowIndex + 5];
+                    // The DTC count byte is at row offset 5 of a first frame (PCI 0x1n). A single
+                    // frame has no length byte, so its count and codes sit one byte earlier. Each
+                    // count selects a byte pair through the helper, and a count of 0 adds nothing.
+                    int singleFrame = (this.bufferObd2[rowIndex + 2] & 0xF0) == 0x10 ? 0 : 1;
+                    int numberOfDtcReport = this.bufferObd2[rowIndex + 5 - singleFrame];
                     for (int rowDataIndex = 1; rowDataIndex <= numberOfDtcReport; rowDataIndex++)
                     {
                         int first;
                         int second;
                         Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN11(rowDataIndex, out first, out second);
-                        collData.Add(new EmissionRelatedInfoReturn(ecuTargetWk, EmissionRelatedInfoReturn.CastErrorCodeToString(this.bufferObd2[rowIndex + first], this.bufferObd2[rowIndex + second])));
+                        collData.Add(new EmissionRelatedInfoReturn(ecuTargetWk, EmissionRelatedInfoReturn.CastErrorCodeToString(this.bufferObd2[rowIndex + first - singleFrame], this.bufferObd2[rowIndex + second - singleFrame])));
                     }
 
                     ecuTargetCurrent = ecuTargetWk;
@@ -634,14 +636,16 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 int ecuTargetWk = Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex);
                 if (ecuTargetWk != ecuTargetCurrent)
                 {
-                    // Unlike stored codes, the pending-code count is read from row offset 4.
-                    int numberOfDtcReport = this.bufferObd2[rowIndex + 4];
+                    // The pending-code count is at row offset 4 of a single frame and, like the
+                    // codes, one byte later in a first frame (PCI 0x1n).
+                    int firstFrame = (this.bufferObd2[rowIndex + 2] & 0xF0) == 0x10 ? 1 : 0;
+                    int numberOfDtcReport = this.bufferObd2[rowIndex + 4 + firstFrame];
                     for (int rowDataIndex = 1; rowDataIndex <= numberOfDtcReport; rowDataIndex++)
                     {
                         int first;
                         int second;
                         Obd2InterfaceDiamexDXM.GetPendingRelatedDTCFromCountCAN11(rowDataIndex, out first, out second);
-                        collData.Add(new EmissionRelatedInfoReturn(ecuTargetWk, EmissionRelatedInfoReturn.CastErrorCodeToString(this.bufferObd2[rowIndex + first], this.bufferObd2[rowIndex + second])));
+                        collData.Add(new EmissionRelatedInfoReturn(ecuTargetWk, EmissionRelatedInfoReturn.CastErrorCodeToString(this.bufferObd2[rowIndex + first + firstFrame], this.bufferObd2[rowIndex + second + firstFrame])));
                     }
 
                     ecuTargetCurrent = ecuTargetWk;
@@ -720,7 +724,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Fuel pressure is A*3 kPa converted to psi by 0.1450377. Example: A=100 gives
                     // 300 kPa, which is about 43.5 psi.
-                    return (this.bufferObd2[rowIndex + 5] * 3) * 0.1450377;
+                    return (this.bufferObd2[rowIndex + 5 + ((mode == 0x02) ? 1 : 0)] * 3) * 0.1450377;
                 }
             }
             return 0;

@@ -208,10 +208,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                     if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i))
                     {
                         // Byte 3 goes in as the first value. The code is built by printing bytes 8
-                        // and 9 as lower-case hex behind "P", and the third value is the plain sum
+                        // and 9 as an SAE J2012 code, and the third value is the plain sum
                         // of those two bytes, not a combined 16-bit number.
                         returnValues.Add(new FreezeFrameReturn(bufferObd2[3 + i],
-                                                               string.Format("P{0:x2}{1:x2}", bufferObd2[8 + i], bufferObd2[9 + i]),
+                                                               EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[8 + i], bufferObd2[9 + i]),
                                                                (bufferObd2[8 + i] + bufferObd2[9 + i]))); ;
                     }
                 }
@@ -260,7 +260,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // The speed byte is taken straight from offset 7 as km/h (0 to 255). This
                     // offset is not moved in mode 2, unlike the offset in GetSupportedPidFromMode.
-                    return (bufferObd2[i + 7]);
+                    return (bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)]);
                 }
             }
 
@@ -303,7 +303,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Ignition advance is (A - 128) / 2 degrees. A = 128 gives 0 degrees, A = 0
                     // gives -64 degrees and A = 255 gives 63.5 degrees.
-                    return ((bufferObd2[i + 7] - 128d) / 2d);
+                    return ((bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] - 128d) / 2d);
                 }
             }
 
@@ -344,7 +344,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i))
                 {
                     // Manifold absolute pressure is the raw byte in kPa, from 0 to 255.
-                    return (bufferObd2[i + 7]);
+                    return (bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)]);
                 }
             }
 
@@ -424,7 +424,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // RPM is (A * 256 + B) / 4 using integer division, so the quarter steps are
                     // lost. A = 0x1A and B = 0xF8 give 6904 / 4 = 1726 rpm.
-                    return (((bufferObd2[i + 7] * 256) + bufferObd2[i + 8]) / 4);
+                    return (((bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] * 256) + bufferObd2[i + 8 + ((mode == 0x02) ? 1 : 0)]) / 4);
                 }
             }
 
@@ -466,7 +466,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                     // Coolant temperature is A - 40 in degrees Celsius, covering -40 to 215. A =
                     // 130 gives 90 degrees. If no frame matches, the result is 0, which is also a
                     // valid temperature.
-                    return (bufferObd2[i + 7] - 40);
+                    return (bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] - 40);
                 }
             }
 
@@ -507,7 +507,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 // From the second frame on, posInit moves the read two bytes lower. The extra +1
                 // in mode 2 allows for the echoed frame number.
-                int value = bufferObd2[6 + posInit + i + (mode == 2 ? 1 : 0)];
+                int value = bufferObd2[7 + posInit + i + (mode == 2 ? 1 : 0)];
 
                 // The first set bit in the fuel system status byte wins, checked from bit 0
                 // upward, so only one state is reported even if more bits are set.
@@ -555,7 +555,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(respostaTratada.DataResp, ref bufferObd2);
 
             // Load is A * 100 / 255 percent. A = 255 gives 100 and A = 128 gives about 50.2.
-            return (((double)bufferObd2[7]) * 100 / 255);
+            return (((double)bufferObd2[7 + ((mode == 0x02) ? 1 : 0)]) * 100 / 255);
         }
 
         /// <summary>
@@ -592,7 +592,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // Fuel trim is (A - 128) * 100 / 128 percent, covering -100 to +99.2. A = 128 gives 0
             // and A = 140 gives +9.375. The same formula is used for both banks and for short and
             // long trim.
-            return ((bufferObd2[7] - 128) * 100d / (128d));
+            return ((bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d / (128d));
         }
 
         /// <summary>
@@ -622,7 +622,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(respostaTratada.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[7] - 128) * 100d / (128d));
+            return ((bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d / (128d));
         }
 
         /// <summary>
@@ -656,7 +656,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(respostaTratada.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[7] - 128) * 100d / (128d));
+            return ((bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d / (128d));
         }
 
         /// <summary>
@@ -686,7 +686,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(respostaTratada.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[7] - 128) * 100d / (128d));
+            return ((bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d / (128d));
         }
 
         /// <summary>
@@ -717,7 +717,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(respostaTratada.DataResp, ref bufferObd2);
 
             // Throttle position is A * 100 / 255 percent, the same scale as the calculated load.
-            return ((bufferObd2[7] * 100) / 255d);
+            return ((bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] * 100) / 255d);
         }
 
         /// <summary>
@@ -748,7 +748,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // Intake air temperature is A - 40 in degrees Celsius, the same offset as the coolant
             // temperature.
-            return (((int)bufferObd2[7]) - 40);
+            return (((int)bufferObd2[7 + ((mode == 0x02) ? 1 : 0)]) - 40);
         }
 
         /// <summary>
@@ -787,7 +787,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // MAF is (A * 256 + B) / 100 in grams per second. A = 0x01 and B = 0xF4 give
                     // 500 * 0.01 = 5.0 g/s.
-                    return ((bufferObd2[i + 7] * 256d + bufferObd2[i + 8]) * 0.01d);
+                    return ((bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] * 256d + bufferObd2[i + 8 + ((mode == 0x02) ? 1 : 0)]) * 0.01d);
                 }
             }
 
@@ -881,9 +881,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                     int currEcuTarget = Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i);
                     if (currEcuTarget != lastEcuTarget)
                     {
-                        // The code count comes from byte 7. The pending-code parser reads it from
-                        // byte 6, so the two layouts are not interchangeable.
-                        int dtcCount = bufferObd2[7 + i];
+                        // The code count comes from byte 7 of a first frame (PCI 0x1n). A single
+                        // frame has no length byte, so its count and codes sit one byte earlier.
+                        int singleFrame = (bufferObd2[4 + i] & 0xF0) == 0x10 ? 0 : 1;
+                        int dtcCount = bufferObd2[7 + i - singleFrame];
 
                         for (int count = 1; count <= dtcCount; count++)
                         {
@@ -892,7 +893,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                             Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN29(count, out offset1, out offset2);
                             returnValues.Add(new EmissionRelatedInfoReturn(currEcuTarget,
                                                                            EmissionRelatedInfoReturn.CastErrorCodeToString
-                                                                           (bufferObd2[i + offset1], bufferObd2[i + offset2])));
+                                                                           (bufferObd2[i + offset1 - singleFrame], bufferObd2[i + offset2 - singleFrame])));
                         }
 
                         lastEcuTarget = currEcuTarget;
@@ -934,17 +935,17 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                     int currEcuTarget = Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i);
                     if (currEcuTarget != lastEcuTarget)
                     {
-                        // The count is at byte 6 here, one byte earlier than in the mode 03
-                        // parser. Offsets for each code come from
-                        // GetPendingRelatedDTCFromCountCAN29.
-                        int dtcCount = bufferObd2[6 + i];
+                        // The count is at byte 7 of a first frame (PCI 0x1n), as in the mode 03
+                        // parser, and one byte earlier in a single frame, like the codes.
+                        int singleFrame = (bufferObd2[4 + i] & 0xF0) == 0x10 ? 0 : 1;
+                        int dtcCount = bufferObd2[7 + i - singleFrame];
 
                         for (int count = 1; count <= dtcCount; count++)
                         {
                             int offset1;
                             int offset2;
-                            Obd2InterfaceDiamexDXM.GetPendingRelatedDTCFromCountCAN29(count, out offset1, out offset2);
-                            returnValues.Add(new EmissionRelatedInfoReturn(currEcuTarget, EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + offset1], bufferObd2[i + offset2])));
+                            Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN29(count, out offset1, out offset2);
+                            returnValues.Add(new EmissionRelatedInfoReturn(currEcuTarget, EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + offset1 - singleFrame], bufferObd2[i + offset2 - singleFrame])));
 
                         }
 
@@ -1043,7 +1044,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Rail pressure is A * 3 kPa, then multiplied by 0.1450377 to convert kPa to
                     // psi. A = 100 gives 300 kPa, about 43.5 psi.
-                    return (bufferObd2[i + 7] * 3 * 0.1450377);
+                    return (bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] * 3 * 0.1450377);
                 }
             }
 

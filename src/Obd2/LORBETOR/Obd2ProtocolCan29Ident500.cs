@@ -158,10 +158,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i))
                 {
-                    // The code is formatted from bytes 8 and 9 in lowercase hex. For example, 0x01
+                    // The code is formatted from bytes 8 and 9 per SAE J2012. For example, 0x01
                     // and 0x33 give "P0133". The last argument is the plain sum of the two bytes,
                     // 0x01 + 0x33 = 52, not a combined 16-bit value.
-                    retList.Add(new FreezeFrameReturn(bufferObd2[i + 3], string.Format("P{0:x2}{1:x2}", bufferObd2[i + 8], bufferObd2[i + 9]), bufferObd2[i + 8] + bufferObd2[i + 9]));
+                    retList.Add(new FreezeFrameReturn(bufferObd2[i + 3], EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + 8], bufferObd2[i + 9]), bufferObd2[i + 8] + bufferObd2[i + 9]));
                 }
             }
             return retList;
@@ -196,7 +196,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i))
                 {
                     // The first matching record wins. Later frames from the same ECU are not read.
-                    return bufferObd2[i + 7];
+                    return bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)];
                 }
             }
             return 0;
@@ -227,7 +227,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i))
                 {
                     // Byte 148 gives (148 - 128) / 2.0 = 10.0. The range is -64.0 to 63.5.
-                    return (bufferObd2[i + 7] - 128) / 2.0;
+                    return (bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] - 128) / 2.0;
                 }
             }
             return 0;
@@ -256,7 +256,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i))
                 {
                     // The raw byte is returned as is, 0 to 255.
-                    return bufferObd2[i + 7];
+                    return bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)];
                 }
             }
 
@@ -315,7 +315,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Integer division by 4 drops the fraction. For example, 0x1A and 0xF8 give
                     // (26 * 256 + 248) / 4 = 6904 / 4 = 1726.
-                    return ((bufferObd2[i + 7]) * 256 + bufferObd2[i + 8]) / 4;
+                    return ((bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)]) * 256 + bufferObd2[i + 8 + ((mode == 0x02) ? 1 : 0)]) / 4;
                 }
             }
             return 0;
@@ -342,7 +342,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i))
                 {
                     // The offset is 40. For example, byte 130 gives 90 and byte 0 gives -40.
-                    return bufferObd2[i + 7] - 40;
+                    return bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] - 40;
                 }
             }
 
@@ -373,9 +373,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // ECU.
             for (int i = 0; bufferObd2[1] >= i + 8; i += 12)
             {
-                // The first pass reads byte i + 6, plus 1 in mode 2. Each later pass reads 2 bytes
+                // The first pass reads byte i + 7, plus 1 in mode 2. Each later pass reads 2 bytes
                 // earlier within its record, because offset is set to -2 after the first pass.
-                byte temp = (byte)(bufferObd2[i + 6 + (offset + (mode == 2 ? 1 : 0))]);
+                byte temp = (byte)(bufferObd2[i + 7 + (offset + (mode == 2 ? 1 : 0))]);
 
                 // The bits are tested from lowest to highest and the first set bit decides the
                 // text. If none of the low five bits is set, the loop moves on to the next record.
@@ -424,7 +424,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // This reads fixed byte 7, which is the first record only, whatever ecuTarget is. For
             // example, byte 255 gives 100.0 and byte 128 gives about 50.2.
-            return bufferObd2[7] * 100.0 / 255.0;
+            return bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] * 100.0 / 255.0;
         }
 
         public override double GetShortFuelTrimBank1(int ecuTarget, int mode)
@@ -445,7 +445,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // 128 is the zero point. Byte 0 gives -100.0, byte 128 gives 0, and byte 255 gives
             // about 99.2. Like the other trims, this reads the first record only.
-            return (bufferObd2[7] - 128) * 100.0 / 128.0;
+            return (bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128.0;
         }
 
         public override double GetLongFuelTrimBank1(int ecuTarget, int mode)
@@ -462,7 +462,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
             LORBETORResponseTable table = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase));
             int msgSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(table.DataResp, ref bufferObd2);
-            return (bufferObd2[7] - 128) * 100.0 / 128.0;
+            return (bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128.0;
         }
 
         public override double GetShortFuelTrimBank2(int ecuTarget, int mode)
@@ -479,7 +479,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
             LORBETORResponseTable table = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase));
             int msgSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(table.DataResp, ref bufferObd2);
-            return (bufferObd2[7] - 128) * 100.0 / 128;
+            return (bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128;
         }
 
         public override double GetLongFuelTrimBank2(int ecuTarget, int mode)
@@ -496,7 +496,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
             LORBETORResponseTable table = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase));
             int msgSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(table.DataResp, ref bufferObd2);
-            return (bufferObd2[7] - 128) * 100.0 / 128;
+            return (bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128;
         }
 
         public override double GetAbsolutThrottlePosition(int ecuTarget, int mode)
@@ -515,7 +515,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             int msgSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(table.DataResp, ref bufferObd2);
             // The integer multiplication happens before the division by 255.0, so no fraction is
             // lost. For example, byte 51 gives 5100 / 255.0 = 20.0.
-            return (bufferObd2[7] * 100 / 255.0);
+            return (bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] * 100 / 255.0);
         }
 
         public override int GetIntakeAirTemperature(int ecuTarget, int mode)
@@ -533,7 +533,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             LORBETORResponseTable table = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase));
             int msgSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(table.DataResp, ref bufferObd2);
             // The offset is 40, the same as for coolant. This reads the first record only.
-            return (bufferObd2[7] - 40);
+            return (bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 40);
         }
 
         public override double GetAirFlowRate(int ecuTarget, int mode)
@@ -563,7 +563,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // The value is 16-bit with a scale of 0.01. For example, 0x01 and 0xF4 give
                     // 500 * 0.01 = 5.00.
-                    return ((bufferObd2[i + 7] * 256 + bufferObd2[i + 8]) * 0.01);
+                    return ((bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] * 256 + bufferObd2[i + 8 + ((mode == 0x02) ? 1 : 0)]) * 0.01);
                 }
             }
 
@@ -629,14 +629,16 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 // records that follow.
                 if (ecuId != lastEcuId)
                 {
-                    // The count comes from byte 7 for stored codes, while pending codes below take
-                    // it from byte 6. A count of 0 adds nothing for that ECU.
-                    for (int count = bufferObd2[i + 7], index = 1; count >= index; index++)
+                    // The count comes from byte 7 of a first frame (PCI 0x1n); a single frame has
+                    // no length byte, so its count and codes sit one byte earlier. A count of 0
+                    // adds nothing for that ECU.
+                    int singleFrame = (bufferObd2[i + 4] & 0xF0) == 0x10 ? 0 : 1;
+                    for (int count = bufferObd2[i + 7 - singleFrame], index = 1; count >= index; index++)
                     {
                         int dtcHigh = 0;
                         int dtcLow = 0;
                         Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN29(index, out dtcHigh, out dtcLow);
-                        retList.Add(new EmissionRelatedInfoReturn(ecuId, TELDAFEN.CarDiagnosticCenter.Obd2.EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + dtcHigh], bufferObd2[i + dtcLow])));
+                        retList.Add(new EmissionRelatedInfoReturn(ecuId, TELDAFEN.CarDiagnosticCenter.Obd2.EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + dtcHigh - singleFrame], bufferObd2[i + dtcLow - singleFrame])));
                     }
                     lastEcuId = ecuId;
                 }
@@ -665,14 +667,15 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 int ecuId = Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i);
                 if (ecuId != lastEcuId)
                 {
-                    // The pending-code reply puts the count at byte 6, one byte earlier than the
-                    // stored-code reply.
-                    for (int count = bufferObd2[i + 6], index = 1; count >= index; index++)
+                    // The pending-code reply has the stored-code layout: count at byte 7 of a
+                    // first frame, one byte earlier in a single frame, like the codes.
+                    int singleFrame = (bufferObd2[i + 4] & 0xF0) == 0x10 ? 0 : 1;
+                    for (int count = bufferObd2[i + 7 - singleFrame], index = 1; count >= index; index++)
                     {
                         int dtcHigh = 0;
                         int dtcLow = 0;
-                        Obd2InterfaceDiamexDXM.GetPendingRelatedDTCFromCountCAN29(index, out dtcHigh, out dtcLow);
-                        retList.Add(new EmissionRelatedInfoReturn(ecuId, TELDAFEN.CarDiagnosticCenter.Obd2.EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + dtcHigh], bufferObd2[i + dtcLow])));
+                        Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN29(index, out dtcHigh, out dtcLow);
+                        retList.Add(new EmissionRelatedInfoReturn(ecuId, TELDAFEN.CarDiagnosticCenter.Obd2.EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + dtcHigh - singleFrame], bufferObd2[i + dtcLow - singleFrame])));
                     }
                     lastEcuId = ecuId;
                 }
@@ -778,7 +781,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // The byte times 3 gives kPa, and 0.1450377 converts kPa to psi. For example,
                     // byte 100 gives 300 kPa, which is about 43.5.
-                    return (bufferObd2[i + 7] * 3 * 0.1450377);
+                    return (bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] * 3 * 0.1450377);
                 }
             }
             return 0;

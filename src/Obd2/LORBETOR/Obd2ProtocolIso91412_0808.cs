@@ -150,10 +150,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			{
 				if (ecuTarget == bufferObd2[bufferPosition + 2])
 				{
-					// The code text is built from bytes 6 and 7 as lowercase hex behind "P". The
+					// The code text is built from bytes 6 and 7 as an SAE J2012 code. The
 					// number passed with it is their sum, not a combined 16-bit value, so bytes
 					// 0x01 and 0x23 give "P0123" and 36.
-					codeDiagnosticCollection.Add(new FreezeFrameReturn(bufferObd2[bufferPosition + 2], string.Format("P{0:x2}{1:x2}",
+					codeDiagnosticCollection.Add(new FreezeFrameReturn(bufferObd2[bufferPosition + 2], EmissionRelatedInfoReturn.CastErrorCodeToString(
 						bufferObd2[bufferPosition + 6], bufferObd2[bufferPosition + 7]), (int)(bufferObd2[bufferPosition + 6] + bufferObd2[bufferPosition + 7])));
 				}
 			}
@@ -189,7 +189,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			{
 				if (ecuTarget == bufferObd2[bufferPosition + 2])
 				{
-					return bufferObd2[bufferPosition + 5];
+					return bufferObd2[bufferPosition + 5 + ((mode == 0x02) ? 1 : 0)];
 					
 				}
 			}
@@ -228,7 +228,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				{
 					// Two bytes form a 16-bit value scaled by 0.01. For example 0x01 0xF4 gives
 					// 500 * 0.01 = 5.0.
-					return ((((double)bufferObd2[bufferPosition + 5]) * 256 + (double)bufferObd2[bufferPosition + 6]) * 0.01);
+					return ((((double)bufferObd2[bufferPosition + 5 + ((mode == 0x02) ? 1 : 0)]) * 256 + (double)bufferObd2[bufferPosition + 6 + ((mode == 0x02) ? 1 : 0)]) * 0.01);
 				}
 			}
 
@@ -265,7 +265,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				{
 					// The byte is centred on 128 in half-degree steps. 128 gives 0, 148 gives 10,
 					// and 0 gives -64.
-					return (((double)bufferObd2[bufferPosition + 5] - 128) / 2);
+					return (((double)bufferObd2[bufferPosition + 5 + ((mode == 0x02) ? 1 : 0)] - 128) / 2);
 				}
 			}
 
@@ -297,7 +297,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			{	
 				if (ecuTarget == bufferObd2[bufferPosition + 2])
 				{
-					return bufferObd2[bufferPosition + 5];
+					return bufferObd2[bufferPosition + 5 + ((mode == 0x02) ? 1 : 0)];
 				}
 			}
 
@@ -346,7 +346,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				{
 					// Combines two bytes into a quarter-rpm count. 0x1A 0xF8 gives 6904 / 4 =
 					// 1726. Integer division drops any fraction.
-					return (int)((bufferObd2[bufferPosition + 5] * 256 + bufferObd2[bufferPosition + 6]) / 4);
+					return (int)((bufferObd2[bufferPosition + 5 + ((mode == 0x02) ? 1 : 0)] * 256 + bufferObd2[bufferPosition + 6 + ((mode == 0x02) ? 1 : 0)]) / 4);
 				}
 			}
 			
@@ -378,7 +378,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				{
 					// The offset of 40 lets a single byte cover -40 to 215 degrees, so a raw 0x5A
 					// reads as 50.
-					return bufferObd2[bufferPosition + 5] - 40;
+					return bufferObd2[bufferPosition + 5 + ((mode == 0x02) ? 1 : 0)] - 40;
 				}
 			}
 
@@ -409,8 +409,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			for (int bufferPosition = 0; bufferPosition <= bufferObd2[1] - 8; bufferPosition += 10)
 			{
 				// After the first frame the offset moves back by 2, so later frames read from byte
-				// 4 instead of byte 6, plus one in mode 2.
-				int aux = bufferObd2[bufferPosition + 6 + secondOption + ((mode == 0x02) ? 1 : 0)];//In mode 2 there are frame number that are ignored
+				// 3 instead of byte 5, plus one in mode 2.
+				int aux = bufferObd2[bufferPosition + 5 + secondOption + ((mode == 0x02) ? 1 : 0)];//In mode 2 there are frame number that are ignored
 				// Bits are tested from lowest to highest, so only the lowest set bit is reported.
 				// An empty string means no known bit was set.
 				if ((aux & 0x01) != 0)
@@ -460,7 +460,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
 			// Byte 5 of the first frame scaled to a percentage. 255 gives 100 and 128 gives about
 			// 50.2.
-			return ((bufferObd2[5] * 100.0) / 255);
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100.0) / 255);
 		}
 
 		public override double GetShortFuelTrimBank1(int ecuTarget, int mode)
@@ -483,7 +483,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			Obd2InterfaceDiamexDXM.FormatMsgInBuffer(table.DataResp, ref bufferObd2);
 
 			// 128 is zero trim. 0 gives -100 and 255 gives about +99.2 percent.
-			return ((bufferObd2[5] - 128) * 100.0 / 128);
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128);
 		}
 
 		public override double GetLongFuelTrimBank1(int ecuTarget, int mode)
@@ -505,7 +505,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			//Monitoring
 			Obd2InterfaceDiamexDXM.FormatMsgInBuffer(table.DataResp, ref bufferObd2);
 
-			return ((bufferObd2[5] - 128) * 100.0 / 128);
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128);
 		}
 
 		public override double GetShortFuelTrimBank2(int ecuTarget, int mode)
@@ -526,7 +526,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
 			//Monitoring
 			Obd2InterfaceDiamexDXM.FormatMsgInBuffer(table.DataResp, ref bufferObd2);
-			return ((bufferObd2[5] - 128) * 100.0 / 128);
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128);
 		}
 
 		public override double GetLongFuelTrimBank2(int ecuTarget, int mode)
@@ -548,7 +548,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			//Monitoring
 			Obd2InterfaceDiamexDXM.FormatMsgInBuffer(table.DataResp, ref bufferObd2);
 
-			return ((bufferObd2[5] - 128) * 100.0 / 128);
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128);
 		}
 
 		public override double GetAbsolutThrottlePosition(int ecuTarget, int mode)
@@ -570,7 +570,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			//Monitoring
 			Obd2InterfaceDiamexDXM.FormatMsgInBuffer(table.DataResp, ref bufferObd2);
 
-			return ((bufferObd2[5] * 100) / 255.0);
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100) / 255.0);
 		}
 
 		public override int GetIntakeAirTemperature(int ecuTarget, int mode)
@@ -594,7 +594,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
 			// Same offset of 40 as the coolant reading, but it uses the first frame without
 			// checking ecuTarget.
-			return bufferObd2[5] - 40;
+			return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 40;
 		}
 
 		public override int GetOBDType()
@@ -794,7 +794,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				{
 					// The byte counts 3 kPa steps, and 0.1450377 turns kPa into psi. 100 gives 300
 					// kPa, about 43.5 psi.
-					return bufferObd2[bufferPosition + 5] * 3 * 0.1450377;
+					return bufferObd2[bufferPosition + 5 + ((mode == 0x02) ? 1 : 0)] * 3 * 0.1450377;
 				}
 			}
 

@@ -176,7 +176,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     col.Add(new FreezeFrameReturn(
                                 bufferObd2[i + 2],
-                                String.Format(CultureInfo.InvariantCulture, "P{0:x2}{1:x2}", bufferObd2[i + 6], bufferObd2[i + 7]),
+                                EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + 6], bufferObd2[i + 7]),
                                 bufferObd2[i + 6] + bufferObd2[i + 7]));
                 }
             }
@@ -224,7 +224,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == bufferObd2[i + 2])
                 {
                     //1 byte -->  0 a 255  -->  Km/h
-                    return bufferObd2[i + 5];
+                    return bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)];
                 }
             }
             return 0;
@@ -268,7 +268,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == bufferObd2[i + 2])
                 {
                     //2bytes -->  0 a 655.35 --> g/s
-                    return ((bufferObd2[i + 5] * 256) + bufferObd2[i + 6]) * 0.01;
+                    return ((bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)] * 256) + bufferObd2[i + 6 + ((mode == 0x02) ? 1 : 0)]) * 0.01;
                 }
             }
             return 0;
@@ -311,7 +311,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                     // Timing advance is (A - 128) / 2 degrees. For example, 148 gives 10.0 and 0
                     // gives -64.0. The 2d forces floating-point division, so half-degree steps
                     // survive.
-                    return (bufferObd2[i + 5] - 128) / 2d;
+                    return (bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)] - 128) / 2d;
                 }
             }
             return 0;
@@ -351,7 +351,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == bufferObd2[i + 2])
                 {
                     //1 byte -->  0 a 255  -->  kPA
-                    return bufferObd2[i + 5];
+                    return bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)];
                 }
             }
             return 0;
@@ -412,7 +412,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == bufferObd2[i + 2])
                 {
                     // 2 bytes --> (0 a 655 35 -->  RPM
-                    return ((bufferObd2[i + 5] * 256) + bufferObd2[i + 6]) / 4; //Average of (maxVal - minVal) --> ((65535 - 0) / 16383.75)   
+                    return ((bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)] * 256) + bufferObd2[i + 6 + ((mode == 0x02) ? 1 : 0)]) / 4; //Average of (maxVal - minVal) --> ((65535 - 0) / 16383.75)   
                 }
             }
             return 0;
@@ -449,7 +449,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Coolant temperature is A - 40 °C. For example, 130 gives 90 and 0 gives -40,
                     // so the result can be negative.
-                    return bufferObd2[i + 5] - 40;
+                    return bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)] - 40;
                 }
             }
 
@@ -487,10 +487,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // frame, and from the second frame on adder moves the status byte two places earlier.
             for (int i = 0; bufferObd2[1] >= i + 8; i += 10)
             {
-                // The status byte is at offset 6, or 7 for mode 2. Its bits are tested from lowest
+                // The status byte is at offset 5, or 6 for mode 2. Its bits are tested from lowest
                 // to highest and the first set bit wins. When no bit is set, the result is an
                 // empty string.
-                int tmpVal = bufferObd2[i + 6 + adder + (mode == 2 ? 1 : 0)];
+                int tmpVal = bufferObd2[i + 5 + adder + (mode == 2 ? 1 : 0)];
                 if ((tmpVal & 0x01) > 0) return "open loop";
                 if ((tmpVal & 0x02) > 0) return "closed loop";
                 if ((tmpVal & 0x04) > 0) return "open loop drive";
@@ -529,7 +529,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // This reads the first frame only, ignoring ecuTarget. Load is A * 100 / 255 percent:
             // 255 gives 100 and 128 gives about 50.2.
-            return bufferObd2[5] * 100d / 255d;
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100d / 255d;
         }
         
         /// 
@@ -560,7 +560,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // Fuel trim is (A - 128) * 100 / 128 percent. For example, 160 gives +25, 128 gives 0
             // and 0 gives -100.
-            return ((bufferObd2[5] - 128) * 100d) / 128d;
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d) / 128d;
         }
 
         /// 
@@ -589,7 +589,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(response.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[5] - 128) * 100d) / 128d;
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d) / 128d;
         }
 
         /// 
@@ -618,7 +618,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(response.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[5] - 128) * 100d) / 128d;
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d) / 128d;
         }
 
         /// 
@@ -647,7 +647,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(response.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[5] - 128) * 100d) / 128d;
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d) / 128d;
         }
 
         /// 
@@ -678,7 +678,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // This reads the first frame only. It is scaled A * 100 / 255 like load, so 51 gives
             // 20 percent.
-            return (bufferObd2[5] * 100) / 255d;
+            return (bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100) / 255d;
         }
 
         /// 
@@ -709,7 +709,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // Intake air temperature uses the same -40 offset as coolant, and it reads the first
             // frame regardless of ecuTarget.
-            return bufferObd2[5] - 40;
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 40;
         }
 
         /// 
@@ -915,7 +915,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == bufferObd2[i + 2])
                 {
                     //1 bytes -->  0 a 765.00 --> kpa
-                    return bufferObd2[i + 5] * 3 * 0.1450377;
+                    return bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)] * 3 * 0.1450377;
                 }
             }
 

@@ -157,8 +157,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			{
 				if(ecuTarget == bufferObd2[ii+2])
 				{
-					fullFreezeFrame.Add(new FreezeFrameReturn(bufferObd2[ii+2], string.Format(
-						 "P{0:x2}{1:x2}", bufferObd2[ii+6], bufferObd2[ii+7]), 
+					fullFreezeFrame.Add(new FreezeFrameReturn(bufferObd2[ii+2], EmissionRelatedInfoReturn.CastErrorCodeToString(
+						 bufferObd2[ii+6], bufferObd2[ii+7]), 
 						 bufferObd2[ii+6]+bufferObd2[ii+7]));
 				}
 			}
@@ -191,7 +191,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				return 0;
 			int size = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(lorbetorResponse.DataResp, ref bufferObd2);
 			// Reads the first reply only, whatever ecuTarget is.
-			return bufferObd2[5];
+			return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)];
 		}
 		/// <summary>
 		/// get ignition timing1 cylinder advance(mode1, PID 0x0E)
@@ -215,7 +215,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			int size = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(lorbetorResponse.DataResp, ref bufferObd2);
 			// Offset by 128 and halved. For example, 0x90 = 144 gives (144 - 128) / 2 = 8.0, and
 			// 0x00 gives -64.0.
-			return ((bufferObd2[5] - 128)/2.0);
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128)/2.0);
 		}
 		/// <summary>
 		/// get intake manifold pressure(mode1, PID 0x0B)
@@ -241,7 +241,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
 			// The reply is not checked for an error before reading byte 5, so the value comes from
 			// whatever the buffer holds at that position.
-			return bufferObd2[5];
+			return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)];
 		}
 
 		/// <summary>
@@ -290,7 +290,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			
 			// Two bytes in quarter-rpm steps. For example, 0x1A, 0xF8 gives (26 * 256 + 248) / 4 =
 			// 1726 rpm, and integer division drops the remainder.
-			return ((bufferObd2[5]*256)+bufferObd2[6])/4;
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)]*256)+bufferObd2[6 + ((mode == 0x02) ? 1 : 0)])/4;
 		}
 
 		/// <summary>
@@ -317,7 +317,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				ref bufferObd2);
 
 			// Offset of 40. For example, 0x5A = 90 gives 50, and 0x00 gives -40.
-			return bufferObd2[5]-40;
+			return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)]-40;
 		}
 
 		/// <summary>
@@ -345,11 +345,11 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
 			int offset = 0;
 			// The loop is bounded by the length byte at index 1, not by size. The first message is
-			// read at offset 6 (7 in mode 2), and later ones at 4 less than their 10-byte stride
+			// read at offset 5 (6 in mode 2), and later ones at offset 3 of their 10-byte stride
 			// position, because offset becomes -2.
 			for(int ii = 0;(ii + 8) <= bufferObd2[1]; ii += 10)
 			{
-				int val = bufferObd2[ii + 6 + offset + ((2 == mode) ? 1 : 0)];
+				int val = bufferObd2[ii + 5 + offset + ((2 == mode) ? 1 : 0)];
 				// Bits are tested from 0x01 upward and the first set bit decides the result. For
 				// example, 0x03 reports "open loop". If no bit is set in any message, an empty
 				// string is returned.
@@ -402,7 +402,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				ref bufferObd2);
 
 			// Scaled to percent: 255 gives 100.0 and 128 gives about 50.2.
-			return (((bufferObd2[5]*100.0)/255.0));
+			return (((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)]*100.0)/255.0));
 		}
 
 		/// <summary>
@@ -430,7 +430,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
 			// 128 is zero trim. For example, 0x90 = 144 gives (16 * 100) / 128 = 12.5, and 0x00
 			// gives -100.0.
-			return ((bufferObd2[5] - 128)*100.0)/128.0;
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128)*100.0)/128.0;
 		}
 
 		/// <summary>
@@ -457,7 +457,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				ref bufferObd2);
 
 			// Same scaling as short trim: 128 gives 0 and 0xFF gives about 99.2.
-			return ((bufferObd2[5] - 128)*100.0)/128.0;
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128)*100.0)/128.0;
 		}
 
 		/// <summary>
@@ -483,7 +483,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, 
 				ref bufferObd2);
 
-			return ((bufferObd2[5] - 128)*100.0)/128.0;
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128)*100.0)/128.0;
 		}
 
 		/// <summary>
@@ -509,7 +509,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, 
 				ref bufferObd2);
 
-			return ((bufferObd2[5] - 128)*100.0)/128.0;
+			return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128)*100.0)/128.0;
 		}
 
 		/// <summary>
@@ -535,7 +535,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, 
 				ref bufferObd2);
 			// 255 gives 100.0 percent and 0x33 = 51 gives 20.0.
-			return (bufferObd2[5] * 100) / 255.0;
+			return (bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100) / 255.0;
 		}
 
 		/// <summary>
@@ -562,7 +562,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				ref bufferObd2);
 
 			// Offset of 40, the same as coolant temperature. For example, 0x3C = 60 gives 20.
-			return bufferObd2[5] - 40;
+			return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 40;
 		}
 
 		/// <summary>
@@ -613,7 +613,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				if(ecuTarget == bufferObd2[ii+2])
 				{
 					// Two bytes in hundredths. For example, 0x01, 0xF4 = 500 gives 5.0.
-					return (((bufferObd2[ii + 5]*256) + bufferObd2[ii + 6])*0.01);
+					return (((bufferObd2[ii + 5 + ((mode == 0x02) ? 1 : 0)]*256) + bufferObd2[ii + 6 + ((mode == 0x02) ? 1 : 0)])*0.01);
 				}
 			}
 			return 0;
@@ -798,7 +798,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				{
 					// The byte is scaled by 3 and then multiplied by a pressure conversion factor.
 					// For example, 100 gives 300 * 0.1450377, about 43.5.
-					return ((bufferObd2[ii+5]*3)*0.1450377);
+					return ((bufferObd2[ii+5 + ((mode == 0x02) ? 1 : 0)]*3)*0.1450377);
 				}
 			}
 			return 0;

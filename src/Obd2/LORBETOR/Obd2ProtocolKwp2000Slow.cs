@@ -140,7 +140,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             for (int i = 0; i <= byteRet - 9; i += 9)
             {
                 if (ecuTarget == bufferObd2[i + 2])
-                    ret.Add(new FreezeFrameReturn(bufferObd2[i + 2], string.Format("P{0:x2}{1:x2}", bufferObd2[i + 6], bufferObd2[i + 7]), (bufferObd2[i + 6] + bufferObd2[i + 7])));
+                    ret.Add(new FreezeFrameReturn(bufferObd2[i + 2], EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + 6], bufferObd2[i + 7]), (bufferObd2[i + 6] + bufferObd2[i + 7])));
             }
 
             return ret;
@@ -160,7 +160,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             if (retResp.ErrorResp != string.Empty)
                 return 0;
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(retResp.DataResp, ref bufferObd2);
-            return bufferObd2[5];
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)];
         }
 
         public override double GetIgnitionTimingAdv1Cyl(int ecuTarget, int mode)
@@ -175,7 +175,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(retResp.DataResp, ref bufferObd2);
             // The byte is offset by 128 and counts half degrees. Example: 0x90 (144) gives (144 -
             // 128) / 2 = 8.
-            return (double)(bufferObd2[5] - 0x80) / 2;
+            return (double)(bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 0x80) / 2;
         }
 
         public override byte GetIntakeManifoldPressure(int ecuTarget, int mode)
@@ -189,7 +189,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
             // There is no error check, so a failed read returns whatever byte 5 still holds from
             // the previous reply.
-            return bufferObd2[5];
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)];
         }
 
         public override MilStatusDtcCountReturn GetMilStatusDtcCount(int ecuTarget)
@@ -217,7 +217,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // The value is two bytes divided by 4. Example: 0x1A, 0xF8 gives 6904 / 4 = 1726 rpm.
             // This reads the first record only, whichever ECU sent it, and there is no error
             // check, so stale buffer bytes may be returned.
-            return ((bufferObd2[5] * 256) + bufferObd2[6]) / 4;
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 256) + bufferObd2[6 + ((mode == 0x02) ? 1 : 0)]) / 4;
         }
 
         public override int GetEngineCoolTemp(int ecuTarget, int mode)
@@ -231,7 +231,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // The temperature is offset by 40. Example: 0x7B (123) gives 83. The same
             // first-record, no-error-check reading applies here.
-            return bufferObd2[5] - 40;
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 40;
         }
 
         public override string GetFuelStatusSystem1(int ecuTarget, int mode)
@@ -251,7 +251,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // no status bit was set.
             for (int i = 0; i <= bufferObd2[1] - 8; i += 10)
             {
-                int a = bufferObd2[i + 6 + ofs + (mode == 0x02 ? 1 : 0)];
+                int a = bufferObd2[i + 5 + ofs + (mode == 0x02 ? 1 : 0)];
                 if ((a & 0x01) != 0)
                     return "open loop";
                 if ((a & 0x02) != 0)
@@ -276,7 +276,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 dataAccessBase.Write("0" + mode + "04" + "\r");
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
             // 0 to 255 maps onto 0 to 100 percent. Example: 0x80 gives about 50.2.
-            return (double)(bufferObd2[5]) * 100.0 / 255.0;
+            return (double)(bufferObd2[5 + ((mode == 0x02) ? 1 : 0)]) * 100.0 / 255.0;
         }
 
         public override double GetShortFuelTrimBank1(int ecuTarget, int mode)
@@ -289,7 +289,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
             // 128 is zero trim, and each step is 100/128 percent. Example: 0x90 (144) gives +12.5,
             // and 0x00 gives -100.
-            return (double)(bufferObd2[5] - 128) * 100.0 / 128.0;
+            return (double)(bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128.0;
         }
 
         public override double GetAirFlowRate(int ecuTarget, int mode)
@@ -313,7 +313,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             for (int i = 0; i <= byteRet - 7; i += 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
-                    return ((((double)bufferObd2[i + 5]) * 256 + bufferObd2[i + 6]) * 0.01);
+                    return ((((double)bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)]) * 256 + bufferObd2[i + 6 + ((mode == 0x02) ? 1 : 0)]) * 0.01);
             }
 
             return 0;
@@ -327,7 +327,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             else
                 dataAccessBase.Write("0" + mode + "07" + "\r");
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
-            return (double)(bufferObd2[5] - 128) * 100.0 / 128.0;
+            return (double)(bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128.0;
         }
 
         public override double GetShortFuelTrimBank2(int ecuTarget, int mode)
@@ -338,7 +338,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             else
                 dataAccessBase.Write("0" + mode + "08" + "\r");
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
-            return (double)(bufferObd2[5] - 128) * 100.0 / 128.0;
+            return (double)(bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128.0;
         }
 
         public override double GetLongFuelTrimBank2(int ecuTarget, int mode)
@@ -349,7 +349,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             else
                 dataAccessBase.Write("0" + mode + "09" + "\r");
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
-            return (double)(bufferObd2[5] - 128) * 100.0 / 128.0;
+            return (double)(bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0 / 128.0;
         }
 
         public override double GetAbsolutThrottlePosition(int ecuTarget, int mode)
@@ -360,7 +360,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             else
                 dataAccessBase.Write("0" + mode + "11" + "\r");
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
-            return bufferObd2[5] * 100 / 255.0;
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100 / 255.0;
         }
 
         public override int GetIntakeAirTemperature(int ecuTarget, int mode)
@@ -371,7 +371,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             else
                 dataAccessBase.Write("0" + mode + "0F" + "\r");
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
-            return bufferObd2[5] - 40;
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 40;
         }
 
         public override int GetOBDType()
@@ -519,7 +519,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             for (int i = 0; i <= byteRet - 7; i += 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
-                    return ((((double)bufferObd2[i + 5]) * 3) * 0.1450377);
+                    return ((((double)bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)]) * 3) * 0.1450377);
             }
 
             return 0;

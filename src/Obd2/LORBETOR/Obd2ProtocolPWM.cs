@@ -169,11 +169,11 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if (ecuTarget == bufferObd2[j + 2])
                 {
-                    // The code text is the two bytes at offsets 6 and 7 printed as lowercase hex
-                    // after "P", so 0x01 and 0x33 give "P0133". The numeric value is their sum,
+                    // The code text is the two bytes at offsets 6 and 7 as an SAE J2012 code,
+                    // so 0x01 and 0x33 give "P0133". The numeric value is their sum,
                     // not a 16-bit value, so 0x01,0x33 gives 52.
                     freezeFrames.Add(new FreezeFrameReturn(bufferObd2[j + 2],
-                                     String.Format("P{0:x2}{1:x2}", bufferObd2[j + 6], bufferObd2[j + 7]),
+                                     EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[j + 6], bufferObd2[j + 7]),
                                      bufferObd2[j + 6] + bufferObd2[j + 7]));
                 }
             }
@@ -208,7 +208,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // Only the first reply's data byte is read, whatever ecuTarget is, and the value is
             // taken as a raw byte. For example, 0x3C gives 60.
-            return bufferObd2[5];
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)];
         }
         public override Double GetIgnitionTimingAdv1Cyl(int ecuTarget, int mode)
         {
@@ -231,7 +231,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // The raw byte is centred on 128 in half-degree steps. For example, 0x94 (148) gives
             // (148-128)/2 = 10.0, and 0x00 gives -64.0.
-            return (bufferObd2[5] - 128) / (2.0);
+            return (bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) / (2.0);
         }
         public override byte GetIntakeManifoldPressure(int ecuTarget, int mode)
         {
@@ -253,7 +253,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // writes, and byte 5 is returned as is.
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
 
-            return bufferObd2[5];
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)];
         }
         public override MilStatusDtcCountReturn GetMilStatusDtcCount(int ecuTarget)
         {
@@ -297,7 +297,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // RPM is a 16-bit big-endian value in quarter revolutions. For example, 0x1A,0xF8
             // gives (26*256+248)/4 = 1726.
-            return ((bufferObd2[5] * 256 + bufferObd2[6]) / 4);
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 256 + bufferObd2[6 + ((mode == 0x02) ? 1 : 0)]) / 4);
         }
 
         public override int GetEngineCoolTemp(int ecuTarget, int mode)
@@ -319,7 +319,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
 
             // For example, 0x7B (123) gives 83, and 0x00 gives the lowest reading, -40.
-            return bufferObd2[5] - 40; // offset -40 degree
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 40; // offset -40 degree
         }
 
         public override string GetFuelStatusSystem1(int ecuTarget, int mode)
@@ -350,15 +350,15 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 // Only the lowest set bit is reported, in the order 0x01, 0x02, 0x04, 0x08, 0x10,
                 // and the first reply that has any of these bits decides the result. The +1 for
                 // mode 2 skips the frame-number byte.
-                if ((bufferObd2[j + 6 + offSet + ((mode == 2) ? 1 : 0)] & 0x01) != 0)
+                if ((bufferObd2[j + 5 + offSet + ((mode == 2) ? 1 : 0)] & 0x01) != 0)
                     return ("open loop");
-                else if ((bufferObd2[j + 6 + offSet + ((mode == 2) ? 1 : 0)] & 0x02) != 0)
+                else if ((bufferObd2[j + 5 + offSet + ((mode == 2) ? 1 : 0)] & 0x02) != 0)
                     return ("closed loop");
-                else if ((bufferObd2[j + 6 + offSet + ((mode == 2) ? 1 : 0)] & 0x04) != 0)
+                else if ((bufferObd2[j + 5 + offSet + ((mode == 2) ? 1 : 0)] & 0x04) != 0)
                     return ("open loop drive");
-                else if ((bufferObd2[j + 6 + offSet + ((mode == 2) ? 1 : 0)] & 0x08) != 0)
+                else if ((bufferObd2[j + 5 + offSet + ((mode == 2) ? 1 : 0)] & 0x08) != 0)
                     return ("open loop fault");
-                else if ((bufferObd2[j + 6 + offSet + ((mode == 2) ? 1 : 0)] & 0x10) != 0)
+                else if ((bufferObd2[j + 5 + offSet + ((mode == 2) ? 1 : 0)] & 0x10) != 0)
                     return ("close loop fault");
 
                 offSet = -2;
@@ -389,7 +389,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // The 0 to 255 byte is scaled to percent. For example, 0x80 (128) gives 128*100/255 ≈
             // 50.2.
-            return ((bufferObd2[5] * 100) / (255.0));
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100) / (255.0));
         }
 
         public override Double GetShortFuelTrimBank1(int ecuTarget, int mode)
@@ -412,7 +412,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // The value is signed around 128 as a percent. For example, 0x80 gives 0.0, 0x00 gives
             // -100.0, and 0xFF gives about +99.2.
-            return ((bufferObd2[5] - 128) * 100) / (128.0);
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100) / (128.0);
         }
 
         #endregion
@@ -449,7 +449,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // The 16-bit big-endian value is in hundredths. For example, 0x01,0xF4 (500)
                     // gives 5.00.
-                    return ((bufferObd2[i + 5] * 256 + bufferObd2[i + 6]) * 0.01);
+                    return ((bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)] * 256 + bufferObd2[i + 6 + ((mode == 0x02) ? 1 : 0)]) * 0.01);
                 }
             }
             return 0;
@@ -473,7 +473,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[5] - 128) * 100) / (128.0);
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100) / (128.0);
         }
 
         public override Double GetShortFuelTrimBank2(int ecuTarget, int mode)
@@ -494,7 +494,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[5] - 128) * 100) / (128.0);
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100) / (128.0);
         }
 
         public override double GetLongFuelTrimBank2(int ecuTarget, int mode)
@@ -515,7 +515,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[5] - 128) * 100) / (128.0);
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100) / (128.0);
         }
 
         public override double GetAbsolutThrottlePosition(int ecuTarget, int mode)
@@ -537,7 +537,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
 
             // For example, 0xFF gives 100.0 and 0x33 (51) gives 20.0.
-            return (bufferObd2[5] * 100) / 255.0;
+            return (bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100) / 255.0;
         }
 
         public override Int32 GetIntakeAirTemperature(int ecuTarget, int mode)
@@ -559,7 +559,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
 
             //offset degree
-            return bufferObd2[5] - 40;
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 40;
         }
 
         /// <summary>
@@ -777,7 +777,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // The byte counts in 3 kPa steps and is then converted to psi (1 kPa ≈
                     // 0.1450377 psi). For example, 100 gives 300 kPa, or about 43.5 psi.
-                    return ((bufferObd2[i + 5] * 3) * 0.1450377);
+                    return ((bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)] * 3) * 0.1450377);
                 }
             }
             return 0;

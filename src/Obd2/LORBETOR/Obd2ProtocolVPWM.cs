@@ -153,7 +153,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     freezeFrameList.Add(new FreezeFrameReturn(
                         bufferObd2[i + 2]
-                        , string.Format("P{0:x2}{1:x2}", bufferObd2[i + 6], bufferObd2[i + 7])
+                        , EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + 6], bufferObd2[i + 7])
                         , bufferObd2[i + 6] + bufferObd2[i + 7]));
                 }
             }
@@ -186,7 +186,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
             // The value is taken from the first reply only, whatever ecuTarget is.
-            return bufferObd2[5];
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)];
         }
 
         public override double GetIgnitionTimingAdv1Cyl(int ecuTarget, int mode)
@@ -210,7 +210,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // The raw byte is centred at 128 in half-degree steps. For example, 0x94 (148) gives
             // (148 - 128) / 2 = 10.0 degrees.
-            return (bufferObd2[5] - 128) / 2.0;
+            return (bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) / 2.0;
         }
 
         public override byte GetIntakeManifoldPressure(int ecuTarget, int mode)
@@ -232,7 +232,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
-            return bufferObd2[5];
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)];
         }
 
         public override MilStatusDtcCountReturn GetMilStatusDtcCount(int ecuTarget)
@@ -270,7 +270,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // The RPM is a 16-bit value in quarter revolutions. For example, 0x1A and 0xF8 give
             // 6904 / 4 = 1726 rpm.
-            return (bufferObd2[5] * 256 + bufferObd2[6]) / 4;
+            return (bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 256 + bufferObd2[6 + ((mode == 0x02) ? 1 : 0)]) / 4;
         }
 
         public override int GetEngineCoolTemp(int ecuTarget, int mode)
@@ -290,7 +290,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
             // The coolant value is offset by 40 degrees C, so the range is -40 to 215.
-            return bufferObd2[5] - 40;
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 40;
         }
 
         public override string GetFuelStatusSystem1(int ecuTarget, int mode)
@@ -313,7 +313,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // the returned text, and each later reply is read two bytes earlier.
             for (int i = 0; i <= bufferObd2[1] - 8; i = i + 10)
             {
-                int mode1 = bufferObd2[i + 6 + extentforMode2 + (mode == 0x02 ? 1 : 0)];
+                int mode1 = bufferObd2[i + 5 + extentforMode2 + (mode == 0x02 ? 1 : 0)];
 
                 if ((mode1 & 0x01) != 0)
                 {
@@ -360,7 +360,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
             // The load is scaled to a percentage of 255. For example, 0x80 gives about 50.2 %.
-            return bufferObd2[5] * 100.0 / 0xFF;
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100.0 / 0xFF;
         }
 
         public override double GetShortFuelTrimBank1(int ecuTarget, int mode)
@@ -382,7 +382,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // The fuel trim is centred at 128. For example, 0 gives -100 %, 128 gives 0 % and 255
             // gives about +99.2 %.
-            return ((bufferObd2[5] - 128) * 100.0) / 128.0;
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0) / 128.0;
         }
 
         public override double GetAirFlowRate(int ecuTarget, int mode)
@@ -411,7 +411,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
-                    return (bufferObd2[i + 5] * 256 + bufferObd2[i + 6]) * 0.01;
+                    return (bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)] * 256 + bufferObd2[i + 6 + ((mode == 0x02) ? 1 : 0)]) * 0.01;
                 }
             }
 
@@ -435,7 +435,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             LORBETORResponseTable replyObject = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref this.dataAccessBase));
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[5] - 128) * 100.0) / 128.0;
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0) / 128.0;
         }
 
         public override double GetShortFuelTrimBank2(int ecuTarget, int mode)
@@ -454,7 +454,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             LORBETORResponseTable replyObject = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref this.dataAccessBase));
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[5] - 128) * 100.0) / 128.0;
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0) / 128.0;
         }
 
         public override double GetLongFuelTrimBank2(int ecuTarget, int mode)
@@ -473,7 +473,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             LORBETORResponseTable replyObject = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref this.dataAccessBase));
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[5] - 128) * 100.0) / 128.0;
+            return ((bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 128) * 100.0) / 128.0;
         }
 
         public override double GetAbsolutThrottlePosition(int ecuTarget, int mode)
@@ -494,7 +494,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
             // The throttle byte is scaled to a percentage of 255.
-            return bufferObd2[5] * 100 / 255.0;
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] * 100 / 255.0;
         }
 
         public override int GetIntakeAirTemperature(int ecuTarget, int mode)
@@ -514,7 +514,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
             // The intake air value uses the same 40-degree offset as coolant temperature.
-            return bufferObd2[5] - 40;
+            return bufferObd2[5 + ((mode == 0x02) ? 1 : 0)] - 40;
         }
 
         public override int GetOBDType()
@@ -697,7 +697,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // The raw step is 3 kPa, which is converted to psi. For example, 100 gives 300
                     // kPa, about 43.5 psi.
-                    return bufferObd2[i + 5] * 3 * 0.1450377;
+                    return bufferObd2[i + 5 + ((mode == 0x02) ? 1 : 0)] * 3 * 0.1450377;
                 }
             }
 

@@ -180,10 +180,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
 			Collection<FreezeFrameReturn> Res = new Collection<FreezeFrameReturn>();
 
-			// Records are 8 bytes long, and the fault code is carried in bytes 6 and 7 of each
+			// Records are 9 bytes long, and the fault code is carried in bytes 6 and 7 of each
 			// record. The third constructor argument is the plain sum of those two bytes. It is
 			// non-zero whenever any code bit is set.
-			for (int i = 0; i <= data_length - 8; i = i + 8)
+			for (int i = 0; i <= data_length - 9; i = i + 9)
 			{
 				if (ecuTarget == bufferObd2[i + 2])
 				{
@@ -434,29 +434,29 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			j = 0;
 
 			// Records are taken as 10 bytes long. For the first record the status byte is read at
-			// offset 6. From the second record on, j is -2, so the status byte is read at offset 4
+			// offset 5. From the second record on, j is -2, so the status byte is read at offset 3
 			// of that record instead. Mode 2 shifts both by one.
 			for (int i = 0; i <= bufferObd2[1] - 8; i = i + 10)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{
-					// The codes 0 to 7 are mapped to text. Any other value falls through to the
+					// The J1979 status bits are mapped to text. Any other value falls through to the
 					// next record, and in the end an empty string is returned.
-					switch (bufferObd2[i + 6 + j + ((mode == 2) ? 1 : 0)])
+					switch (bufferObd2[i + 5 + j + ((mode == 2) ? 1 : 0)])
 					{
-						case 0:
+						case 0x01:
 							return "open loop";
-						case 1:
+						case 0x02:
 							return "closed loop";
-						case 2:
+						case 0x04:
 							return "open loop drive ";
-						case 3:
+						case 0x08:
 							return "open loop fault";
-						case 4:
+						case 0x10:
 							return "close loop fault";
-						case 5:
-						case 6:
-						case 7:
+						case 0x20:
+						case 0x40:
+						case 0x80:
 							return "reserved";
 					}
 				}

@@ -155,9 +155,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true),
                                    MBTraceLogger.MBTraceTypes.Obd2Communication);
             var ffrColl = new Collection<FreezeFrameReturn>();
-            // Freeze frame records are 8 bytes long, with the unit address at offset 2 and the
+            // Freeze frame records are 9 bytes long, with the unit address at offset 2 and the
             // stored fault code in the two bytes at offsets 6 and 7.
-            for (int j = 0; j + 8 <= length; j += 8)
+            for (int j = 0; j + 9 <= length; j += 9)
             {
                 if (ecuTarget != bufferObd2[j + 2])
                 {
@@ -380,8 +380,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true),
                                    MBTraceLogger.MBTraceTypes.Obd2Communication);
-            // The fuel system status byte is read at offset 6 in the first record only. The offset
-            // shift set at the end of each pass makes every later record read from offset 4
+            // The fuel system status byte is read at offset 5 in the first record only. The offset
+            // shift set at the end of each pass makes every later record read from offset 3
             // instead.
             var i_fsc = 0;
             // Records are stepped in units of 10 bytes. The loop stops once fewer than 8 bytes of
@@ -390,25 +390,25 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             {
                 if (ecuTarget == bufferObd2[j + 2])
                 {
-                    switch (bufferObd2[(j + 6 + i_fsc) + ((mode == 2) ? 1 : 0)])
+                    switch (bufferObd2[(j + 5 + i_fsc) + ((mode == 2) ? 1 : 0)])
                     {
-                        // Only status values 0 to 7 are mapped. Any other byte falls through, and
+                        // Only the J1979 status bits are mapped. Any other byte falls through, and
                         // the loop moves on to the next record.
-                        case 0x00:
-                            return "open loop";
                         case 0x01:
-                            return "closed loop";
+                            return "open loop";
                         case 0x02:
-                            return "open loop drive ";
-                        case 0x03:
-                            return "open loop fault";
+                            return "closed loop";
                         case 0x04:
+                            return "open loop drive ";
+                        case 0x08:
+                            return "open loop fault";
+                        case 0x10:
                             return "close loop fault";
-                        case 0x05:
+                        case 0x20:
                             return "reserved";
-                        case 0x06:
+                        case 0x40:
                             return "reserved";
-                        case 0x07:
+                        case 0x80:
                             return "reserved";
                     }
                 }

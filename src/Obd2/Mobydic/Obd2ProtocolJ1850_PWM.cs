@@ -448,7 +448,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + TraceLogger.MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), TraceLogger.MBTraceLogger.MBTraceTypes.Obd2Communication);
 
             // j is 0 for the first record only. After that it becomes -2, which moves the status
-            // byte from offset 6 to offset 4 for every later record.
+            // byte from offset 5 to offset 3 for every later record.
             Int32 j = 0;
             // The stride is 10, but the bound subtracts only 8. That lets a final record be read
             // when it has just 8 bytes left.
@@ -456,22 +456,22 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             {
                 if (ecuTarget == bufferObd2[2 + i])
                 {
-                    // Values above 7 match no case, and the loop then moves on to the next record.
-                    switch (bufferObd2[6 + j + i + (mode == 2 ? 1 : 0)])
+                    // Other values match no case, and the loop then moves on to the next record.
+                    switch (bufferObd2[5 + j + i + (mode == 2 ? 1 : 0)])
                     {
-                        case 0:
+                        case 0x01:
                             return "open loop";
-                        case 1:
+                        case 0x02:
                             return "closed loop";
-                        case 2:
+                        case 0x04:
                             return "open loop drive ";
-                        case 3:
+                        case 0x08:
                             return "open loop fault";
-                        case 4:
+                        case 0x10:
                             return "close loop fault";
-                        case 5:
-                        case 6:
-                        case 7:
+                        case 0x20:
+                        case 0x40:
+                        case 0x80:
                             return "reserved";
                     }
                 }

@@ -394,30 +394,30 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            // The first frame is read at offset 6. After each 10-byte step, plusPos moves the read
+            // The first frame is read at offset 5. After each 10-byte step, plusPos moves the read
             // position two bytes earlier for all later frames.
             int plusPos = 0;
             for (int i = 0; i <= (bufferObd2[1] - 8); i = (i + 10)) //Process pids x*10
             {
                 if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
                 {
-                    // A value above 7 matches no case, so the loop moves on and may end by
+                    // Any other value matches no case, so the loop moves on and may end by
                     // returning string.Empty.
-                    switch (bufferObd2[i + 6 + plusPos + ((mode == 2) ? 1 : 0)])
+                    switch (bufferObd2[i + 5 + plusPos + ((mode == 2) ? 1 : 0)])
                     {
-                        case 0:
+                        case 0x01:
                             return "open loop";
-                        case 1:
+                        case 0x02:
                             return "closed loop";
-                        case 2:
+                        case 0x04:
                             return "open loop drive ";
-                        case 3:
+                        case 0x08:
                             return "open loop fault";
-                        case 4:
+                        case 0x10:
                             return "close loop fault";
-                        case 5:
-                        case 6:
-                        case 7:
+                        case 0x20:
+                        case 0x40:
+                        case 0x80:
                             return "reserved";
                     }
                 }

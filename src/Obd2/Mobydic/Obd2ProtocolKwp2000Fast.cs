@@ -427,8 +427,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 throw new MBHandshakeException("False sync");
 
             bufferObd2[1] = dataAccessBase.Read(1000);
-            // Fuel status replies must be at least 8 bytes long, because the status is read one
-            // byte further in than most single-byte values.
+            // Fuel status replies must be at least 8 bytes long, because this PID returns two
+            // status bytes.
             if (bufferObd2[1] < 0x08)
                 throw new MBFrameException("Frame Error: The message length is invalid");
             int bufferSize = bufferObd2[1];
@@ -438,8 +438,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            // The first data set reads its status at offset 6 (7 in mode 2). Every later set reads
-            // it at offset 4 relative to the set start, because additionalOffset becomes -2 after
+            // The first data set reads its status at offset 5 (6 in mode 2). Every later set reads
+            // it at offset 3 relative to the set start, because additionalOffset becomes -2 after
             // the first pass.
             int additionalOffset = 0;
             // Sets are taken 10 bytes apart, while the loop bound steps from a length of 8. The
@@ -447,20 +447,20 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             for (int i = 0; i <= (bufferObd2[1] - 8); i += 10)
             {
                 if (ecuTarget == bufferObd2[i + 2])
-                    switch (bufferObd2[i + 6 + additionalOffset + (mode == 2 ? 1 : 0)])
+                    switch (bufferObd2[i + 5 + additionalOffset + (mode == 2 ? 1 : 0)])
                     {
-                        case 0: return "open loop";
-                        case 1: return "closed loop";
-                        case 2: return "open loop drive ";
-                        case 3: return "open loop fault";
-                        case 4: return "close loop fault";
-                        case 5:
-                        case 6:
-                        case 7: return "reserved";
+                        case 0x01: return "open loop";
+                        case 0x02: return "closed loop";
+                        case 0x04: return "open loop drive ";
+                        case 0x08: return "open loop fault";
+                        case 0x10: return "close loop fault";
+                        case 0x20:
+                        case 0x40:
+                        case 0x80: return "reserved";
                         default: break;
                     }
                 // This runs after every set, including sets from other ECUs, so only the very
-                // first set uses the +6 offset.
+                // first set uses the +5 offset.
                 additionalOffset = -2;
             }
             return string.Empty;

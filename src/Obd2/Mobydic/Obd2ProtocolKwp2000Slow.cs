@@ -440,7 +440,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             int iOffset = 0;
 
-            // The first record is read at offset 6 and later records at offset 4, because iOffset
+            // The first record is read at offset 5 and later records at offset 3, because iOffset
             // becomes -2 after the first pass. The stride is 10 while the bound uses 8, so the
             // record layout of the first and later records differs. Changing the stride or the
             // offset on its own would read the wrong byte.
@@ -448,25 +448,25 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
-                    // Only the values 0 to 7 are mapped. Any other value, or no matching ECU,
+                    // Only the J1979 status bits are mapped. Any other value, or no matching ECU,
                     // falls through and finally returns an empty string.
-                    switch (bufferObd2[i + 6 + iOffset + (mode == 2 ? 1 : 0)])
+                    switch (bufferObd2[i + 5 + iOffset + (mode == 2 ? 1 : 0)])
                     {
-                        case 0x00:
-                            return "open loop";
                         case 0x01:
-                            return "closed loop";
+                            return "open loop";
                         case 0x02:
-                            return "open loop drive ";
-                        case 0x03:
-                            return "open loop fault";
+                            return "closed loop";
                         case 0x04:
+                            return "open loop drive ";
+                        case 0x08:
+                            return "open loop fault";
+                        case 0x10:
                             return "close loop fault";
-                        case 0x05:
+                        case 0x20:
                             return "reserved";
-                        case 0x06:
+                        case 0x40:
                             return "reserved";
-                        case 0x07:
+                        case 0x80:
                             return "reserved";
                     }
                 }

@@ -33,41 +33,10 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
         private void InitializeComponent()
         {
             System.Windows.Forms.DataGridViewCellStyle alternatingRowsStyle = new System.Windows.Forms.DataGridViewCellStyle();
-            this.pictureBoxFilter = new System.Windows.Forms.PictureBox();
-            this.textFilter = new System.Windows.Forms.TextBox();
-            this.labelCount = new System.Windows.Forms.Label();
             this.dataGridDtc = new System.Windows.Forms.DataGridView();
             this.buttonClose = new System.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxFilter)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridDtc)).BeginInit();
             this.SuspendLayout();
-            // 
-            // pictureBoxFilter
-            // 
-            this.pictureBoxFilter.Location = new System.Drawing.Point(12, 14);
-            this.pictureBoxFilter.Name = "pictureBoxFilter";
-            this.pictureBoxFilter.Size = new System.Drawing.Size(16, 16);
-            this.pictureBoxFilter.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
-            this.pictureBoxFilter.TabIndex = 4;
-            this.pictureBoxFilter.TabStop = false;
-            // 
-            // textFilter
-            // 
-            this.textFilter.Location = new System.Drawing.Point(34, 12);
-            this.textFilter.Name = "textFilter";
-            this.textFilter.Size = new System.Drawing.Size(220, 20);
-            this.textFilter.TabIndex = 0;
-            this.textFilter.TextChanged += new System.EventHandler(this.textFilter_TextChanged);
-            // 
-            // labelCount
-            // 
-            this.labelCount.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.labelCount.Location = new System.Drawing.Point(408, 15);
-            this.labelCount.Name = "labelCount";
-            this.labelCount.Size = new System.Drawing.Size(140, 16);
-            this.labelCount.TabIndex = 3;
-            this.labelCount.Text = "0 / 0";
-            this.labelCount.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
             // dataGridDtc
             // 
@@ -81,12 +50,12 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.dataGridDtc.BackgroundColor = System.Drawing.SystemColors.Window;
             this.dataGridDtc.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.dataGridDtc.Location = new System.Drawing.Point(12, 40);
+            this.dataGridDtc.Location = new System.Drawing.Point(12, 12);
             this.dataGridDtc.Name = "dataGridDtc";
             this.dataGridDtc.ReadOnly = true;
             this.dataGridDtc.RowHeadersVisible = false;
             this.dataGridDtc.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.dataGridDtc.Size = new System.Drawing.Size(536, 330);
+            this.dataGridDtc.Size = new System.Drawing.Size(536, 358);
             this.dataGridDtc.TabIndex = 1;
             // 
             // buttonClose
@@ -109,9 +78,6 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
             this.ClientSize = new System.Drawing.Size(560, 420);
             this.Controls.Add(this.buttonClose);
             this.Controls.Add(this.dataGridDtc);
-            this.Controls.Add(this.labelCount);
-            this.Controls.Add(this.textFilter);
-            this.Controls.Add(this.pictureBoxFilter);
             this.MinimizeBox = false;
             this.MinimumSize = new System.Drawing.Size(360, 260);
             this.Name = "DtcListDialog";
@@ -119,7 +85,6 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Fehlercodes";
             this.TextExtra = "";
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxFilter)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridDtc)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -128,9 +93,6 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
 
         #endregion
 
-        private System.Windows.Forms.PictureBox pictureBoxFilter;
-        private System.Windows.Forms.TextBox textFilter;
-        private System.Windows.Forms.Label labelCount;
         private System.Windows.Forms.DataGridView dataGridDtc;
         private System.Windows.Forms.Button buttonClose;
     }

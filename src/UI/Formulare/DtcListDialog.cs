@@ -1,14 +1,12 @@
 using System;
 using System.Data;
-using System.Text;
 using System.Windows.Forms;
 
 namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
 {
     /// <summary>
     /// Read-only list of the known diagnostic trouble codes and their descriptions (the DTC table
-    /// the main window loads from data/DTCTable*.xml). The field above the list narrows it to the
-    /// rows whose code or description contains the typed text.
+    /// the main window loads from data/DTCTable*.xml).
     /// </summary>
     public partial class DtcListDialog : ComponentFactory.Krypton.Toolkit.KryptonForm
     {
@@ -24,8 +22,6 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
             InitializeComponent();
             InitializeCultureInfo(System.Globalization.CultureInfo.CurrentCulture.Name);
 
-            pictureBoxFilter.Image = TELDAFEN.CarDiagnosticCenter.Properties.Resources.zoom;
-
             mDtcTable = dtcTable ?? new DataTable();
             mDtcView = new DataView(mDtcTable);
             // Sorted by code when the table has the PID column the main window searches in.
@@ -36,7 +32,6 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
 
             CreateColumns();
             dataGridDtc.DataSource = mDtcView;
-            UpdateCountLabel();
         }
 
         private void InitializeCultureInfo(string culture)
@@ -93,69 +88,6 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
                 }
                 dataGridDtc.Columns.Add(column);
             }
-        }
-
-        private void UpdateCountLabel()
-        {
-            labelCount.Text = string.Format("{0} / {1}", mDtcView.Count, mDtcTable.Rows.Count);
-        }
-
-        /// <summary>
-        /// Row filter matching rows where any column contains the text (case-insensitive, as
-        /// DataView compares by default); empty for an empty text.
-        /// </summary>
-        private string BuildRowFilter(string text)
-        {
-            if (string.IsNullOrEmpty(text) || mDtcTable.Columns.Count == 0)
-                return string.Empty;
-
-            string pattern = EscapeLikeValue(text);
-            StringBuilder filter = new StringBuilder();
-            foreach (DataColumn column in mDtcTable.Columns)
-            {
-                if (filter.Length > 0)
-                    filter.Append(" OR ");
-                string name = "[" + column.ColumnName.Replace("\\", "\\\\").Replace("]", "\\]") + "]";
-                if (column.DataType == typeof(string))
-                    filter.AppendFormat("{0} LIKE '%{1}%'", name, pattern);
-                else
-                    filter.AppendFormat("Convert({0}, 'System.String') LIKE '%{1}%'", name, pattern);
-            }
-            return filter.ToString();
-        }
-
-        /// <summary>
-        /// Escapes a value for a LIKE pattern in a DataView row filter: quotes are doubled and
-        /// the wildcard and bracket characters are put in brackets.
-        /// </summary>
-        private static string EscapeLikeValue(string value)
-        {
-            StringBuilder sb = new StringBuilder(value.Length);
-            foreach (char c in value)
-            {
-                switch (c)
-                {
-                    case '*':
-                    case '%':
-                    case '[':
-                    case ']':
-                        sb.Append('[').Append(c).Append(']');
-                        break;
-                    case '\'':
-                        sb.Append("''");
-                        break;
-                    default:
-                        sb.Append(c);
-                        break;
-                }
-            }
-            return sb.ToString();
-        }
-
-        private void textFilter_TextChanged(object sender, EventArgs e)
-        {
-            mDtcView.RowFilter = BuildRowFilter(textFilter.Text.Trim());
-            UpdateCountLabel();
         }
 
         private void buttonClose_Click(object sender, EventArgs e)
