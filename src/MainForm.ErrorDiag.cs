@@ -42,7 +42,7 @@ namespace TELDAFEN.CarDiagnosticCenter
 
         /// <summary>
         /// Clears all emission related information of the car (mode 04) after asking, tells
-        /// whether it worked and reads the error information again.
+        /// whether it worked and reads the error information and the MIL again.
         /// </summary>
         private void menuItem_ClearAllEmissionRelatedInfos_Click(object sender, EventArgs e)
         {
@@ -67,6 +67,7 @@ namespace TELDAFEN.CarDiagnosticCenter
             }
 
             buttonRefreshErrorInfos_Click(sender, e);
+            ShowMilStatus(_obd2Interface.GenericMode.GetMilStatusDtcCount(mEcuTarget));
         }
 
         private void fehlercodesToolStripMenuItem_Click(object sender, EventArgs e)
