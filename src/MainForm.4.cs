@@ -440,7 +440,20 @@ namespace TELDAFEN.CarDiagnosticCenter
                                 break;
                         }
 
-                        _obd2Interface.DataAccess.Write(dataToSend);
+                        if (toolbarTerminalFormat.Tag.ToString() == "format:text")
+                        {
+                            _obd2Interface.DataAccess.Write(dataToSend);
+                        }
+                        else
+                        {
+                            // Hex and decimal input goes out as the bytes it names; written as a
+                            // string, bytes of 0x80 and above would be encoded ('?' on RS232, two
+                            // bytes in UTF-8 over TCP).
+                            foreach (var c in dataToSend)
+                            {
+                                _obd2Interface.DataAccess.Write((byte)c);
+                            }
+                        }
                         // Moves to a new terminal line before the reply is printed.
                         mbTerminal.Write("\r\n");
                         // The flag stays false unless at least one reply byte arrives, so the
