@@ -800,10 +800,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
             
-            // The loop steps by 7 while requiring 10 bytes to remain, so it uses a different
-            // stride from the 10-byte records read in GetMilStatusDtcCount for the same 0101
-            // request.
-            for (int j = 0; j <= (calActualResContent - 10); j += 7)
+            // Steps over the 10-byte records of the 0101 reply, as GetMilStatusDtcCount does.
+            for (int j = 0; j <= (calActualResContent - 10); j += 10)
             {
                 if (ecuTarget == bufferObd2[j + 2])
                 {

@@ -718,9 +718,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // The reply is unpacked a second time only to get its length, and the buffer contents
             // stay the same.
             int buffLength = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
-            // The loop steps 7 bytes but stops at length - 10, so a reply of 10 bytes is read
-            // once.
-            for (int i = 0; i <= buffLength - 10; i = i + 7)
+            // Steps over the 10-byte records of the 0101 reply, one per ECU.
+            for (int i = 0; i <= buffLength - 10; i = i + 10)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {

@@ -1387,16 +1387,16 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
 			TestDataReturn Res;
 			// In the first byte, the low bits say whether the continuous tests are supported, and
-			// the bits 0x10 to 0x40 say whether they are complete.
+			// the bits 0x10 to 0x40 are set while they are not yet complete (J1979: 0 = complete).
 			Res.mIsSupportedMisfire = ((bufferObd2[6] & 0x01) != 0);
 			Res.mIsSupportedFuelSystem = ((bufferObd2[6] & 0x02) != 0);
 			Res.mIsSupportedComprehensiceComponent = ((bufferObd2[6] & 0x04) != 0);
-			Res.mIsCompleteMisfire = ((bufferObd2[6] & 0x10) != 0);
-			Res.mIsCompleteFuelSystem = ((bufferObd2[6] & 0x20) != 0);
-			Res.mIsCompleteComprehensiceComponent = ((bufferObd2[6] & 0x40) != 0);
+			Res.mIsCompleteMisfire = ((bufferObd2[6] & 0x10) == 0);
+			Res.mIsCompleteFuelSystem = ((bufferObd2[6] & 0x20) == 0);
+			Res.mIsCompleteComprehensiceComponent = ((bufferObd2[6] & 0x40) == 0);
 
 			// The second byte holds the supported flags for the non-continuous tests, and the
-			// third byte holds their completion flags in the same bit order.
+			// third byte holds their not-complete flags in the same bit order.
 			Res.mIsSupportedCatalyst = ((bufferObd2[7] & 0x01) != 0);
 			Res.mIsSupportedHeatedCatalyst = ((bufferObd2[7] & 0x02) != 0);
 			Res.mIsSupportedEvaporativeSystem = ((bufferObd2[7] & 0x04) != 0);
@@ -1406,14 +1406,14 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			Res.mIsSupportedOxygonSensorHeater = ((bufferObd2[7] & 0x40) != 0);
 			Res.mIsSupportedERGSystem = ((bufferObd2[7] & 0x80) != 0);
 
-			Res.mIsCompleteCatalyst = ((bufferObd2[8] & 0x01) != 0);
-			Res.mIsCompleteHeatedCatalyst = ((bufferObd2[8] & 0x02) != 0);
-			Res.mIsCompleteEvaporativeSystem = ((bufferObd2[8] & 0x04) != 0);
-			Res.mIsCompleteSecondaryAirSystem = ((bufferObd2[8] & 0x08) != 0);
-			Res.mIsCompleteACSystemRefrigerant = ((bufferObd2[8] & 0x10) != 0);
-			Res.mIsCompleteOxygonSensor = ((bufferObd2[8] & 0x20) != 0);
-			Res.mIsCompleteOxygonSensorHeater = ((bufferObd2[8] & 0x40) != 0);
-			Res.mIsCompleteERGSystem = ((bufferObd2[8] & 0x80) != 0);
+			Res.mIsCompleteCatalyst = ((bufferObd2[8] & 0x01) == 0);
+			Res.mIsCompleteHeatedCatalyst = ((bufferObd2[8] & 0x02) == 0);
+			Res.mIsCompleteEvaporativeSystem = ((bufferObd2[8] & 0x04) == 0);
+			Res.mIsCompleteSecondaryAirSystem = ((bufferObd2[8] & 0x08) == 0);
+			Res.mIsCompleteACSystemRefrigerant = ((bufferObd2[8] & 0x10) == 0);
+			Res.mIsCompleteOxygonSensor = ((bufferObd2[8] & 0x20) == 0);
+			Res.mIsCompleteOxygonSensorHeater = ((bufferObd2[8] & 0x40) == 0);
+			Res.mIsCompleteERGSystem = ((bufferObd2[8] & 0x80) == 0);
 
 			return Res;
 		}
