@@ -370,13 +370,13 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2
                 case "4MB": return "Mitsubishi";
                 case "SJN":
                 case "JN1": return "Nissan";
-                case "WOL":
+                case "W0L":
                 case "SCC":
                 case "WJR":
                 case "VSX":
                 case "4GD": return "Opel";
                 case "VF3": return "Peugeot";
-                case "WPO": return "Porsche";
+                case "WP0": return "Porsche";
                 // This text includes a trailing space. Any comparison with this manufacturer name
                 // has to include that space too.
                 case "PL1": return "Proton ";
@@ -407,9 +407,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2
                 case "YV6": return "Volvo";
 
                 default:
-                    // If no three-character entry matches, the lookup uses the characters at
-                    // indexes 1 and 2 (the second and third characters).
-                    WMI = _vinCode.Substring(1, 2);
+                    // If no three-character entry matches, the lookup uses the first two
+                    // characters, which the table below lists.
+                    WMI = _vinCode.Substring(0, 2);
                     switch (WMI)
                     {
                         case "A3":
