@@ -201,9 +201,16 @@ namespace TELDAFEN.CarDiagnosticCenter
                 // emulator is not started.
                 foreach (Process item in Process.GetProcesses())
                 {
-                    if (item.ProcessName.Equals("obd2emulator", StringComparison.OrdinalIgnoreCase))
+                    // A process that ends between the listing and this read throws; it is skipped.
+                    try
                     {
-                        isStarted = true;
+                        if (item.ProcessName.Equals("obd2emulator", StringComparison.OrdinalIgnoreCase))
+                        {
+                            isStarted = true;
+                        }
+                    }
+                    catch (InvalidOperationException)
+                    {
                     }
                 }
 
