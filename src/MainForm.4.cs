@@ -111,6 +111,7 @@ namespace TELDAFEN.CarDiagnosticCenter
                     mbNavButtonSpeedTest.ForeColor = Color.Black;
                     mbNavButtonTerminal.ForeColor = Color.Black;
                     mbNavButtonTestData.ForeColor = Color.Black;
+                    mbNavButtonAnalysing.ForeColor = Color.Black;
 
                     tabCtrlMain.myBackColor = Color.FromKnownColor(KnownColor.Control);
                     tabCtrlSensor.myBackColor = Color.FromKnownColor(KnownColor.Control);
@@ -139,6 +140,7 @@ namespace TELDAFEN.CarDiagnosticCenter
                     mbNavButtonSpeedTest.ForeColor = Color.FromArgb(32, 77, 137);
                     mbNavButtonTerminal.ForeColor = Color.FromArgb(32, 77, 137);
                     mbNavButtonTestData.ForeColor = Color.FromArgb(32, 77, 137);
+                    mbNavButtonAnalysing.ForeColor = Color.FromArgb(32, 77, 137);
                     
                     toolStripContainerMain.TopToolStripPanel.BackColor = Color.FromArgb(192, 219, 255);
                     toolStripContainerMain.RightToolStripPanel.BackColor = Color.FromArgb(192, 219, 255);
@@ -168,6 +170,7 @@ namespace TELDAFEN.CarDiagnosticCenter
                     mbNavButtonSpeedTest.ForeColor = Color.FromArgb(55, 60, 67);
                     mbNavButtonTerminal.ForeColor = Color.FromArgb(55, 60, 67);
                     mbNavButtonTestData.ForeColor = Color.FromArgb(55, 60, 67);
+                    mbNavButtonAnalysing.ForeColor = Color.FromArgb(55, 60, 67);
                     
                     toolStripContainerMain.TopToolStripPanel.BackColor = Color.FromArgb(83, 83, 83);
                     toolStripContainerMain.RightToolStripPanel.BackColor = Color.FromArgb(83, 83, 83);

@@ -217,9 +217,8 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
                     break;
             }
 
-            // SelectedIndex accepts 0 to Count-1. With three schemes, a stored value of 3 still
-            // passes this check and throws when it is set.
-            if (this.comboBoxColorScheme.Items.Count >= Settings.Default.WindowColorScheme)
+            // SelectedIndex accepts 0 to Count-1; a stored value beyond that keeps the default.
+            if (this.comboBoxColorScheme.Items.Count > Settings.Default.WindowColorScheme)
             {
                 this.comboBoxColorScheme.SelectedIndex = Settings.Default.WindowColorScheme;
             }

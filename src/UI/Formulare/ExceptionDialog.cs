@@ -53,7 +53,7 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
 
                 frmUserData.ShowDialog();
 
-                MailMessage msg = new MailMessage(SystemInformation.UserName + "@" + SystemInformation.ComputerName + "." + System.Globalization.CultureInfo.CurrentCulture.DisplayName,
+                MailMessage msg = new MailMessage(SystemInformation.UserName + "@" + SystemInformation.ComputerName + "." + System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName,
                     "info@support-desk.example", TELDAFEN.CarDiagnosticCenter.Properties.Resources.RESExceptionDlgSendMailSubject,
                     string.Format("{0}\r\n{1}\r\nMailAddress:{2}", mException.Message, mException.StackTrace, frmUserData.MailAddress));
 
