@@ -160,14 +160,14 @@ namespace CarDiagnosticCenter.Tests
                 File.WriteAllText(older, "<DocumentElement />");
                 File.SetLastWriteTime(older, new DateTime(2000, 1, 1));
                 using (var window = new MainWindow())
-                using (var messages = new MessageTexts())
                 {
+                    Ui.ClearMessages();
                     window.Click("CheckForAppUpdateMenuItem_Click");
-                    Assert.True(messages.WaitFor(Resources.MSGNoNewerVersionAvailable), messages.All());
+                    Assert.True(MessageShows(Resources.MSGNoNewerVersionAvailable), Ui.AllMessages());
 
                     servers.Dispose();
                     window.Click("CheckForAppUpdateMenuItem_Click");
-                    Assert.True(messages.WaitFor(Resources.MSGCannotConnectToInternetErr), messages.All());
+                    Assert.True(MessageShows(Resources.MSGCannotConnectToInternetErr), Ui.AllMessages());
                     Assert.False(window.On(f => window.Get<NotifyIcon>("notifySystray").Visible));
                 }
             }
@@ -183,10 +183,10 @@ namespace CarDiagnosticCenter.Tests
             // Mono here starts no browser for a URL (Process.Start throws), so the menu and the
             // logo end in the message.
             using (var window = new MainWindow())
-            using (var messages = new MessageTexts())
             {
+                Ui.ClearMessages();
                 window.Click("JumpToHomePageMenuItem_Click");
-                Assert.True(messages.WaitFor(Resources.RESInterfaceLinkToInternet), messages.All());
+                Assert.True(MessageShows(Resources.RESInterfaceLinkToInternet), Ui.AllMessages());
             }
         }
 
@@ -194,10 +194,10 @@ namespace CarDiagnosticCenter.Tests
         public void AboutShowsTheNameAndTheVersion()
         {
             using (var window = new MainWindow())
-            using (var messages = new MessageTexts())
             {
+                Ui.ClearMessages();
                 window.Click("AboutToolStripMenuItem_Click");
-                Assert.True(messages.WaitFor("Car Diagnostic Center " + typeof(MainForm).Assembly.GetName().Version), messages.All());
+                Assert.True(MessageShows("Car Diagnostic Center " + typeof(MainForm).Assembly.GetName().Version), Ui.AllMessages());
             }
         }
 
@@ -206,11 +206,11 @@ namespace CarDiagnosticCenter.Tests
         {
             using (var servers = new SupportServers())
             using (var window = new MainWindow())
-            using (var messages = new MessageTexts())
             {
+                Ui.ClearMessages();
                 WhenOpen<InputUserDataDialog>(EnterSender);
                 window.Click("einenFehlerMeldenToolStripMenuItem_Click");
-                Assert.True(messages.WaitFor(Resources.RESExceptionDlgSendSuccess), messages.All());
+                Assert.True(MessageShows(Resources.RESExceptionDlgSendSuccess), Ui.AllMessages());
                 string mail = servers.Mails().Single();
                 Assert.Contains("X-Envelope-From: " + Sender, mail);
                 Assert.Contains("X-Envelope-To: info@support-desk.example", mail);
@@ -225,8 +225,8 @@ namespace CarDiagnosticCenter.Tests
             // The invariant culture's display name ("Invariant Language (Invariant Country)")
             // once ended the sender address and made every send fail.
             using (var servers = new SupportServers())
-            using (var messages = new MessageTexts())
             {
+                Ui.ClearMessages();
                 WhenOpen<InputUserDataDialog>(EnterSender);
                 WhenOpen<ExceptionDialog>(dialog =>
                 {
@@ -249,12 +249,17 @@ namespace CarDiagnosticCenter.Tests
                         Resources.Culture = resources;
                     }
                 });
-                Assert.True(messages.WaitFor(Resources.RESExceptionDlgSendSuccess), messages.All());
+                Assert.True(MessageShows(Resources.RESExceptionDlgSendSuccess), Ui.AllMessages());
                 string mail = servers.Mails().Single();
                 Assert.Contains("X-Envelope-To: info@support-desk.example", mail);
                 Assert.Contains("wheel fell off", mail);
                 Assert.Contains("MailAddress:" + Sender, mail);
             }
+        }
+
+        private static bool MessageShows(string text)
+        {
+            return Ui.WaitFor(() => Ui.AllMessages().Contains(text));
         }
 
         private static void EnterSender(InputUserDataDialog dialog)
@@ -292,63 +297,6 @@ namespace CarDiagnosticCenter.Tests
                 };
                 timer.Start();
             });
-        }
-    }
-
-    /// <summary>
-    /// Reads the texts of the message boxes shown meanwhile and answers them. Mono's message box
-    /// draws its text itself, so the harness's record (Ui.Messages) holds only caption and
-    /// buttons; the harness is told to leave the boxes open (Ui.Answer None) while this reads them.
-    /// </summary>
-    internal sealed class MessageTexts : IDisposable
-    {
-        private readonly List<string> texts = new List<string>();
-        private readonly HashSet<Form> seen = new HashSet<Form>();
-        private readonly DialogResult answer = Ui.Answer;
-        private readonly System.Windows.Forms.Timer timer;
-
-        public MessageTexts()
-        {
-            Ui.Answer = DialogResult.None;
-            timer = Ui.Run(() =>
-            {
-                var t = new System.Windows.Forms.Timer { Interval = 50 };
-                t.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (form.GetType().Name == "MessageBoxForm" && form.Visible && seen.Add(form))
-                        {
-                            lock (texts)
-                            {
-                                texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
-                            }
-                            form.DialogResult = answer;
-                        }
-                    }
-                };
-                t.Start();
-                return t;
-            });
-        }
-
-        public bool WaitFor(string text)
-        {
-            return Ui.WaitFor(() => All().Contains(text));
-        }
-
-        public string All()
-        {
-            lock (texts)
-            {
-                return string.Join("\n", texts);
-            }
-        }
-
-        public void Dispose()
-        {
-            Ui.Run(() => timer.Dispose());
-            Ui.Answer = answer;
         }
     }
 
