@@ -39,11 +39,15 @@ namespace TELDAFEN.CarDiagnosticCenter.Report.PdfFile
 
         static ErrorReportPdf()
         {
-            // PDFsharp finds no system fonts outside Windows: there a TrueType font is taken from
-            // /usr/share/fonts.
-            if (Environment.OSVersion.Platform == PlatformID.Unix && GlobalFontSettings.FontResolver == null)
+            // PDFsharp looks for no system fonts by itself: on Windows it is told to take the
+            // Windows fonts, elsewhere a TrueType font from /usr/share/fonts.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
             {
                 GlobalFontSettings.FontResolver = new UnixFontResolver();
+            }
+            else
+            {
+                GlobalFontSettings.UseWindowsFontsUnderWindows = true;
             }
         }
 
