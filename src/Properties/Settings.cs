@@ -14,6 +14,11 @@ namespace TELDAFEN.CarDiagnosticCenter.Properties
         /// </summary>
         public override void Save()
         {
+            // Settings that were never read are loaded first, so they are written with the rest.
+            foreach (SettingsProperty property in this.Properties)
+            {
+                object loaded = this[property.Name];
+            }
             foreach (SettingsPropertyValue value in this.PropertyValues)
             {
                 if (value.UsingDefaultValue)
