@@ -2,7 +2,12 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
+using System.IO;
+using System.Reflection;
+using Microsoft.Win32;
+using TELDAFEN.CarDiagnosticCenter;
 using TELDAFEN.CarDiagnosticCenter.Properties;
+using TELDAFEN.CarDiagnosticCenter.UI.Formulare;
 
 using TELDAFEN.CarDiagnosticCenter.NavigationButton;
 using Xunit;
@@ -66,6 +71,49 @@ namespace CarDiagnosticCenter.Tests
                 Assert.Equal(size, window.On(f => f.Size));
                 Assert.Equal(230, window.On(f => window.Get<Control>("mbGroupPanelNavigation").Width));
             }
+        }
+
+        [Fact]
+        public void TheSplashScreenShowsTheSplashImageAndClosesItself()
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            Ui.Run(() =>
+            {
+                using (var splash = new SplashScreen())
+                {
+                    Assert.Equal(Resources.Splash_Main.Size, splash.ClientSize);
+                    splash.ShowDialog();
+                }
+            });
+            Assert.InRange(watch.ElapsedMilliseconds, 1000, 10000);
+        }
+
+        [Fact]
+        public void CommandLineOptionsChooseWhatTheStartDoes()
+        {
+            Harness.Logger();
+            MethodInfo proceed = typeof(Program).GetMethod("ProceedCommandLine", BindingFlags.Static | BindingFlags.NonPublic);
+            var args = new object[] { new[] { "cdc.exe", "/nosplash" }, new MBCommandLineAction() };
+            Assert.True((bool)proceed.Invoke(null, args));
+            Assert.False(((MBCommandLineAction)args[1]).ShowSpalsh);
+
+            // /register writes the .cdd file type and starts no window.
+            args = new object[] { new[] { "cdc.exe", "/register" }, new MBCommandLineAction() };
+            Assert.False((bool)proceed.Invoke(null, args));
+            Assert.Equal("cdd_auto_file", Registry.ClassesRoot.OpenSubKey(".cdd").GetValue(string.Empty));
+            Assert.Contains("\"%1\"", (string)Registry.ClassesRoot.OpenSubKey("cdd_auto_file\\shell\\open\\command").GetValue(string.Empty));
+
+            // A .cdd file that exists is opened at start; another argument is ignored.
+            string file = Path.Combine(Path.GetTempPath(), "cmdline-test.cdd");
+            File.WriteAllText(file, string.Empty);
+            args = new object[] { new[] { "cdc.exe", file }, new MBCommandLineAction() };
+            Assert.True((bool)proceed.Invoke(null, args));
+            Assert.True(((MBCommandLineAction)args[1]).IsShowAnalyzingFile);
+            Assert.Equal(file, ((MBCommandLineAction)args[1]).AnalyzingFile);
+            args = new object[] { new[] { "cdc.exe", file + ".txt" }, new MBCommandLineAction() };
+            Assert.True((bool)proceed.Invoke(null, args));
+            Assert.False(((MBCommandLineAction)args[1]).IsShowAnalyzingFile);
+            File.Delete(file);
         }
 
         [Fact]
