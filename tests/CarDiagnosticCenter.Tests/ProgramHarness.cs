@@ -210,6 +210,16 @@ namespace CarDiagnosticCenter.Tests
                 Settings.Default.IsPortVirtual = false;
             }
             Settings.Default.UseProtocol = 0;
+            Choose(kind);
+            // Choosing the emulator entry starts obd2Emulator.exe on its default port, as the
+            // program does; the tests use their own instance.
+            Emulator.KillDefaultInstances();
+            Click("buttonConStart_Click");
+        }
+
+        /// <summary>Chooses the adapter kind in the start page's list, as the user does.</summary>
+        public void Choose(Obd2Interface kind)
+        {
             Ui.Run(() =>
             {
                 var combo = (ComboBox)typeof(MainForm).GetField("comboBoxInterfaces", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
@@ -221,10 +231,6 @@ namespace CarDiagnosticCenter.Tests
                     }
                 }
             });
-            // Choosing the emulator entry starts obd2Emulator.exe on its default port, as the
-            // program does; the tests use their own instance.
-            Emulator.KillDefaultInstances();
-            Click("buttonConStart_Click");
         }
 
         /// <summary>Calls a private method of the form (an event handler) on the UI thread.</summary>
@@ -331,11 +337,12 @@ namespace CarDiagnosticCenter.Tests
         }
 
         private Process socat;
+        private string link;
 
         /// <summary>A pseudo-terminal linked to the stand-in, for the serial adapters.</summary>
         public string SerialPort()
         {
-            string link = Path.Combine(Path.GetTempPath(), "cdc-pty-" + Port);
+            link = Path.Combine(Path.GetTempPath(), "cdc-pty-" + Port);
             socat = Process.Start(new ProcessStartInfo("socat", "pty,link=" + link + ",raw,echo=0 tcp:127.0.0.1:" + Port)
             {
                 UseShellExecute = false,
@@ -348,21 +355,44 @@ namespace CarDiagnosticCenter.Tests
             return link;
         }
 
-        /// <summary>Ends emulators started without a port, i.e. by the program's emulator entry.</summary>
-        public static void KillDefaultInstances()
+        /// <summary>
+        /// Emulators that this test process started without a port, i.e. by the program's
+        /// emulator entry: process id and command line.
+        /// </summary>
+        public static Dictionary<int, string> DefaultInstances()
         {
-            Thread.Sleep(300);
+            var found = new Dictionary<int, string>();
+            string own = Process.GetCurrentProcess().Id.ToString();
             foreach (string dir in Directory.GetDirectories("/proc"))
             {
                 try
                 {
                     string cmd = File.ReadAllText(Path.Combine(dir, "cmdline")).Replace('\0', ' ');
-                    if (cmd.Contains("obd2Emulator.exe") && !cmd.Contains("--port"))
+                    string stat = File.ReadAllText(Path.Combine(dir, "stat"));
+                    string parent = stat.Substring(stat.LastIndexOf(')') + 2).Split(' ')[1];
+                    if (cmd.Contains("obd2Emulator.exe") && !cmd.Contains("--port") && parent == own)
                     {
-                        Process stray = Process.GetProcessById(int.Parse(Path.GetFileName(dir)));
-                        stray.Kill();
-                        stray.WaitForExit();
+                        found[int.Parse(Path.GetFileName(dir))] = cmd;
                     }
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return found;
+        }
+
+        /// <summary>Ends the emulators started by the program's emulator entry (DefaultInstances).</summary>
+        public static void KillDefaultInstances()
+        {
+            Thread.Sleep(300);
+            foreach (int id in DefaultInstances().Keys)
+            {
+                try
+                {
+                    Process stray = Process.GetProcessById(id);
+                    stray.Kill();
+                    stray.WaitForExit();
                 }
                 catch (Exception)
                 {
@@ -377,6 +407,8 @@ namespace CarDiagnosticCenter.Tests
                 if (socat != null && !socat.HasExited)
                 {
                     socat.Kill();
+                    socat.WaitForExit();
+                    File.Delete(link);
                 }
                 if (!process.HasExited)
                 {

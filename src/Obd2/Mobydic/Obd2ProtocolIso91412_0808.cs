@@ -180,10 +180,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
 			Collection<FreezeFrameReturn> Res = new Collection<FreezeFrameReturn>();
 
-			// Records are 8 bytes long, and the fault code is carried in bytes 6 and 7 of each
+			// Records are 9 bytes long, and the fault code is carried in bytes 6 and 7 of each
 			// record. The third constructor argument is the plain sum of those two bytes. It is
 			// non-zero whenever any code bit is set.
-			for (int i = 0; i <= data_length - 8; i = i + 8)
+			for (int i = 0; i <= data_length - 9; i = i + 9)
 			{
 				if (ecuTarget == bufferObd2[i + 2])
 				{
@@ -434,29 +434,29 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			j = 0;
 
 			// Records are taken as 10 bytes long. For the first record the status byte is read at
-			// offset 6. From the second record on, j is -2, so the status byte is read at offset 4
+			// offset 5. From the second record on, j is -2, so the status byte is read at offset 3
 			// of that record instead. Mode 2 shifts both by one.
 			for (int i = 0; i <= bufferObd2[1] - 8; i = i + 10)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{
-					// The codes 0 to 7 are mapped to text. Any other value falls through to the
+					// The J1979 status bits are mapped to text. Any other value falls through to the
 					// next record, and in the end an empty string is returned.
-					switch (bufferObd2[i + 6 + j + ((mode == 2) ? 1 : 0)])
+					switch (bufferObd2[i + 5 + j + ((mode == 2) ? 1 : 0)])
 					{
-						case 0:
+						case 0x01:
 							return "open loop";
-						case 1:
+						case 0x02:
 							return "closed loop";
-						case 2:
+						case 0x04:
 							return "open loop drive ";
-						case 3:
+						case 0x08:
 							return "open loop fault";
-						case 4:
+						case 0x10:
 							return "close loop fault";
-						case 5:
-						case 6:
-						case 7:
+						case 0x20:
+						case 0x40:
+						case 0x80:
 							return "reserved";
 					}
 				}
@@ -1387,16 +1387,16 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
 			TestDataReturn Res;
 			// In the first byte, the low bits say whether the continuous tests are supported, and
-			// the bits 0x10 to 0x40 say whether they are complete.
+			// the bits 0x10 to 0x40 are set while they are not yet complete (J1979: 0 = complete).
 			Res.mIsSupportedMisfire = ((bufferObd2[6] & 0x01) != 0);
 			Res.mIsSupportedFuelSystem = ((bufferObd2[6] & 0x02) != 0);
 			Res.mIsSupportedComprehensiceComponent = ((bufferObd2[6] & 0x04) != 0);
-			Res.mIsCompleteMisfire = ((bufferObd2[6] & 0x10) != 0);
-			Res.mIsCompleteFuelSystem = ((bufferObd2[6] & 0x20) != 0);
-			Res.mIsCompleteComprehensiceComponent = ((bufferObd2[6] & 0x40) != 0);
+			Res.mIsCompleteMisfire = ((bufferObd2[6] & 0x10) == 0);
+			Res.mIsCompleteFuelSystem = ((bufferObd2[6] & 0x20) == 0);
+			Res.mIsCompleteComprehensiceComponent = ((bufferObd2[6] & 0x40) == 0);
 
 			// The second byte holds the supported flags for the non-continuous tests, and the
-			// third byte holds their completion flags in the same bit order.
+			// third byte holds their not-complete flags in the same bit order.
 			Res.mIsSupportedCatalyst = ((bufferObd2[7] & 0x01) != 0);
 			Res.mIsSupportedHeatedCatalyst = ((bufferObd2[7] & 0x02) != 0);
 			Res.mIsSupportedEvaporativeSystem = ((bufferObd2[7] & 0x04) != 0);
@@ -1406,14 +1406,14 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			Res.mIsSupportedOxygonSensorHeater = ((bufferObd2[7] & 0x40) != 0);
 			Res.mIsSupportedERGSystem = ((bufferObd2[7] & 0x80) != 0);
 
-			Res.mIsCompleteCatalyst = ((bufferObd2[8] & 0x01) != 0);
-			Res.mIsCompleteHeatedCatalyst = ((bufferObd2[8] & 0x02) != 0);
-			Res.mIsCompleteEvaporativeSystem = ((bufferObd2[8] & 0x04) != 0);
-			Res.mIsCompleteSecondaryAirSystem = ((bufferObd2[8] & 0x08) != 0);
-			Res.mIsCompleteACSystemRefrigerant = ((bufferObd2[8] & 0x10) != 0);
-			Res.mIsCompleteOxygonSensor = ((bufferObd2[8] & 0x20) != 0);
-			Res.mIsCompleteOxygonSensorHeater = ((bufferObd2[8] & 0x40) != 0);
-			Res.mIsCompleteERGSystem = ((bufferObd2[8] & 0x80) != 0);
+			Res.mIsCompleteCatalyst = ((bufferObd2[8] & 0x01) == 0);
+			Res.mIsCompleteHeatedCatalyst = ((bufferObd2[8] & 0x02) == 0);
+			Res.mIsCompleteEvaporativeSystem = ((bufferObd2[8] & 0x04) == 0);
+			Res.mIsCompleteSecondaryAirSystem = ((bufferObd2[8] & 0x08) == 0);
+			Res.mIsCompleteACSystemRefrigerant = ((bufferObd2[8] & 0x10) == 0);
+			Res.mIsCompleteOxygonSensor = ((bufferObd2[8] & 0x20) == 0);
+			Res.mIsCompleteOxygonSensorHeater = ((bufferObd2[8] & 0x40) == 0);
+			Res.mIsCompleteERGSystem = ((bufferObd2[8] & 0x80) == 0);
 
 			return Res;
 		}
