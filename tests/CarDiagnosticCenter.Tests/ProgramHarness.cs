@@ -285,7 +285,11 @@ namespace CarDiagnosticCenter.Tests
 
         public void Dispose()
         {
-            // The window is closed without the exit question's side effects on the settings.
+            // The window is closed without the exit question's side effects on the settings; the
+            // vehicle monitor's timer is not one of the form's components, so it is stopped and
+            // the connection closed as closing the window would.
+            Call("ChangeTimersState", false);
+            Call("CloseConnection");
             Ui.Run(() => Form.Dispose());
         }
     }
