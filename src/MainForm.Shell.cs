@@ -63,8 +63,6 @@ namespace TELDAFEN.CarDiagnosticCenter
             bool hasGraph = page == "2" || page == "4" || page == "7";
             toolBarDiagramm.Visible = hasGraph;
             diagrammToolStripMenuDiagram.Visible = hasGraph;
-            // Mono lays the top row out again only when a tool bar of it is shown.
-            toolBarMain.Visible = true;
         }
 
         /// <summary>
@@ -151,6 +149,9 @@ namespace TELDAFEN.CarDiagnosticCenter
 
         private void MainForm_Shown(object sender, EventArgs e)
         {
+            // Mono sizes the top tool bar panel without the row of a hidden tool bar, which takes
+            // the main tool bar with it: the panel keeps the height of both rows.
+            toolStripContainerMain.TopToolStripPanel.MinimumSize = new Size(0, toolBarMain.Bottom);
             mbNavButton_Click(mbNavButtonStart, e);
             if (_cmdActions != null && _cmdActions.IsShowAnalyzingFile)
             {
