@@ -180,6 +180,9 @@ namespace TELDAFEN.CarDiagnosticCenter
 
                 SetProtocolTextInGlList(glListStatus, 15, Resources.RESInitMIL);
                 ShowMilStatus(genericMode.GetMilStatusDtcCount(mEcuTarget));
+
+                // The sensor table and the diagram's PID list show the supported PIDs.
+                ReadSensorData();
             }
             catch (Exception ex)
             {
