@@ -151,9 +151,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
 
             int iRowSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
-            // Freeze-frame replies are read as 9-byte rows. Only rows whose unit matches ecuTarget
+            // Freeze-frame replies are read as 10-slot rows. Only rows whose unit matches ecuTarget
             // produce entries.
-            for (int rowIndex = 0; iRowSize >= rowIndex + 9; rowIndex += 9)
+            for (int rowIndex = 0; iRowSize >= rowIndex + 10; rowIndex += 10)
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
@@ -186,7 +186,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
 
             int iRowSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
-            for (int rowIndex = 0; iRowSize >= rowIndex + 7; rowIndex += 7)
+            for (int rowIndex = 0; iRowSize >= rowIndex + 10; rowIndex += 10)
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
@@ -216,7 +216,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
 
             int iRowSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
-            for (int rowIndex = 0; iRowSize >= rowIndex + 7; rowIndex += 7)
+            for (int rowIndex = 0; iRowSize >= rowIndex + 10; rowIndex += 10)
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
@@ -243,7 +243,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             LORBETORResponseTable oneData = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref this.dataAccessBase));
 
             int iRowSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
-            for (int rowIndex = 0; iRowSize >= rowIndex + 7; rowIndex += 7)
+            for (int rowIndex = 0; iRowSize >= rowIndex + 10; rowIndex += 10)
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
@@ -297,7 +297,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
 
             int iRowSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
-            for (int rowIndex = 0; iRowSize >= rowIndex + 8; rowIndex += 8)
+            for (int rowIndex = 0; iRowSize >= rowIndex + 10; rowIndex += 10)
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
@@ -323,7 +323,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             LORBETORResponseTable oneData = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref this.dataAccessBase));
 
             int iRowSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
-            for (int rowIndex = 0; iRowSize >= rowIndex + 7; rowIndex += 7)
+            for (int rowIndex = 0; iRowSize >= rowIndex + 10; rowIndex += 10)
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
@@ -538,7 +538,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
 
             int iRowSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
-            for (int rowIndex = 0; iRowSize >= rowIndex + 7; rowIndex += 7)
+            for (int rowIndex = 0; iRowSize >= rowIndex + 10; rowIndex += 10)
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
@@ -714,7 +714,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
 
             int iRowSize = Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN11(oneData.DataResp, ref this.bufferObd2);
-            for (int rowIndex = 0; iRowSize >= rowIndex + 7; rowIndex += 7)
+            for (int rowIndex = 0; iRowSize >= rowIndex + 10; rowIndex += 10)
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {

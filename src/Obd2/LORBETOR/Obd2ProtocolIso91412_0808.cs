@@ -221,7 +221,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
 			int bufferSize = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(table.DataResp, ref bufferObd2);
 
-			for (int bufferPosition = 0; bufferPosition <= bufferSize - 7; bufferPosition += 7)
+			for (int bufferPosition = 0; bufferPosition <= bufferSize - 8; bufferPosition += 8)
 			{
 
 				if (ecuTarget == bufferObd2[bufferPosition + 2])

@@ -263,7 +263,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // MAF is a two-byte value in 0.01 g/s. For example, 0x01,0xF4 = 500, which gives 5.00
             // g/s.
-            for (int i = 0; i <= respLength - 7; i += 7)
+            for (int i = 0; i <= respLength - 8; i += 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {

@@ -606,9 +606,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			if(lorbetorResponse.ErrorResp != string.Empty)
 				return 0;
 			int size = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(lorbetorResponse.DataResp, ref bufferObd2);
-			// The loop assumes 7-byte replies. The first reply whose address matches ecuTarget
+			// The loop assumes 8-byte replies. The first reply whose address matches ecuTarget
 			// wins, and 0 is returned when none matches.
-			for(int ii = 0; ii <= (size - 7); ii += 7)
+			for(int ii = 0; ii <= (size - 8); ii += 8)
 			{
 				if(ecuTarget == bufferObd2[ii+2])
 				{

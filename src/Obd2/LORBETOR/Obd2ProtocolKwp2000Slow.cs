@@ -307,10 +307,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             int byteRet = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(retResp.DataResp, ref bufferObd2);
 
-            // Two-byte replies take 7-byte records, and only the record from the requested ECU is
+            // Two-byte replies take 8-byte records, and only the record from the requested ECU is
             // used. Example: 0x01, 0x2C gives 300 * 0.01 = 3.00. Both an adapter error and no
             // matching ECU return 0.
-            for (int i = 0; i <= byteRet - 7; i += 7)
+            for (int i = 0; i <= byteRet - 8; i += 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                     return ((((double)bufferObd2[i + 5]) * 256 + bufferObd2[i + 6]) * 0.01);

@@ -441,9 +441,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
 
-            // Air flow replies are stepped through in 7-byte records, and only the first record
+            // Air flow replies are stepped through in 8-byte records, and only the first record
             // from ecuTarget is used. If no record matches, the method returns 0.
-            for (int i = 0; i <= (calActualResContent - 7); i += 7)
+            for (int i = 0; i <= (calActualResContent - 8); i += 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
@@ -800,10 +800,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
             
-            // The loop steps by 7 while requiring 10 bytes to remain, so it uses a different
-            // stride from the 10-byte records read in GetMilStatusDtcCount for the same 0101
-            // request.
-            for (int j = 0; j <= (calActualResContent - 10); j += 7)
+            for (int j = 0; j <= (calActualResContent - 10); j += 10)
             {
                 if (ecuTarget == bufferObd2[j + 2])
                 {

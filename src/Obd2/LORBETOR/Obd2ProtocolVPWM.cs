@@ -405,9 +405,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
             int buffLength = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
-            // Each air flow reply is read in a 7-byte step, and the one from ecuTarget is used.
+            // Each air flow reply is read in an 8-byte step, and the one from ecuTarget is used.
             // The unit is 0.01 g/s, so 0x01F4 gives 5.0 g/s.
-            for (int i = 0; i <= buffLength - 7; i = i + 7)
+            for (int i = 0; i <= buffLength - 8; i = i + 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
@@ -718,9 +718,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // The reply is unpacked a second time only to get its length, and the buffer contents
             // stay the same.
             int buffLength = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
-            // The loop steps 7 bytes but stops at length - 10, so a reply of 10 bytes is read
-            // once.
-            for (int i = 0; i <= buffLength - 10; i = i + 7)
+            for (int i = 0; i <= buffLength - 10; i = i + 10)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {

@@ -587,10 +587,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-			// This uses integer arithmetic before the result is widened to double. For example,
-			// 128 * 100 / 255 gives 50, not 50.2, and 255 gives 100. Only the first record is
-			// read, whatever ecuTarget is.
-			return bufferObd2[5 + ((mode == 2) ? 1 : 0)] * 100 / 255;
+			// Only the first record is read, whatever ecuTarget is.
+			return bufferObd2[5 + ((mode == 2) ? 1 : 0)] * 100 / 255.0;
 		}
 		public override double GetShortFuelTrimBank1(int ecuTarget, int mode)
 		{
@@ -676,8 +674,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-			// This loop steps by 8 while its bound assumes 7-byte records.
-			for (int i = 0; i <= bufferObd2[1] - 7; i = i + 8)
+			for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{

@@ -520,10 +520,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true),
                                    MBTraceLogger.MBTraceTypes.Obd2Communication);
-            // This takes the first record regardless of ecuTarget and uses integer arithmetic
-            // before the result is widened to double. For example, 128 * 100 / 255 = 12800 / 255 =
-            // 50, so fractional percent is dropped.
-            return bufferObd2[5 + ((mode == 2) ? 1 : 0)]*100/255;
+            // This takes the first record regardless of ecuTarget.
+            return bufferObd2[5 + ((mode == 2) ? 1 : 0)]*100/255.0;
         }
 
 

@@ -607,9 +607,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + TraceLogger.MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), TraceLogger.MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            // This is integer division, so the fraction is dropped before the conversion to
-            // double. Example: a raw 128 gives 12800 / 255 = 50, not 50.2.
-            return bufferObd2[5 + (mode == 2 ? 1 : 0)] * 100 / 255;
+            return bufferObd2[5 + (mode == 2 ? 1 : 0)] * 100 / 255.0;
         }
         
         /// <summary>
@@ -699,9 +697,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + TraceLogger.MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), TraceLogger.MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            // The bound is for 7-byte records, but the stride is 8. Records are taken as starting
-            // at 0, 8, 16 and so on.
-            for (var i = 0; i <= (intFrameLenght - 7); i = i + 8)
+            for (var i = 0; i <= (intFrameLenght - 7); i = i + 7)
             {
                 if (ecuTarget == bufferObd2[2 + i])
                 {

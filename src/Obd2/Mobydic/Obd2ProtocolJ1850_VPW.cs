@@ -538,9 +538,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            // This is integer arithmetic before the conversion to double, so the fraction is lost.
-            // For example, A=128 gives 12800/255 = 50, not 50.2.
-            return bufferObd2[5 + ((mode == 2) ? 1 : 0)] * 100 / 255;
+            return bufferObd2[5 + ((mode == 2) ? 1 : 0)] * 100 / 255.0;
         }
 
         /// <summary>

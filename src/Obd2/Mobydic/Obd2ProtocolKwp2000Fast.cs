@@ -592,10 +592,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            // The percentage uses integer arithmetic and is truncated before it becomes a double.
-            // For example, 128 gives 12800 / 255 = 50 and 255 gives 100. Only the first set is
-            // read, so ecuTarget is not checked.
-            return (bufferObd2[5 + (mode == 2 ? 1 : 0)] * 100) / 255;
+            // Only the first set is read, so ecuTarget is not checked.
+            return (bufferObd2[5 + (mode == 2 ? 1 : 0)] * 100) / 255.0;
         }
 
         /// <summary>

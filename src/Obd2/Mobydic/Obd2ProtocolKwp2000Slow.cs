@@ -604,9 +604,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            // Load is A*100/255 using integer division before the conversion to double, so 128
-            // gives 50, not 50.2. The first record is used regardless of ECU.
-            return (bufferObd2[5 + (mode == 2 ? 1 : 0)] * 100) / 255;
+            // The first record is used regardless of ECU.
+            return (bufferObd2[5 + (mode == 2 ? 1 : 0)] * 100) / 255.0;
         }
 
         public override double GetShortFuelTrimBank1(Int32 ecuTarget, Int32 mode)
@@ -692,9 +691,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            // The stride here is 8 while the bound uses 7, so the record spacing differs from the
-            // short trim for the same bank.
-            for (int i = 0; i <= bufferObd2[1] - 7; i = i + 8)
+            for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
