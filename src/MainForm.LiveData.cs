@@ -28,6 +28,7 @@ namespace TELDAFEN.CarDiagnosticCenter
         /// </summary>
         private void buttonSensorReadData_Click(object sender, EventArgs e)
         {
+            // The table (and the diagram's PID list) is filled from the supported PIDs once.
             if (glListSensorData.Items.Count == 0)
             {
                 ReadSensorData();
@@ -175,8 +176,9 @@ namespace TELDAFEN.CarDiagnosticCenter
 
         /// <summary>
         /// Reads the current value (mode 1) of a sensor PID through the generic mode: a string for
-        /// the fuel system status, a number for the PIDs that have a getter (0x04 to 0x11), null
-        /// for the others. The adapter serves one request at a time, so the workers take turns.
+        /// the fuel system status, a number for the PIDs that have a getter (0x04 to 0x11, 0x1C),
+        /// null for the others. The adapter serves one request at a time, so the workers take
+        /// turns.
         /// </summary>
         private object GetSensorValueFromPID(int pid)
         {
@@ -215,6 +217,8 @@ namespace TELDAFEN.CarDiagnosticCenter
                         return genericMode.GetAirFlowRate(mEcuTarget, 1);
                     case 0x11:
                         return genericMode.GetAbsolutThrottlePosition(mEcuTarget, 1);
+                    case 0x1C:
+                        return genericMode.GetOBDType();
                 }
             }
 
@@ -231,6 +235,11 @@ namespace TELDAFEN.CarDiagnosticCenter
         /// </summary>
         private void buttonSensorGraphReadData_Click(object sender, EventArgs e)
         {
+            if (glListSensorData.Items.Count == 0)
+            {
+                ReadSensorData();
+            }
+
             ComboDataItem pidItem = comboSensorDiagrammPID.SelectedItem as ComboDataItem;
             if (pidItem == null)
             {
