@@ -111,6 +111,7 @@ namespace TELDAFEN.CarDiagnosticCenter
                     mbNavButtonSpeedTest.ForeColor = Color.Black;
                     mbNavButtonTerminal.ForeColor = Color.Black;
                     mbNavButtonTestData.ForeColor = Color.Black;
+                    mbNavButtonAnalysing.ForeColor = Color.Black;
 
                     tabCtrlMain.myBackColor = Color.FromKnownColor(KnownColor.Control);
                     tabCtrlSensor.myBackColor = Color.FromKnownColor(KnownColor.Control);
@@ -139,6 +140,7 @@ namespace TELDAFEN.CarDiagnosticCenter
                     mbNavButtonSpeedTest.ForeColor = Color.FromArgb(32, 77, 137);
                     mbNavButtonTerminal.ForeColor = Color.FromArgb(32, 77, 137);
                     mbNavButtonTestData.ForeColor = Color.FromArgb(32, 77, 137);
+                    mbNavButtonAnalysing.ForeColor = Color.FromArgb(32, 77, 137);
                     
                     toolStripContainerMain.TopToolStripPanel.BackColor = Color.FromArgb(192, 219, 255);
                     toolStripContainerMain.RightToolStripPanel.BackColor = Color.FromArgb(192, 219, 255);
@@ -168,6 +170,7 @@ namespace TELDAFEN.CarDiagnosticCenter
                     mbNavButtonSpeedTest.ForeColor = Color.FromArgb(55, 60, 67);
                     mbNavButtonTerminal.ForeColor = Color.FromArgb(55, 60, 67);
                     mbNavButtonTestData.ForeColor = Color.FromArgb(55, 60, 67);
+                    mbNavButtonAnalysing.ForeColor = Color.FromArgb(55, 60, 67);
                     
                     toolStripContainerMain.TopToolStripPanel.BackColor = Color.FromArgb(83, 83, 83);
                     toolStripContainerMain.RightToolStripPanel.BackColor = Color.FromArgb(83, 83, 83);
@@ -201,9 +204,16 @@ namespace TELDAFEN.CarDiagnosticCenter
                 // emulator is not started.
                 foreach (Process item in Process.GetProcesses())
                 {
-                    if (item.ProcessName.Equals("obd2emulator", StringComparison.OrdinalIgnoreCase))
+                    // A process that ends between the listing and this read throws; it is skipped.
+                    try
                     {
-                        isStarted = true;
+                        if (item.ProcessName.Equals("obd2emulator", StringComparison.OrdinalIgnoreCase))
+                        {
+                            isStarted = true;
+                        }
+                    }
+                    catch (InvalidOperationException)
+                    {
                     }
                 }
 
@@ -240,6 +250,9 @@ namespace TELDAFEN.CarDiagnosticCenter
             timerKFZAvailable.Enabled = false;
             var dialog = new LORBETORInterfaceDialog(ref _obd2Interface);
             dialog.ShowDialog();
+            // Disposed here: under Mono an undisposed dialog is released by the finalizer thread,
+            // which then works on the window system beside the UI thread.
+            dialog.Dispose();
 
             lblInterfaceTypeData.Text = _obd2Interface.ReadChipIdent();
             timerKFZAvailable.Enabled = true;
@@ -440,7 +453,20 @@ namespace TELDAFEN.CarDiagnosticCenter
                                 break;
                         }
 
-                        _obd2Interface.DataAccess.Write(dataToSend);
+                        if (toolbarTerminalFormat.Tag.ToString() == "format:text")
+                        {
+                            _obd2Interface.DataAccess.Write(dataToSend);
+                        }
+                        else
+                        {
+                            // Hex and decimal input goes out as the bytes it names; written as a
+                            // string, bytes of 0x80 and above would be encoded ('?' on RS232, two
+                            // bytes in UTF-8 over TCP).
+                            foreach (var c in dataToSend)
+                            {
+                                _obd2Interface.DataAccess.Write((byte)c);
+                            }
+                        }
                         // Moves to a new terminal line before the reply is printed.
                         mbTerminal.Write("\r\n");
                         // The flag stays false unless at least one reply byte arrives, so the
