@@ -203,35 +203,22 @@ namespace CarDiagnosticCenter.Tests
             });
         }
 
-        /// <summary>
-        /// The main window connected to the stand-in through the Emulation entry; disposing it
-        /// disconnects first, which stops the vehicle monitor's timer.
-        /// </summary>
-        private sealed class ConnectedWindow : IDisposable
+        /// <summary>The main window connected to the stand-in through the Emulation entry.</summary>
+        private static MainWindow Connected(Emulator emulator)
         {
-            public readonly MainWindow Window = new MainWindow();
-
-            public ConnectedWindow(Emulator emulator)
-            {
-                Ui.ClearMessages();
-                Window.Connect(emulator, Obd2Interface.Emulation);
-                Assert.True(Window.Get<bool>("isConnected"), Ui.AllMessages());
-            }
-
-            public void Dispose()
-            {
-                Window.Click("buttonConStop_Click");
-                Window.Dispose();
-            }
+            var window = new MainWindow();
+            Ui.ClearMessages();
+            window.Connect(emulator, Obd2Interface.Emulation);
+            Assert.True(window.Get<bool>("isConnected"), Ui.AllMessages());
+            return window;
         }
 
         [Fact]
         public void SensorTableFillsUpdatesAndHidesUnsupportedPids()
         {
             using (var emulator = new Emulator("text"))
-            using (var connected = new ConnectedWindow(emulator))
+            using (var window = Connected(emulator))
             {
-                MainWindow window = connected.Window;
                 window.Click("buttonSensorReadData_Click");
                 GLItem rpm = SensorRow(window, 0x0C);
                 Assert.True(Ui.WaitFor(() => rpm.SubItems[4].Text != string.Empty));
@@ -258,9 +245,8 @@ namespace CarDiagnosticCenter.Tests
         {
             string formula = Settings.Default.UserFormula;
             using (var emulator = new Emulator("text"))
-            using (var connected = new ConnectedWindow(emulator))
+            using (var window = Connected(emulator))
             {
-                MainWindow window = connected.Window;
                 try
                 {
                     Settings.Default.UserFormula = "x*2";
@@ -288,9 +274,8 @@ namespace CarDiagnosticCenter.Tests
         public void DiagramDrawsTheChosenPidOverTime()
         {
             using (var emulator = new Emulator("text"))
-            using (var connected = new ConnectedWindow(emulator))
+            using (var window = Connected(emulator))
             {
-                MainWindow window = connected.Window;
                 // The sensor table and the diagram's PID list are filled from the supported PIDs.
                 window.Call("ReadSensorData");
                 var combo = window.Get<ComboBox>("comboSensorDiagrammPID");
@@ -335,9 +320,8 @@ namespace CarDiagnosticCenter.Tests
         public void CockpitGaugesMoveWithSpeedAndRpm()
         {
             using (var emulator = new Emulator("text"))
-            using (var connected = new ConnectedWindow(emulator))
+            using (var window = Connected(emulator))
             {
-                MainWindow window = connected.Window;
                 window.Click("buttonSensorGaugeStart_Click");
                 var speed = window.Get<AGauge>("gaugeSpeed");
                 var rpm = window.Get<AGauge>("gaugeRPM");
@@ -353,9 +337,8 @@ namespace CarDiagnosticCenter.Tests
         public void SpeedTestFrom0To50EndsWithItsTimeAndCurves()
         {
             using (var emulator = new Emulator("text"))
-            using (var connected = new ConnectedWindow(emulator))
+            using (var window = Connected(emulator))
             {
-                MainWindow window = connected.Window;
                 var begin = window.Get<NumericUpDown>("numericSpeedBegin");
                 var end = window.Get<NumericUpDown>("numericSpeedEnd");
 
