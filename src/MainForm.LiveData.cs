@@ -28,12 +28,6 @@ namespace TELDAFEN.CarDiagnosticCenter
         /// </summary>
         private void buttonSensorReadData_Click(object sender, EventArgs e)
         {
-            // The table (and the diagram's PID list) is filled from the supported PIDs once.
-            if (glListSensorData.Items.Count == 0)
-            {
-                ReadSensorData();
-            }
-
             List<int> pids = new List<int>();
             foreach (GLItem item in glListSensorData.Items)
             {
@@ -235,11 +229,6 @@ namespace TELDAFEN.CarDiagnosticCenter
         /// </summary>
         private void buttonSensorGraphReadData_Click(object sender, EventArgs e)
         {
-            if (glListSensorData.Items.Count == 0)
-            {
-                ReadSensorData();
-            }
-
             ComboDataItem pidItem = comboSensorDiagrammPID.SelectedItem as ComboDataItem;
             if (pidItem == null)
             {

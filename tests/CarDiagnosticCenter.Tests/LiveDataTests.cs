@@ -276,8 +276,6 @@ namespace CarDiagnosticCenter.Tests
             using (var emulator = new Emulator("text"))
             using (var window = Connected(emulator))
             {
-                // The sensor table and the diagram's PID list are filled from the supported PIDs.
-                window.Call("ReadSensorData");
                 var combo = window.Get<ComboBox>("comboSensorDiagrammPID");
                 window.On(f =>
                 {

@@ -139,7 +139,6 @@ namespace CarDiagnosticCenter.Tests
             {
                 window.Connect(emulator, TELDAFEN.CarDiagnosticCenter.Obd2.Obd2Interface.Emulation);
                 Assert.True(window.Get<bool>("isConnected"), Ui.AllMessages());
-                window.Call("ReadSensorData");
 
                 var steps = new List<int>();
                 string finishText = null;
