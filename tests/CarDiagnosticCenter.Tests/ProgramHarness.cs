@@ -31,6 +31,55 @@ namespace CarDiagnosticCenter.Tests
     }
 
     /// <summary>
+    /// A transport for one protocol class call: it hands out recorded adapter replies, whole
+    /// texts of the text dialect (each ended as the adapter ends it, one per read) or the bytes
+    /// of the binary dialect one by one, whatever is written to it.
+    /// </summary>
+    internal sealed class ReplayLine : TELDAFEN.CarDiagnosticCenter.DataAccess.DataAccessBase
+    {
+        private readonly Queue<string> texts = new Queue<string>();
+        private readonly Queue<byte> bytes = new Queue<byte>();
+
+        public static ReplayLine Text(params string[] replies)
+        {
+            Harness.Logger();
+            var line = new ReplayLine();
+            foreach (string reply in replies)
+            {
+                line.texts.Enqueue(reply + "\r\r>");
+            }
+            return line;
+        }
+
+        public static ReplayLine Bytes(params int[] reply)
+        {
+            Harness.Logger();
+            var line = new ReplayLine();
+            foreach (int b in reply)
+            {
+                line.bytes.Enqueue((byte)b);
+            }
+            return line;
+        }
+
+        public override string ReadToStrWithException(int timeout, string find) { return texts.Dequeue(); }
+        public override byte Read(int timeout) { return bytes.Dequeue(); }
+        public override byte Read() { return bytes.Dequeue(); }
+        public override byte ReadWithException(int timeout) { return bytes.Dequeue(); }
+        public override void Open(string openFlags) { }
+        public override void Close() { }
+        public override void Write(byte[] buffer, int length) { }
+        public override void Write(char[] buffer, int length) { }
+        public override void Write(string text) { }
+        public override void Write(byte buffer) { }
+        public override void Flush() { }
+        public override void Dispose() { }
+        public override bool BreakState { get; set; }
+        public override int ReadTimeout { get; set; }
+        public override bool UseVirtualPort { get; set; }
+    }
+
+    /// <summary>
     /// Runs the program's main window as Program.Main joins it, on one UI thread that lives for
     /// the whole test run. Message boxes are answered (and recorded) by a timer on that thread,
     /// so a handler that asks something does not block a test.
@@ -183,6 +232,9 @@ namespace CarDiagnosticCenter.Tests
 
         public MainWindow()
         {
+            // Each window starts with message boxes answered Yes and none recorded.
+            Ui.Answer = DialogResult.Yes;
+            Ui.ClearMessages();
             Form = Ui.Run(() =>
             {
                 var form = new MainForm();

@@ -26,54 +26,6 @@ namespace CarDiagnosticCenter.Tests
     public class TerminalTestDataVinTests
     {
         /// <summary>
-        /// A transport that answers what a test scripted: the text reply for the text adapters,
-        /// the bytes one by one for the binary ones.
-        /// </summary>
-        private sealed class ScriptedTransport : DataAccessBase
-        {
-            private readonly string textReply;
-            private readonly Queue<byte> bytes;
-
-            public ScriptedTransport(string textReply, params byte[] bytes)
-            {
-                this.textReply = textReply;
-                this.bytes = new Queue<byte>(bytes);
-            }
-
-            public override string ReadToStrWithException(int timeout, string find)
-            {
-                return textReply;
-            }
-
-            public override byte Read(int timeout)
-            {
-                return bytes.Dequeue();
-            }
-
-            public override byte Read()
-            {
-                return bytes.Dequeue();
-            }
-
-            public override byte ReadWithException(int timeout)
-            {
-                return bytes.Dequeue();
-            }
-
-            public override void Open(string openFlags) { }
-            public override void Close() { }
-            public override void Write(byte[] buffer, int length) { }
-            public override void Write(char[] buffer, int length) { }
-            public override void Write(string text) { }
-            public override void Write(byte buffer) { }
-            public override void Flush() { }
-            public override void Dispose() { }
-            public override bool BreakState { get; set; }
-            public override int ReadTimeout { get; set; }
-            public override bool UseVirtualPort { get; set; }
-        }
-
-        /// <summary>
         /// The test host runs a shadow copy of the program: Mono finds the dllmap of its copied
         /// config there, so the caret stand-in the build put beside the tests goes there too.
         /// </summary>
@@ -288,7 +240,7 @@ namespace CarDiagnosticCenter.Tests
         public void MobydicReadinessBitSetMeansNotComplete()
         {
             Harness.Logger();
-            var transport = new ScriptedTransport(null, 0x06, 0x02, 10, 0x48, 0x6B, 0x10, 0x41, 0x01, 0x81, 0x27, 0xE5, 0x04, 0x00);
+            var transport = ReplayLine.Bytes(0x06, 0x02, 10, 0x48, 0x6B, 0x10, 0x41, 0x01, 0x81, 0x27, 0xE5, 0x04, 0x00);
             var protocol = new TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic.Obd2ProtocolIso91412_0808(transport, new byte[256]);
             AssertReadiness(protocol.GetTestDataInformation(0x10));
         }
@@ -300,7 +252,7 @@ namespace CarDiagnosticCenter.Tests
         {
             Harness.Logger();
             // Two 10-byte records: ECU 10 reports nothing supported, ECU 18 the readiness above.
-            var transport = new ScriptedTransport("41 6B 10 41 01 00 00 00 00 00\r41 6B 18 41 01 81 27 E5 04 00\r\r>");
+            var transport = ReplayLine.Text("41 6B 10 41 01 00 00 00 00 00\r41 6B 18 41 01 81 27 E5 04 00");
             Obd2ProtocolBase protocol = protocolName == "PWM"
                 ? (Obd2ProtocolBase)new Obd2ProtocolPWM(transport, new byte[256])
                 : new Obd2ProtocolVPWM(transport, new byte[256]);
