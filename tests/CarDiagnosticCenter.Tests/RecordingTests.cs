@@ -180,7 +180,19 @@ namespace CarDiagnosticCenter.Tests
                 Assert.Equal("Wizard drive", window.Get<MBRecordingDataFile>("_dataFileRecording").Title);
                 Assert.True(window.Get<bool>("isDataRecordingMode"));
                 Assert.True(window.On(f => window.Get<ToolStripItem>("toolBarDataRecording").Visible));
+
+                // The sensor worker records the chosen sensors until Stop; then the file is saved
+                // and, answered Yes, opened in the analysis.
+                Assert.True(Ui.WaitFor(() =>
+                {
+                    var data = window.Get<System.Data.DataSet>("dsDataRecoding");
+                    return data != null && data.Tables[0].Rows.Count >= 6;
+                }), Ui.AllMessages());
                 window.Click("buttonSensorStopData_Click");
+                Assert.True(Ui.WaitFor(() => window.Get<Button>("buttonSensorReadData").Enabled));
+                Assert.Contains(Resources.MSGDataRecordingFinished, Ui.AllMessages());
+                Assert.True(File.Exists(recordingFile));
+                Assert.Equal("Wizard drive", window.On(f => window.Get<Label>("labelAnalyzingTitle").Text));
                 window.Click("buttonConStop_Click");
             }
         }
