@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 
 using ComponentFactory.Krypton.Toolkit;
@@ -8,7 +7,6 @@ using TELDAFEN.CarDiagnosticCenter.Properties;
 using TELDAFEN.CarDiagnosticCenter.Report.PdfFile;
 using TELDAFEN.CarDiagnosticCenter.TraceLogger;
 using TELDAFEN.CarDiagnosticCenter.UI.Formulare;
-using ZedGraph;
 
 namespace TELDAFEN.CarDiagnosticCenter
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Specialized;
-using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -10,7 +9,6 @@ using TELDAFEN.CarDiagnosticCenter.Properties;
 using TELDAFEN.CarDiagnosticCenter.TraceLogger;
 
 using ComponentFactory.Krypton.Toolkit;
-using ZedGraph;
 
 namespace TELDAFEN.CarDiagnosticCenter
 {

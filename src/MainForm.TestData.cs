@@ -1,11 +1,9 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 
 using ComponentFactory.Krypton.Toolkit;
 using GlacialComponents.Controls;
 using TELDAFEN.CarDiagnosticCenter.Obd2;
-using ZedGraph;
 
 namespace TELDAFEN.CarDiagnosticCenter
 {
