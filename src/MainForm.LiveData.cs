@@ -132,8 +132,6 @@ namespace TELDAFEN.CarDiagnosticCenter
             if (isDataRecordingMode)
             {
                 FinishDataRecording();
-                isDataRecordingMode = false;
-                toolBarDataRecording.Visible = false;
             }
         }
 
