@@ -189,10 +189,11 @@ namespace CarDiagnosticCenter.Tests
                     return data != null && data.Tables[0].Rows.Count >= 6;
                 }), Ui.AllMessages());
                 window.Click("buttonSensorStopData_Click");
-                Assert.True(Ui.WaitFor(() => window.Get<Button>("buttonSensorReadData").Enabled));
+                // The save question is a modal box, so the file is opened once it is answered.
+                Assert.True(Ui.WaitFor(() => window.Get<Label>("labelAnalyzingTitle").Text == "Wizard drive"), Ui.AllMessages());
+                Assert.True(window.Get<Button>("buttonSensorReadData").Enabled);
                 Assert.Contains(Resources.MSGDataRecordingFinished, Ui.AllMessages());
                 Assert.True(File.Exists(recordingFile));
-                Assert.Equal("Wizard drive", window.On(f => window.Get<Label>("labelAnalyzingTitle").Text));
                 window.Click("buttonConStop_Click");
             }
         }
