@@ -32,12 +32,7 @@ namespace TELDAFEN.CarDiagnosticCenter {
                     Application.EnableVisualStyles();
                     Application.SetCompatibleTextRenderingDefault(false);
                     if (cmdAction.ShowSpalsh) {
-                        // The splash screen runs its own modal loop on a separate thread. Mono's
-                        // text drawing is not safe on two threads at once, so the main form is
-                        // built once the splash has closed itself.
-                        Thread thread = new Thread(new ThreadStart(Program.ShowSplashScreen));
-                        thread.Start();
-                        thread.Join();
+                        ShowSplashScreenBeforeMainForm();
                     }
                     using (MainForm form = new MainForm()) {
                         form._cmdActions = cmdAction;
@@ -84,6 +79,18 @@ namespace TELDAFEN.CarDiagnosticCenter {
             cmdAction.AnalyzingFile = commandLine[1];
             cmdAction.IsShowAnalyzingFile = true;
             return true;
+        }
+
+        internal static void ShowSplashScreenBeforeMainForm() {
+            // The splash screen runs its own modal loop on a separate thread. Mono's text drawing
+            // is not safe on two threads at once, so the main form is built once the splash has
+            // closed itself. Mono's WindowsFormsSynchronizationContext posts through a control of
+            // the first thread that makes one, so the UI thread makes it before the splash thread
+            // (which ends) can: BackgroundWorker results then reach the main form.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Thread thread = new Thread(new ThreadStart(Program.ShowSplashScreen));
+            thread.Start();
+            thread.Join();
         }
 
         private static void ShowSplashScreen() {

@@ -182,7 +182,8 @@ namespace CarDiagnosticCenter.Tests
             {
                 window.Click("buttonSensorReadData_Click");
                 GLItem rpm = SensorRow(window, 0x0C);
-                Assert.True(Ui.WaitFor(() => rpm.SubItems[4].Text != string.Empty));
+                // Each value comes on its own; the speed is read after the RPM.
+                Assert.True(Ui.WaitFor(() => SensorRow(window, 0x0D).SubItems[4].Text != string.Empty));
                 string first = window.On(f => rpm.SubItems[4].Text);
                 Assert.InRange(int.Parse(first), 500, 1500);
                 Assert.Equal("1/min", window.On(f => rpm.SubItems[5].Text));

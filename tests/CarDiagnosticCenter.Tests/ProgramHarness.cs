@@ -80,8 +80,8 @@ namespace CarDiagnosticCenter.Tests
     }
 
     /// <summary>
-    /// Runs the program's main window as Program.Main joins it, on one UI thread that lives for
-    /// the whole test run. Message boxes are answered (and recorded) by a timer on that thread,
+    /// Runs the program's main window as Program.Main joins it, after the splash screen, on one
+    /// UI thread that lives for the whole test run. Message boxes are answered (and recorded) by a timer on that thread,
     /// so a handler that asks something does not block a test.
     /// </summary>
     internal static class Ui
@@ -112,6 +112,8 @@ namespace CarDiagnosticCenter.Tests
                 var ready = new ManualResetEvent(false);
                 thread = new Thread(() =>
                 {
+                    // As Program.Main starts the program: the splash screen first, then the forms.
+                    Program.ShowSplashScreenBeforeMainForm();
                     host = new Form { ShowInTaskbar = false, Opacity = 0 };
                     host.Load += (s, e) => ready.Set();
                     var closer = new System.Windows.Forms.Timer { Interval = 100 };
