@@ -17,16 +17,18 @@ namespace TELDAFEN.CarDiagnosticCenter
     public partial class MainForm : KryptonForm
     {
         /// <summary>
+        /// The navigation button of the shown page.
+        /// </summary>
+        private MBNavigationButton shownNavButton;
+
+        /// <summary>
         /// Shows the page whose Tag equals the Tag of the clicked navigation button (1 start,
         /// 2 speed test, 3 error diagnosis, 4 sensors, 5 terminal, 6 test data, 7 analysis).
         /// </summary>
         private void mbNavButton_Click(object sender, EventArgs e)
         {
-            MBNavigationButton clicked = sender as MBNavigationButton;
-            if (clicked == null)
-            {
-                return;
-            }
+            MBNavigationButton clicked = (MBNavigationButton)sender;
+            shownNavButton = clicked;
             string page = clicked.Tag.ToString();
 
             MBNavigationButton[] buttons = new MBNavigationButton[] { mbNavButtonStart, mbNavButtonSpeedTest,
@@ -63,6 +65,8 @@ namespace TELDAFEN.CarDiagnosticCenter
             bool hasGraph = page == "2" || page == "4" || page == "7";
             toolBarDiagramm.Visible = hasGraph;
             diagrammToolStripMenuDiagram.Visible = hasGraph;
+            // Mono places the right tool bar panel only when the container lays out again.
+            toolStripContainerMain.PerformLayout();
         }
 
         /// <summary>
@@ -150,8 +154,11 @@ namespace TELDAFEN.CarDiagnosticCenter
         private void MainForm_Shown(object sender, EventArgs e)
         {
             // Mono sizes the top tool bar panel without the row of a hidden tool bar, which takes
-            // the main tool bar with it: the panel keeps the height of both rows.
+            // the main tool bar with it: the panel keeps the height of both rows. It also leaves
+            // the diagram tool bar of the right panel horizontal, as wide as it is tall.
             toolStripContainerMain.TopToolStripPanel.MinimumSize = new Size(0, toolBarMain.Bottom);
+            toolBarDiagramm.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+            toolBarDiagramm.Size = toolBarDiagramm.PreferredSize;
             mbNavButton_Click(mbNavButtonStart, e);
             if (_cmdActions != null && _cmdActions.IsShowAnalyzingFile)
             {

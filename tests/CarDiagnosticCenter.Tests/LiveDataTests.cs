@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -145,6 +146,20 @@ namespace CarDiagnosticCenter.Tests
                 Assert.Equal(MouseButtons.Left, window.On(f => graph.ZoomButtons));
                 Assert.Equal(MouseButtons.None, window.On(f => graph.PanButtons));
                 Assert.False(window.On(f => window.Get<ToolStripButton>("toolBarMoveDiagramm").Checked));
+                // A drag, with its rectangle drawn as the mouse moves, zooms to the dragged part.
+                window.On(f =>
+                {
+                    MethodInfo[] mouse = new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" }.Select(name =>
+                        typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)).ToArray();
+                    int[] x = { graph.Width / 3, graph.Width / 2, graph.Width / 2 };
+                    for (int i = 0; i < 3; i++)
+                    {
+                        mouse[i].Invoke(graph, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x[i], graph.Height / 2 + i * 20, 0) });
+                    }
+                    return 0;
+                });
+                double[] dragged = xRange();
+                Assert.True(dragged[0] > before[0] && dragged[1] < before[1], string.Join(" ", dragged));
             }
         }
 
