@@ -26,6 +26,37 @@ namespace TELDAFEN.CarDiagnosticCenter
     {
         #region functions used in InitializeComponent
 
+        /// <summary>
+        /// Loads the fault code descriptions (dtDTCTable) of the given culture's language.
+        /// </summary>
+        private void LoadDtcTable(string culture)
+        {
+            this.dtDTCTable = new System.Data.DataTable();
+            try
+            {
+                // Only the first two letters count: "de-DE" and "de-AT" both load the German
+                // table, and every other culture loads the US table.
+                if (culture.StartsWith("de"))
+                {
+                    this.dtDTCTable.ReadXml(Path.Combine(Application.StartupPath, "data\\DTCTable.xml"));
+                }
+                else
+                {
+                    this.dtDTCTable.ReadXml(Path.Combine(Application.StartupPath, "data\\DTCTableus.xml"));
+                }
+            }
+            catch (FileNotFoundException)
+            {
+                // A missing table only produces a warning. A malformed file is ignored without a
+                // message. In both cases dtDTCTable stays empty, and the fault code lists then
+                // show codes without descriptions.
+                MessageBox.Show(Resources.MSGPIDTableNotFound, Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            catch (XmlException)
+            {
+            }
+        }
+
         private void InitializeControls()
         {
             Program.mbDeb.WriteLog("@_InitializeControls()", MBTraceLogger.MBTraceTypes.GeneralProgram);
@@ -38,6 +69,7 @@ namespace TELDAFEN.CarDiagnosticCenter
             }
             else
             {
+                this.StartPosition = FormStartPosition.Manual;
                 this.Location = Settings.Default.FormLocation;
             }          
 
@@ -132,31 +164,9 @@ namespace TELDAFEN.CarDiagnosticCenter
             // Sensor data info image
             pictureInfo.Image = imageListMain.Images[15];
 
-            // Error diagnosis code table
-            try
-            {
-                // uiCulture comes from LoadConfiguration, so that method must run before this one.
-                // Only the first two letters count: "de-DE" and "de-AT" both load the German
-                // table, and every other culture loads the US table.
-                if (this.uiCulture.Substring(0, 2) == "de")
-                {
-                    this.dtDTCTable.ReadXml(Path.Combine(Application.StartupPath, "data\\DTCTable.xml"));
-                }
-                else
-                {
-                    this.dtDTCTable.ReadXml(Path.Combine(Application.StartupPath, "data\\DTCTableus.xml"));
-                }
-            }
-            catch (FileNotFoundException)
-            {
-                // A missing table only produces a warning. A malformed file is ignored without a
-                // message. In both cases dtDTCTable stays empty, and the fault code lists then
-                // show codes without descriptions.
-                MessageBox.Show(Resources.MSGPIDTableNotFound, Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            }
-            catch (XmlException)
-            {
-            }
+            // Error diagnosis code table; uiCulture comes from LoadConfiguration, so that method
+            // must run before this one.
+            LoadDtcTable(this.uiCulture);
 
             // Terminal - Events
             this.mbTerminal.ReadLine += new MBTerminal.ReadLineEventHandler(mbTerminal_ReadLine);

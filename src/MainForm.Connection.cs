@@ -109,7 +109,6 @@ namespace TELDAFEN.CarDiagnosticCenter
                 string version = _obd2Interface.ReadChipVersion();
                 SetProtocolTextInGlList(glListStatus, 15, Resources.STATUSReadInterfaceType);
                 lblInterfaceTypeData.Text = (_obd2Interface.ReadChipIdent() + " " + version).Trim();
-                toolBarInterfaceType.Text = string.Format("{0} {1}", Resources.RESStatusBarInterface, _obd2Interface.GetInterfaceName());
 
                 SetProtocolTextInGlList(glListStatus, 15, Resources.STATUSReadProtocol);
                 Obd2Protocol protocol = Obd2Protocol.NoProtocol;
@@ -175,8 +174,7 @@ namespace TELDAFEN.CarDiagnosticCenter
                 genericMode.GetSupportedPidFromMode(mEcuTarget, 7);
 
                 SetProtocolTextInGlList(glListStatus, 15, Resources.STATUSReadOBDTyp);
-                string obdType = Resources.ResourceManager.GetString(string.Format("OBDType{0:00}", genericMode.GetOBDType() + 1), Resources.Culture);
-                lblOBDTypeData.Text = obdType ?? Resources.RESNotAvailable;
+                obdTypeName = string.Format("OBDType{0:00}", genericMode.GetOBDType() + 1);
 
                 SetProtocolTextInGlList(glListStatus, 15, Resources.RESInitMIL);
                 ShowMilStatus(genericMode.GetMilStatusDtcCount(mEcuTarget));
@@ -195,17 +193,12 @@ namespace TELDAFEN.CarDiagnosticCenter
             isConnected = true;
             Cursor = Cursors.Default;
             SetProtocolTextInGlList(glListStatus, 15, Resources.STATUSConnectionSuccess);
-            toolBarConnStatus.Text = string.Format("{0} {1}", Resources.RESStatusBarConnState, Resources.RESStatusBarConnState_Connected);
+            ShowConnectedTexts();
             toolBarMainConnect.Text = Resources.RESSymbolRefreshConnection;
             verbindenToolStripMenuItem.Text = Resources.RESSymbolRefreshConnection;
             toolStripComboECU.SelectedIndex = 0;
             SetConnectedState(true);
             mnuModifyLORBETORInterface.Enabled = _obd2Interface is Obd2InterfaceLORBETOR2055 || _obd2Interface is Obd2InterfaceDiamexDXM;
-            if (mbWorkerThreadList.Count == 0)
-            {
-                mbWorkerThreadList.AddRange(new Threading.MBBackgroundThread[] { bgWorkerSensorData, bgWorkerSensorGraphData,
-                    bgWorkerSensorGaugeData, bgWorkerSpeedData, bgWorkerTerminal });
-            }
             ChangeTimersState(true);
         }
 
@@ -220,6 +213,35 @@ namespace TELDAFEN.CarDiagnosticCenter
         }
 
         /// <summary>
+        /// Resource name (OBDTypeNN) of the connected car's OBD type.
+        /// </summary>
+        private string obdTypeName;
+
+        /// <summary>
+        /// Shows the OBD type and, in the status bar, the connected adapter, in the current
+        /// language.
+        /// </summary>
+        private void ShowConnectedTexts()
+        {
+            lblOBDTypeData.Text = Resources.ResourceManager.GetString(obdTypeName, Resources.Culture) ?? Resources.RESNotAvailable;
+            toolBarConnStatus.Text = string.Format("{0} {1}", Resources.RESStatusBarConnState, Resources.RESStatusBarConnState_Connected);
+            toolBarInterfaceType.Text = string.Format("{0} {1}", Resources.RESStatusBarInterface, _obd2Interface.GetInterfaceName());
+        }
+
+        /// <summary>
+        /// Shows the adapter fields and the status bar as before any connection.
+        /// </summary>
+        private void ShowNotConnectedTexts()
+        {
+            lblInterfaceTypeData.Text = Resources.RESNotAvailable;
+            lblInterfaceSNData.Text = Resources.RESNotAvailable;
+            lblProtocolData.Text = Resources.RESNotAvailable;
+            lblOBDTypeData.Text = Resources.RESNotAvailable;
+            toolBarConnStatus.Text = string.Format("{0} {1}", Resources.RESStatusBarConnState, Resources.RESStatusBarConnState_NotConnected);
+            toolBarInterfaceType.Text = string.Format("{0} {1}", Resources.RESStatusBarInterface, "<unknown>");
+        }
+
+        /// <summary>
         /// Ends a failed connection attempt: tells the user and leaves everything disconnected.
         /// </summary>
         private void ConnectFailed(string message)
@@ -229,7 +251,7 @@ namespace TELDAFEN.CarDiagnosticCenter
             Cursor = Cursors.Default;
             SetProtocolTextInGlList(glListStatus, 15, Resources.STATUSConnectionFailed);
             CloseConnection();
-            toolBarConnStatus.Text = string.Format("{0} {1}", Resources.RESStatusBarConnState, Resources.RESStatusBarConnState_NotConnected);
+            ShowNotConnectedTexts();
             MessageBox.Show(message, Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
@@ -270,16 +292,11 @@ namespace TELDAFEN.CarDiagnosticCenter
             SetConnectedState(false);
             glListECUList.Items.Clear();
             toolStripComboECU.Items.Clear();
-            lblInterfaceTypeData.Text = Resources.RESNotAvailable;
-            lblInterfaceSNData.Text = Resources.RESNotAvailable;
-            lblProtocolData.Text = Resources.RESNotAvailable;
-            lblOBDTypeData.Text = Resources.RESNotAvailable;
+            ShowNotConnectedTexts();
             lblMILStatus.Text = "MIL:";
             lblDTCCount.Text = "DTC:";
             toolBarMainConnect.Text = Resources.RESSymbolConnect;
             verbindenToolStripMenuItem.Text = Resources.RESSymbolConnect;
-            toolBarConnStatus.Text = string.Format("{0} {1}", Resources.RESStatusBarConnState, Resources.RESStatusBarConnState_NotConnected);
-            toolBarInterfaceType.Text = string.Format("{0} {1}", Resources.RESStatusBarInterface, "<unknown>");
             SetProtocolTextInGlList(glListStatus, 15, Resources.STATUSInitDisconnect);
             mbNavButton_Click(mbNavButtonStart, e);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -49,14 +48,23 @@ namespace TELDAFEN.CarDiagnosticCenter
             LoadConfiguration();
 
             // An empty language means the system's. InitializeCultureInfo empties the sensor
-            // time list, so its choice is put back afterwards.
+            // time list and shows the start page's caption and the texts of no connection, so the
+            // time choice, the shown page's caption and a live connection's texts are put back.
             string culture = uiCulture.Length > 0 ? uiCulture : CultureInfo.InstalledUICulture.Name;
             int sensorTimeIndex = comboSensorTime.SelectedIndex;
+            string[] adapterTexts = new string[] { lblInterfaceTypeData.Text, lblInterfaceSNData.Text, lblProtocolData.Text };
             InitializeCultureInfo(culture);
             comboSensorTime.SelectedIndex = sensorTimeIndex;
-            // The fault code descriptions come in the chosen language too (see InitializeControls).
-            dtDTCTable = new DataTable();
-            dtDTCTable.ReadXml(Path.Combine(Application.StartupPath, culture.StartsWith("de") ? "data\\DTCTable.xml" : "data\\DTCTableus.xml"));
+            mbGroupPanelMain.CaptionText = shownNavButton.ButtonText;
+            if (isConnected)
+            {
+                lblInterfaceTypeData.Text = adapterTexts[0];
+                lblInterfaceSNData.Text = adapterTexts[1];
+                lblProtocolData.Text = adapterTexts[2];
+                ShowConnectedTexts();
+            }
+            // The fault code descriptions come in the chosen language too.
+            LoadDtcTable(culture);
 
             isStyleChangedDuringRuntime = true;
             MainForm_SystemColorsChanged(this, EventArgs.Empty);

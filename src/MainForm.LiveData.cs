@@ -78,7 +78,8 @@ namespace TELDAFEN.CarDiagnosticCenter
             BackgroundWorker worker = (BackgroundWorker)sender;
             Tuple<List<int>, int> pidsInterval = (Tuple<List<int>, int>)e.Argument;
 
-            for (int cycle = 0; !worker.CancellationPending; cycle++)
+            // Cycles count from 1, so the last recorded one is the number of measuring points.
+            for (int cycle = 1; !worker.CancellationPending; cycle++)
             {
                 foreach (int pid in pidsInterval.Item1)
                 {
@@ -144,16 +145,12 @@ namespace TELDAFEN.CarDiagnosticCenter
         {
             double ownValue = 0;
             bool isInvalid;
-            // Interpreter2 keeps its parse state and variables in static fields.
-            lock (typeof(Interpreter2))
+            VFFormelElement formula = Interpreter2.DoFormula(FormulaDialog.NormalizeFormula(Settings.Default.UserFormula));
+            isInvalid = Interpreter2.Error;
+            if (!isInvalid)
             {
-                VFFormelElement formula = Interpreter2.DoFormula(FormulaDialog.NormalizeFormula(Settings.Default.UserFormula));
-                isInvalid = Interpreter2.Error;
-                if (!isInvalid)
-                {
-                    Interpreter2.SetVariable(0, sensorValue);
-                    ownValue = formula.Value;
-                }
+                Interpreter2.SetVariable(0, sensorValue);
+                ownValue = formula.Value;
             }
 
             if (isInvalid)

@@ -17,7 +17,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Properties
             // Settings that were never read are loaded first, so they are written with the rest.
             foreach (SettingsProperty property in this.Properties)
             {
-                object loaded = this[property.Name];
+                _ = this[property.Name];
             }
             foreach (SettingsPropertyValue value in this.PropertyValues)
             {

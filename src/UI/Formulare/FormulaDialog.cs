@@ -73,12 +73,15 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
         {
             if (string.IsNullOrEmpty(formula))
                 return false;
-            // Interpreter2 keeps its parse state in static fields; the lock keeps this check from
-            // running into another parse that locks the same way.
-            lock (typeof(Interpreter2))
+            // Some formulas it cannot parse (an open bracket) make the interpreter throw.
+            try
             {
                 VFFormelElement element = Interpreter2.DoFormula(formula);
                 return !Interpreter2.Error && element != null;
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                return false;
             }
         }
 
