@@ -18,12 +18,5 @@ namespace WizardBase
             ForeColor = SystemColors.WindowText;
             BackgroundImageLayout = ImageLayout.Stretch;
         }
-
-        [DefaultValue(ImageLayout.Stretch)]
-        public override ImageLayout BackgroundImageLayout
-        {
-            get { return base.BackgroundImageLayout; }
-            set { base.BackgroundImageLayout = value; }
-        }
     }
 }

@@ -32,7 +32,6 @@ namespace WizardBase
         /// Height of the header band including its bottom line. It grows and shrinks with the
         /// form's automatic scaling, like the controls placed below it.
         /// </summary>
-        [Browsable(false)]
         public int HeaderHeight
         {
             get { return headerHeight; }
@@ -77,27 +76,7 @@ namespace WizardBase
                 new Rectangle(TitleLeft, top, Width - TitleLeft - imageSpace, TitleFont.Height * 2));
             top += titleHeight + 2;
             Rectangle subtitleRect = new Rectangle(SubtitleLeft, top, Width - SubtitleLeft - imageSpace, header.Height - top - 2);
-            // A subtitle too long for the band is drawn smaller rather than cut off, since the
-            // controls below the band cannot move down.
-            Font subtitleFont = SubtitleFont;
-            Font shrunk = null;
-            try
-            {
-                for (float size = subtitleFont.SizeInPoints - 0.5F; size >= subtitleFont.SizeInPoints * 0.7F; size -= 0.5F)
-                {
-                    if (TextHeight(g, Subtitle, shrunk ?? subtitleFont, subtitleRect.Width) <= subtitleRect.Height)
-                        break;
-                    if (shrunk != null)
-                        shrunk.Dispose();
-                    shrunk = new Font(subtitleFont.FontFamily, size, subtitleFont.Style, GraphicsUnit.Point);
-                }
-                DrawWrappedText(g, Subtitle, shrunk ?? subtitleFont, SystemColors.WindowText, subtitleRect);
-            }
-            finally
-            {
-                if (shrunk != null)
-                    shrunk.Dispose();
-            }
+            DrawWrappedText(g, Subtitle, SubtitleFont, SystemColors.WindowText, subtitleRect);
 
             ControlPaint.DrawBorder3D(g, new Rectangle(0, HeaderHeight - 2, Width, 2), Border3DStyle.Etched, Border3DSide.Top);
         }

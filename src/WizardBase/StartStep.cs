@@ -34,7 +34,6 @@ namespace WizardBase
         /// <summary>
         /// Width of the picture column on the left; it follows the form's automatic scaling.
         /// </summary>
-        [Browsable(false)]
         public int ImageColumnWidth
         {
             get { return imageColumnWidth; }
@@ -43,7 +42,6 @@ namespace WizardBase
         /// <summary>
         /// Small picture at the top right of the text area; drawn at most 48 x 48 pixels.
         /// </summary>
-        [Category("Appearance"), DefaultValue(null)]
         public Image Icon
         {
             get { return icon; }
@@ -69,24 +67,12 @@ namespace WizardBase
             base.OnPaint(e);
             Graphics g = e.Graphics;
 
-            // Picture column: the image is stretched to the column, or a gradient stands in for
-            // it.
+            // Picture column: the image is stretched to the column.
             Rectangle column = new Rectangle(0, 0, ImageColumnWidth, Height);
             if (column.Height > 0)
             {
-                if (BindingImage != null)
-                {
-                    g.InterpolationMode = InterpolationMode.HighQualityBicubic;
-                    g.DrawImage(BindingImage, column);
-                }
-                else
-                {
-                    using (LinearGradientBrush brush = new LinearGradientBrush(column,
-                        SystemColors.ActiveCaption, SystemColors.GradientActiveCaption, LinearGradientMode.Vertical))
-                    {
-                        g.FillRectangle(brush, column);
-                    }
-                }
+                g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                g.DrawImage(BindingImage, column);
             }
 
             int left = ImageColumnWidth + TextMargin;

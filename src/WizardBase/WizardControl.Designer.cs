@@ -73,7 +73,6 @@ namespace WizardBase
             this.buttonHelp.TabIndex = 3;
             this.buttonHelp.Text = "&Help";
             this.buttonHelp.UseVisualStyleBackColor = true;
-            this.buttonHelp.Click += new System.EventHandler(this.buttonHelp_Click);
             // 
             // buttonBack
             // 

@@ -10,10 +10,9 @@ namespace WizardBase
     /// FinishButtonText and raises FinishButtonClick instead of moving on.
     /// </summary>
     /// <remarks>
-    /// NextButtonClick and BackButtonClick are raised before the step changes, while
-    /// CurrentStepIndex still names the step being left; setting Cancel in their arguments keeps
-    /// that step. FinishButtonClick, CancelButtonClick and HelpButtonClick only report the click:
-    /// closing the form is up to the handler.
+    /// NextButtonClick is raised before the step changes, while CurrentStepIndex still names the
+    /// step being left; setting Cancel in its arguments keeps that step. FinishButtonClick and
+    /// CancelButtonClick only report the click: closing the form is up to the handler.
     /// </remarks>
     [DefaultEvent("NextButtonClick")]
     public partial class WizardControl : UserControl
@@ -34,12 +33,6 @@ namespace WizardBase
         private string nextButtonText = "&Next >";
         private string finishButtonText = "&Finish";
         private string cancelButtonText = "Cancel";
-        private string helpButtonText = "&Help";
-
-        /// <summary>
-        /// Raised by the back button before the previous step is shown.
-        /// </summary>
-        public event WizardClickEventHandler BackButtonClick;
 
         /// <summary>
         /// Raised by the next button before the following step is shown (not on the last step).
@@ -56,16 +49,6 @@ namespace WizardBase
         /// </summary>
         public event EventHandler CancelButtonClick;
 
-        /// <summary>
-        /// Raised by the help button.
-        /// </summary>
-        public event EventHandler HelpButtonClick;
-
-        /// <summary>
-        /// Raised after another step has become the shown one.
-        /// </summary>
-        public event EventHandler CurrentStepIndexChanged;
-
         public WizardControl()
         {
             wizardSteps = new WizardStepCollection(this);
@@ -78,7 +61,7 @@ namespace WizardBase
         /// <summary>
         /// The steps in the order Next walks through them. The first step added is shown first.
         /// </summary>
-        [Category("Wizard"), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public WizardStepCollection WizardSteps
         {
             get { return wizardSteps; }
@@ -88,64 +71,41 @@ namespace WizardBase
         /// Index of the shown step, -1 while the wizard has no steps. Setting it shows that step
         /// without raising the button events.
         /// </summary>
-        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public int CurrentStepIndex
         {
             get { return currentStepIndex; }
             set
             {
-                if (value < 0 || value >= wizardSteps.Count)
-                    throw new ArgumentOutOfRangeException("value", value, "No wizard step has this index.");
                 if (value != currentStepIndex)
                     ShowStep(value);
             }
         }
 
         /// <summary>
-        /// The shown step, or null while the wizard has no steps.
-        /// </summary>
-        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public WizardStep CurrentStep
-        {
-            get { return currentStepIndex < 0 ? null : wizardSteps[currentStepIndex]; }
-        }
-
-        /// <summary>
         /// The cancel button, for a form's CancelButton so that Escape cancels the wizard.
         /// </summary>
-        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Button CancelButton
         {
             get { return buttonCancel; }
         }
 
         /// <summary>
-        /// The next button, which reads FinishButtonText on the last step.
-        /// </summary>
-        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public Button NextButton
-        {
-            get { return buttonNext; }
-        }
-
-        /// <summary>
         /// Whether the back button may be used; it is disabled on the first step anyway.
         /// </summary>
-        [Category("Wizard"), DefaultValue(true)]
         public bool BackButtonEnabled
         {
             get { return backButtonEnabled; }
             set { backButtonEnabled = value; UpdateButtons(); }
         }
 
-        [Category("Wizard"), DefaultValue(true)]
         public bool BackButtonVisible
         {
             get { return backButtonVisible; }
             set { backButtonVisible = value; UpdateButtons(); }
         }
 
-        [Category("Wizard"), DefaultValue("< &Back"), Localizable(true)]
         public string BackButtonText
         {
             get { return backButtonText; }
@@ -155,21 +115,18 @@ namespace WizardBase
         /// <summary>
         /// Whether the next button (the finish button on the last step) may be used.
         /// </summary>
-        [Category("Wizard"), DefaultValue(true)]
         public bool NextButtonEnabled
         {
             get { return nextButtonEnabled; }
             set { nextButtonEnabled = value; UpdateButtons(); }
         }
 
-        [Category("Wizard"), DefaultValue(true)]
         public bool NextButtonVisible
         {
             get { return nextButtonVisible; }
             set { nextButtonVisible = value; UpdateButtons(); }
         }
 
-        [Category("Wizard"), DefaultValue("&Next >"), Localizable(true)]
         public string NextButtonText
         {
             get { return nextButtonText; }
@@ -179,53 +136,40 @@ namespace WizardBase
         /// <summary>
         /// Text of the next button while the last step is shown.
         /// </summary>
-        [Category("Wizard"), DefaultValue("&Finish"), Localizable(true)]
         public string FinishButtonText
         {
             get { return finishButtonText; }
             set { finishButtonText = value ?? string.Empty; UpdateButtons(); }
         }
 
-        [Category("Wizard"), DefaultValue(true)]
         public bool CancelButtonEnabled
         {
             get { return cancelButtonEnabled; }
             set { cancelButtonEnabled = value; UpdateButtons(); }
         }
 
-        [Category("Wizard"), DefaultValue(true)]
         public bool CancelButtonVisible
         {
             get { return cancelButtonVisible; }
             set { cancelButtonVisible = value; UpdateButtons(); }
         }
 
-        [Category("Wizard"), DefaultValue("Cancel"), Localizable(true)]
         public string CancelButtonText
         {
             get { return cancelButtonText; }
             set { cancelButtonText = value ?? string.Empty; UpdateButtons(); }
         }
 
-        [Category("Wizard"), DefaultValue(true)]
         public bool HelpButtonEnabled
         {
             get { return helpButtonEnabled; }
             set { helpButtonEnabled = value; UpdateButtons(); }
         }
 
-        [Category("Wizard"), DefaultValue(true)]
         public bool HelpButtonVisible
         {
             get { return helpButtonVisible; }
             set { helpButtonVisible = value; UpdateButtons(); }
-        }
-
-        [Category("Wizard"), DefaultValue("&Help"), Localizable(true)]
-        public string HelpButtonText
-        {
-            get { return helpButtonText; }
-            set { helpButtonText = value ?? string.Empty; UpdateButtons(); }
         }
 
         private bool IsLastStep
@@ -253,23 +197,19 @@ namespace WizardBase
             }
             WizardNextButtonClickEventArgs args = new WizardNextButtonClickEventArgs(currentStepIndex, currentStepIndex + 1);
             OnNextButtonClick(args);
-            // A handler may have removed steps, so the target is checked again.
-            if (!args.Cancel && args.NewStepIndex < wizardSteps.Count)
+            if (!args.Cancel)
                 CurrentStepIndex = args.NewStepIndex;
         }
 
         /// <summary>
-        /// Does what the back button does: raises BackButtonClick and, unless a handler cancels,
-        /// shows the previous step. Nothing happens on the first step.
+        /// Does what the back button does: shows the previous step. Nothing happens on the first
+        /// step.
         /// </summary>
         public void Back()
         {
             if (currentStepIndex <= 0)
                 return;
-            WizardClickEventArgs args = new WizardClickEventArgs(currentStepIndex, currentStepIndex - 1);
-            OnBackButtonClick(args);
-            if (!args.Cancel && args.NewStepIndex < wizardSteps.Count)
-                CurrentStepIndex = args.NewStepIndex;
+            CurrentStepIndex = currentStepIndex - 1;
         }
 
         private void ShowStep(int index)
@@ -285,7 +225,6 @@ namespace WizardBase
 
             currentStepIndex = index;
             UpdateButtons();
-            OnCurrentStepIndexChanged(EventArgs.Empty);
         }
 
         private void UpdateButtons()
@@ -293,8 +232,6 @@ namespace WizardBase
             // Called from property setters while InitializeComponent still runs.
             if (buttonNext == null)
                 return;
-
-            bool hadFocus = buttonBack.Focused;
 
             buttonBack.Text = backButtonText;
             buttonBack.Visible = backButtonVisible;
@@ -308,14 +245,8 @@ namespace WizardBase
             buttonCancel.Visible = cancelButtonVisible;
             buttonCancel.Enabled = cancelButtonEnabled;
 
-            buttonHelp.Text = helpButtonText;
             buttonHelp.Visible = helpButtonVisible;
             buttonHelp.Enabled = helpButtonEnabled;
-
-            // Going back to the first step disables the focused back button; the focus then
-            // moves to the next button instead of getting lost.
-            if (hadFocus && !buttonBack.Enabled && buttonNext.CanFocus)
-                buttonNext.Focus();
         }
 
         internal void OnStepInserted(int index, WizardStep step)
@@ -334,38 +265,9 @@ namespace WizardBase
             }
         }
 
-        internal void OnStepRemoved(int index, WizardStep step)
-        {
-            panelSteps.Controls.Remove(step);
-            if (wizardSteps.Count == 0)
-            {
-                ShowStep(-1);
-            }
-            else if (index < currentStepIndex)
-            {
-                currentStepIndex--;
-                UpdateButtons();
-            }
-            else if (index == currentStepIndex)
-            {
-                ShowStep(Math.Min(index, wizardSteps.Count - 1));
-            }
-            else
-            {
-                UpdateButtons();
-            }
-        }
-
         #endregion
 
         #region Event raisers
-
-        protected virtual void OnBackButtonClick(WizardClickEventArgs e)
-        {
-            WizardClickEventHandler handler = BackButtonClick;
-            if (handler != null)
-                handler(this, e);
-        }
 
         protected virtual void OnNextButtonClick(WizardNextButtonClickEventArgs e)
         {
@@ -388,20 +290,6 @@ namespace WizardBase
                 handler(this, e);
         }
 
-        protected virtual void OnHelpButtonClick(EventArgs e)
-        {
-            EventHandler handler = HelpButtonClick;
-            if (handler != null)
-                handler(this, e);
-        }
-
-        protected virtual void OnCurrentStepIndexChanged(EventArgs e)
-        {
-            EventHandler handler = CurrentStepIndexChanged;
-            if (handler != null)
-                handler(this, e);
-        }
-
         #endregion
 
         #region Button handlers
@@ -419,11 +307,6 @@ namespace WizardBase
         private void buttonCancel_Click(object sender, EventArgs e)
         {
             OnCancelButtonClick(EventArgs.Empty);
-        }
-
-        private void buttonHelp_Click(object sender, EventArgs e)
-        {
-            OnHelpButtonClick(EventArgs.Empty);
         }
 
         #endregion

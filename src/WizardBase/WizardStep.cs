@@ -32,7 +32,6 @@ namespace WizardBase
         /// <summary>
         /// Heading of the step.
         /// </summary>
-        [Category("Appearance"), DefaultValue(""), Localizable(true)]
         public string Title
         {
             get { return title; }
@@ -46,7 +45,6 @@ namespace WizardBase
         /// <summary>
         /// Explanation shown below the title; it is wrapped to the width the step gives it.
         /// </summary>
-        [Category("Appearance"), DefaultValue(""), Localizable(true)]
         public string Subtitle
         {
             get { return subtitle; }
@@ -60,7 +58,6 @@ namespace WizardBase
         /// <summary>
         /// Font of the title; a bold 8.25 pt sans serif when nothing is set.
         /// </summary>
-        [Category("Appearance")]
         public Font TitleFont
         {
             get { return titleFont ?? DefaultTitleFont; }
@@ -74,7 +71,6 @@ namespace WizardBase
         /// <summary>
         /// Font of the subtitle; a regular 8.25 pt sans serif when nothing is set.
         /// </summary>
-        [Category("Appearance")]
         public Font SubtitleFont
         {
             get { return subtitleFont ?? DefaultSubtitleFont; }
@@ -89,7 +85,6 @@ namespace WizardBase
         /// Picture of the step: the tall picture on the left of a start step, the small picture
         /// at the right of an intermediate step's header.
         /// </summary>
-        [Category("Appearance"), DefaultValue(null)]
         public Image BindingImage
         {
             get { return bindingImage; }
@@ -98,41 +93,6 @@ namespace WizardBase
                 bindingImage = value;
                 Invalidate();
             }
-        }
-
-        /// <summary>
-        /// Wizard that shows this step, or null while the step is not part of one.
-        /// </summary>
-        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public WizardControl Wizard
-        {
-            get
-            {
-                Control parent = Parent;
-                while (parent != null && !(parent is WizardControl))
-                    parent = parent.Parent;
-                return (WizardControl)parent;
-            }
-        }
-
-        private bool ShouldSerializeTitleFont()
-        {
-            return titleFont != null;
-        }
-
-        private void ResetTitleFont()
-        {
-            TitleFont = null;
-        }
-
-        private bool ShouldSerializeSubtitleFont()
-        {
-            return subtitleFont != null;
-        }
-
-        private void ResetSubtitleFont()
-        {
-            SubtitleFont = null;
         }
 
         /// <summary>

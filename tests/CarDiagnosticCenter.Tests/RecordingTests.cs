@@ -145,7 +145,8 @@ namespace CarDiagnosticCenter.Tests
                 Modal.Handle(form => form is SensorDataRecordDialog, form =>
                 {
                     var wizard = (WizardBase.WizardControl)Modal.Field(form, "wizardDatalogging");
-                    Action next = () => { wizard.NextButton.PerformClick(); steps.Add(wizard.CurrentStepIndex); };
+                    var buttonNext = (Button)Modal.Field(wizard, "buttonNext");
+                    Action next = () => { buttonNext.PerformClick(); steps.Add(wizard.CurrentStepIndex); };
                     next();
                     // No sensor chosen: MSGNoSensorIsChoosen keeps the step.
                     next();
@@ -165,8 +166,8 @@ namespace CarDiagnosticCenter.Tests
                     steps.Add(wizard.CurrentStepIndex);
                     next();
                     next();
-                    finishText = wizard.NextButton.Text;
-                    wizard.NextButton.PerformClick();
+                    finishText = buttonNext.Text;
+                    buttonNext.PerformClick();
                 });
                 window.Click("mnuSensorRecord_Click");
 
