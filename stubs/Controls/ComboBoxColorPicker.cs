@@ -33,19 +33,6 @@ namespace OfficePickers.ColorPicker
                 _color = value;
                 EnsureSelection();
                 Invalidate();
-                OnColorChanged(EventArgs.Empty);
-            }
-        }
-
-        /// <summary>Raised when <see cref="Color"/> changes.</summary>
-        public event EventHandler ColorChanged;
-
-        protected virtual void OnColorChanged(EventArgs e)
-        {
-            EventHandler handler = ColorChanged;
-            if (handler != null)
-            {
-                handler(this, e);
             }
         }
 

@@ -31,18 +31,11 @@ namespace ComponentFactory.Krypton.Toolkit
     /// <summary>Holds the global palette settings the program sets.</summary>
     public class KryptonManager : Component
     {
-        public KryptonManager()
+        public KryptonManager(IContainer container)
         {
             GlobalPaletteMode = PaletteModeManager.ProfessionalSystem;
             GlobalAllowFormChrome = true;
-        }
-
-        public KryptonManager(IContainer container) : this()
-        {
-            if (container != null)
-            {
-                container.Add(this);
-            }
+            container.Add(this);
         }
 
         [DefaultValue(PaletteModeManager.ProfessionalSystem)]

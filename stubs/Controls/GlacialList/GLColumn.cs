@@ -18,7 +18,6 @@ namespace GlacialComponents.Controls
         private ContentAlignment _textAlignment = ContentAlignment.MiddleLeft;
 
         public GLColumn() { }
-        public GLColumn(string text) { _text = text ?? string.Empty; }
 
         public string Name { get; set; }
         public string Text { get { return _text; } set { _text = value ?? string.Empty; Changed(false); } }
@@ -50,8 +49,6 @@ namespace GlacialComponents.Controls
 
         public int Count { get { return _columns.Count; } }
         public GLColumn this[int index] { get { return _columns[index]; } }
-        /// <summary>The column with this Name, or null.</summary>
-        public GLColumn this[string name] { get { return _columns.Find(c => c.Name == name); } }
 
         public int Add(GLColumn column)
         {
@@ -62,27 +59,12 @@ namespace GlacialComponents.Controls
             return _columns.Count - 1;
         }
 
-        public GLColumn Add(string text, int width)
-        {
-            GLColumn column = new GLColumn(text) { Width = width };
-            Add(column);
-            return column;
-        }
-
         public void AddRange(GLColumn[] columns)
         {
             if (columns == null) return;
             foreach (GLColumn column in columns) Add(column);
         }
 
-        public void Clear()
-        {
-            foreach (GLColumn column in _columns) column.Owner = null;
-            _columns.Clear();
-            _owner.RequestRefresh(true);
-        }
-
-        public int IndexOf(GLColumn column) { return _columns.IndexOf(column); }
         public IEnumerator<GLColumn> GetEnumerator() { return _columns.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }

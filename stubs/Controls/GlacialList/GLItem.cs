@@ -22,7 +22,6 @@ namespace GlacialComponents.Controls
         private Color _foreColor = Color.Empty;
 
         public GLSubItem() { }
-        public GLSubItem(string text) { _text = text ?? string.Empty; }
 
         public string Text { get { return _text; } set { _text = value ?? string.Empty; Changed(); } }
         /// <summary>State of the check box drawn when the column has CheckBoxes.</summary>
@@ -78,12 +77,6 @@ namespace GlacialComponents.Controls
             foreach (GLSubItem subItem in subItems) Add(subItem);
         }
 
-        public void Clear()
-        {
-            _subItems.Clear();
-            _owner.Changed(false);
-        }
-
         public IEnumerator<GLSubItem> GetEnumerator() { return _subItems.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
@@ -125,7 +118,6 @@ namespace GlacialComponents.Controls
         public Color RowBorderColor { get { return _rowBorderColor; } set { _rowBorderColor = value; Changed(false); } }
         /// <summary>Width of the frame round the row; 0 draws none.</summary>
         public int RowBorderSize { get { return _rowBorderSize; } set { _rowBorderSize = Math.Max(0, value); Changed(false); } }
-        public object Tag { get; set; }
 
         /// <summary>A hidden row is not drawn and takes no space; hiding it also deselects it.</summary>
         public bool Visible
@@ -158,17 +150,16 @@ namespace GlacialComponents.Controls
         }
     }
 
-    /// <summary>The rows of a <see cref="GlacialList"/> (safe to change from another thread).</summary>
+    /// <summary>The rows of a <see cref="GlacialList"/>.</summary>
     public class GLItemCollection : IEnumerable<GLItem>
     {
         private readonly GlacialList _owner;
         private readonly List<GLItem> _items = new List<GLItem>();
-        private readonly object _sync = new object();
 
         internal GLItemCollection(GlacialList owner) { _owner = owner; }
 
-        public int Count { get { lock (_sync) return _items.Count; } }
-        public GLItem this[int index] { get { lock (_sync) return _items[index]; } }
+        public int Count { get { return _items.Count; } }
+        public GLItem this[int index] { get { return _items[index]; } }
 
         /// <summary>Adds a row with one cell per column; the first cell holds text.</summary>
         public GLItem Add(string text)
@@ -181,68 +172,33 @@ namespace GlacialComponents.Controls
 
         public int Add(GLItem item)
         {
-            int index;
             Attach(item);
-            lock (_sync)
-            {
-                _items.Add(item);
-                index = _items.Count - 1;
-            }
-
+            _items.Add(item);
             _owner.OnItemsChanged(true);
-            return index;
+            return _items.Count - 1;
         }
 
         public void AddRange(GLItem[] items)
         {
             if (items == null) return;
             foreach (GLItem item in items) Attach(item);
-            lock (_sync) _items.AddRange(items);
+            _items.AddRange(items);
             _owner.OnItemsChanged(true);
-        }
-
-        public void Remove(GLItem item)
-        {
-            bool removed;
-            lock (_sync) removed = _items.Remove(item);
-            if (!removed) return;
-            Detach(item);
-            _owner.OnItemsChanged(false);
-        }
-
-        public void RemoveAt(int index)
-        {
-            GLItem item;
-            lock (_sync)
-            {
-                item = _items[index];
-                _items.RemoveAt(index);
-            }
-
-            Detach(item);
-            _owner.OnItemsChanged(false);
         }
 
         public void Clear()
         {
-            GLItem[] old;
-            lock (_sync)
-            {
-                old = _items.ToArray();
-                _items.Clear();
-            }
-
+            GLItem[] old = _items.ToArray();
+            _items.Clear();
             foreach (GLItem item in old) Detach(item);
             _owner.OnItemsChanged(false);
         }
-
-        public int IndexOf(GLItem item) { lock (_sync) return _items.IndexOf(item); }
 
         /// <summary>Enumerates a copy, so the loop body may change the list.</summary>
         public IEnumerator<GLItem> GetEnumerator() { return ((IEnumerable<GLItem>)ToArray()).GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
-        internal GLItem[] ToArray() { lock (_sync) return _items.ToArray(); }
+        internal GLItem[] ToArray() { return _items.ToArray(); }
 
         private void Attach(GLItem item)
         {
