@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -56,8 +55,6 @@ namespace TELDAFEN.CarDiagnosticCenter.FlatTabControl
         /// Background colour of the flat control. It is painted behind the tab headers and in
         /// the margin around the pages; the pages keep their own BackColor.
         /// </summary>
-        [Category("Appearance")]
-        [Description("Background colour of the control, painted behind the tab headers.")]
         public Color myBackColor
         {
             get
@@ -76,9 +73,6 @@ namespace TELDAFEN.CarDiagnosticCenter.FlatTabControl
         /// client area, so the selected page covers the control and no header can be clicked.
         /// The page is then chosen from code via SelectedIndex or SelectedTab.
         /// </summary>
-        [Category("Appearance")]
-        [DefaultValue(true)]
-        [Description("Shows the tab headers. When false the pages fill the whole control.")]
         public bool ShowTabItems
         {
             get
@@ -230,24 +224,16 @@ namespace TELDAFEN.CarDiagnosticCenter.FlatTabControl
             {
                 int left = rect_Tab.Left;
                 int right = rect_Tab.Right - 1;
-                if (this.Alignment == TabAlignment.Top || bottom)
-                {
-                    // The open side of the tab touches the page frame.
-                    int open = bottom ? rect_Page.Bottom : rect_Page.Top;
-                    int outer = bottom ? rect_Tab.Bottom - 1 : rect_Tab.Top;
-                    int dir = bottom ? -1 : 1;
+                // The open side of the tab touches the page frame.
+                int open = bottom ? rect_Page.Bottom : rect_Page.Top;
+                int outer = bottom ? rect_Tab.Bottom - 1 : rect_Tab.Top;
+                int dir = bottom ? -1 : 1;
 
-                    path.AddLine(left, open, left, outer + dir * TabCorner);
-                    path.AddLine(left, outer + dir * TabCorner, left + TabCorner, outer);
-                    path.AddLine(left + TabCorner, outer, right - TabCorner, outer);
-                    path.AddLine(right - TabCorner, outer, right, outer + dir * TabCorner);
-                    path.AddLine(right, outer + dir * TabCorner, right, open);
-                }
-                else
-                {
-                    // Left / right alignment: a plain rectangle.
-                    path.AddRectangle(new Rectangle(left, rect_Tab.Top, rect_Tab.Width - 1, rect_Tab.Height - 1));
-                }
+                path.AddLine(left, open, left, outer + dir * TabCorner);
+                path.AddLine(left, outer + dir * TabCorner, left + TabCorner, outer);
+                path.AddLine(left + TabCorner, outer, right - TabCorner, outer);
+                path.AddLine(right - TabCorner, outer, right, outer + dir * TabCorner);
+                path.AddLine(right, outer + dir * TabCorner, right, open);
 
                 // Each tab has the colour of its page, so the selected tab and its page form
                 // one area (ConfigDialog and the bottom panel make the selected page white).
@@ -257,7 +243,7 @@ namespace TELDAFEN.CarDiagnosticCenter.FlatTabControl
                 }
                 g.DrawPath(SystemPens.ControlDark, path);
 
-                if (selected && (this.Alignment == TabAlignment.Top || bottom))
+                if (selected)
                 {
                     // remove the frame line under the selected tab
                     int y = bottom ? rect_Page.Bottom : rect_Page.Top;
@@ -301,7 +287,7 @@ namespace TELDAFEN.CarDiagnosticCenter.FlatTabControl
         }
 
         /// <summary>
-        /// Returns the image of a page from the control's ImageList (by index or by key), or null.
+        /// Returns the image of a page from the control's ImageList (by index), or null.
         /// </summary>
         private Image GetTabImage(TabPage tabPage)
         {
@@ -310,9 +296,6 @@ namespace TELDAFEN.CarDiagnosticCenter.FlatTabControl
 
             if (tabPage.ImageIndex >= 0 && tabPage.ImageIndex < this.ImageList.Images.Count)
                 return this.ImageList.Images[tabPage.ImageIndex];
-
-            if (!string.IsNullOrEmpty(tabPage.ImageKey) && this.ImageList.Images.ContainsKey(tabPage.ImageKey))
-                return this.ImageList.Images[tabPage.ImageKey];
 
             return null;
         }
