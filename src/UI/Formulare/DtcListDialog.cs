@@ -15,20 +15,15 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
 
         /// <summary>
         /// Initialisiert die Fehlercodeliste mit der übergebenen Tabelle. The table is shown
-        /// through a DataView of its own and is not changed; null shows an empty list.
+        /// through a DataView of its own and is not changed.
         /// </summary>
         public DtcListDialog(DataTable dtcTable)
         {
             InitializeComponent();
             InitializeCultureInfo(System.Globalization.CultureInfo.CurrentCulture.Name);
 
-            mDtcTable = dtcTable ?? new DataTable();
+            mDtcTable = dtcTable;
             mDtcView = new DataView(mDtcTable);
-            // Sorted by code when the table has the PID column the main window searches in.
-            if (mDtcTable.Columns.Contains("PID"))
-            {
-                mDtcView.Sort = "PID ASC";
-            }
 
             CreateColumns();
             dataGridDtc.DataSource = mDtcView;
@@ -45,17 +40,14 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
         }
 
         /// <summary>
-        /// One text column per table column: the code (column "PID", else the first) headed
-        /// REScolDTC, the description (the first other column) headed REScolDescriptionCol and
-        /// taking the remaining width, any further column under its own name.
+        /// One text column per table column: the code (column "PID", the first) headed
+        /// REScolDTC and the description headed REScolDescriptionCol and taking the remaining
+        /// width.
         /// </summary>
         private void CreateColumns()
         {
             dataGridDtc.AutoGenerateColumns = false;
             dataGridDtc.Columns.Clear();
-
-            int codeIndex = mDtcTable.Columns.Contains("PID") ? mDtcTable.Columns["PID"].Ordinal : 0;
-            int descIndex = codeIndex == 0 ? 1 : 0;
 
             for (int i = 0; i < mDtcTable.Columns.Count; i++)
             {
@@ -64,9 +56,8 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
                 column.DataPropertyName = dataColumn.ColumnName;
                 column.Name = "col" + i;
                 column.ReadOnly = true;
-                column.SortMode = DataGridViewColumnSortMode.Automatic;
 
-                if (i == codeIndex)
+                if (i == 0)
                 {
                     column.HeaderText = TELDAFEN.CarDiagnosticCenter.Properties.Resources.REScolDTC;
                     // A fixed width: sizing to all cells would measure every row of a table with
@@ -74,17 +65,12 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
                     column.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
                     column.Width = 80;
                 }
-                else if (i == descIndex)
+                else
                 {
                     column.HeaderText = TELDAFEN.CarDiagnosticCenter.Properties.Resources.REScolDescriptionCol;
                     // Long descriptions are cut at the column edge; the cell tool tip shows them
                     // in full.
                     column.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-                }
-                else
-                {
-                    column.HeaderText = dataColumn.ColumnName;
-                    column.AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
                 }
                 dataGridDtc.Columns.Add(column);
             }

@@ -41,22 +41,10 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
         {
             chkUseManuelScaleX.Checked = Settings.Default.UseManuelScaleX;
             chkUseManuelScaleY.Checked = Settings.Default.UseManuelScaleY;
-            SetClamped(numericTimeMax, Settings.Default.ManuelScaleXTimeMax);
-            SetClamped(numericSpeedMax, Settings.Default.ManuelScaleYSpeedMax);
-            SetClamped(numericRPMMax, Settings.Default.ManuelScaleYRPMMax);
+            numericTimeMax.Value = Settings.Default.ManuelScaleXTimeMax;
+            numericSpeedMax.Value = Settings.Default.ManuelScaleYSpeedMax;
+            numericRPMMax.Value = Settings.Default.ManuelScaleYRPMMax;
             UpdateEnabledState();
-        }
-
-        /// <summary>
-        /// A stored value outside the field's range is shown at the nearest limit instead of
-        /// making the control throw.
-        /// </summary>
-        private static void SetClamped(NumericUpDown field, int value)
-        {
-            decimal v = value;
-            if (v < field.Minimum) v = field.Minimum;
-            if (v > field.Maximum) v = field.Maximum;
-            field.Value = v;
         }
 
         private void UpdateEnabledState()

@@ -6,8 +6,8 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
 {
     /// <summary>
     /// Asks the user for an e-mail address, e.g. as the reply address of an error report
-    /// (ExceptionDialog). OK accepts only a well-formed address; Cancel leaves MailAddress as it
-    /// was (empty unless set before), and the caller decides what to do without one.
+    /// (ExceptionDialog). OK accepts only a well-formed address; Cancel leaves MailAddress empty,
+    /// and the caller decides what to do without one.
     /// </summary>
     public partial class InputUserDataDialog : ComponentFactory.Krypton.Toolkit.KryptonForm
     {
@@ -38,17 +38,11 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
         }
 
         /// <summary>
-        /// The e-mail address confirmed with OK, without surrounding blanks. Setting it before
-        /// ShowDialog fills in the input field.
+        /// The e-mail address confirmed with OK, without surrounding blanks.
         /// </summary>
         public string MailAddress
         {
             get { return mMailAddress; }
-            set
-            {
-                mMailAddress = value ?? string.Empty;
-                textMailAddress.Text = mMailAddress;
-            }
         }
 
         /// <summary>

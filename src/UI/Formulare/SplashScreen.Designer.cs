@@ -55,7 +55,6 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "SplashScreen";
             this.TopMost = true;
-            this.Click += new System.EventHandler(this.SplashScreen_Click);
             this.Shown += new System.EventHandler(this.SplashScreen_Shown);
             this.ResumeLayout(false);
 

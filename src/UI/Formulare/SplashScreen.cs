@@ -5,13 +5,12 @@ using System.Windows.Forms;
 namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
 {
     /// <summary>
-    /// Start picture shown while the main window loads. Program.ShowSplashScreen shows it modally
-    /// on a thread of its own; it closes itself when timerClose runs out (2.5 s), or on a click.
+    /// Start picture shown before the main window is built. Program.ShowSplashScreen shows it
+    /// modally on a thread of its own; it closes itself when timerClose runs out (2.5 s).
     /// </summary>
     /// <remarks>
-    /// A plain borderless Form: it has no caption for Krypton to draw. Since it runs next to the
-    /// main window's construction, it measures and draws no text (no font scaling, no labels):
-    /// Mono's libgdiplus/pango text layout is not safe to use from two threads at once.
+    /// A plain borderless Form: it has no caption for Krypton to draw, and it measures and draws
+    /// no text (no font scaling, no labels), only its picture.
     /// </remarks>
     public partial class SplashScreen : Form
     {
@@ -40,12 +39,6 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
         }
 
         private void timerClose_Tick(object sender, EventArgs e)
-        {
-            timerClose.Stop();
-            Close();
-        }
-
-        private void SplashScreen_Click(object sender, EventArgs e)
         {
             timerClose.Stop();
             Close();
