@@ -55,19 +55,16 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2Emulator
                 {
                     Verbose = true;
                 }
-                else if (arg == "--help" || arg == "-h")
-                {
-                    Usage(null);
-                    return 0;
-                }
                 else
                 {
-                    return Usage("unknown or incomplete argument: " + args[i]);
+                    Console.WriteLine("obd2Emulator: unknown or incomplete argument: " + args[i]);
+                    return 2;
                 }
             }
             if (mobydic && can11)
             {
-                return Usage("the mobydic dialect only speaks ISO 9141-2 (use --protocol iso9141)");
+                Console.WriteLine("obd2Emulator: the mobydic dialect only speaks ISO 9141-2 (use --protocol iso9141)");
+                return 2;
             }
 
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
@@ -121,17 +118,6 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2Emulator
                     Console.WriteLine("obd2Emulator: client disconnected");
                 }
             }
-        }
-
-        private static int Usage(string error)
-        {
-            if (error != null)
-            {
-                Console.WriteLine("obd2Emulator: " + error);
-            }
-            Console.WriteLine("usage: obd2Emulator.exe [--port N] [--dialect text|mobydic] [--protocol iso9141|can11] [--verbose]");
-            Console.WriteLine("defaults: --port {0} --dialect text --protocol iso9141", DefaultPort);
-            return 2;
         }
 
         internal static void Log(string direction, string text)

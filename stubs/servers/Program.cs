@@ -7,9 +7,9 @@
 //     MainForm.Help.cs): an SMTP server that keeps every mail it receives (MailServer.cs).
 // Both listen on 127.0.0.1; runs here map the two host names to 127.0.0.1 in /etc/hosts.
 //
-// Usage: supportServers.exe [--web FOLDER [--web-port N]] [--mail FOLDER [--mail-port N]]
-//   --web FOLDER   serve the files in FOLDER as the update server (default port 80)
-//   --mail FOLDER  receive mails into FOLDER, one .eml file each (default port 25)
+// Usage: supportServers.exe [--web FOLDER] [--mail FOLDER]
+//   --web FOLDER   serve the files in FOLDER as the update server (port 80)
+//   --mail FOLDER  receive mails into FOLDER, one .eml file each (port 25)
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -40,12 +40,6 @@ namespace TELDAFEN.CarDiagnosticCenter.SupportServers
                         break;
                     case "--mail":
                         mailFolder = value;
-                        break;
-                    case "--web-port":
-                        webPort = int.Parse(value);
-                        break;
-                    case "--mail-port":
-                        mailPort = int.Parse(value);
                         break;
                     default:
                         return Usage("unknown argument: " + args[i]);
@@ -111,7 +105,7 @@ namespace TELDAFEN.CarDiagnosticCenter.SupportServers
         private static int Usage(string error)
         {
             Console.WriteLine("supportServers: " + error);
-            Console.WriteLine("usage: supportServers.exe [--web FOLDER [--web-port N]] [--mail FOLDER [--mail-port N]]");
+            Console.WriteLine("usage: supportServers.exe [--web FOLDER] [--mail FOLDER]");
             return 2;
         }
     }
