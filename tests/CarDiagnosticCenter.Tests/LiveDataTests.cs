@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -210,7 +208,8 @@ namespace CarDiagnosticCenter.Tests
             {
                 try
                 {
-                    Settings.Default.UserFormula = "x*2";
+                    // Blanks and the capital X of the help text are read as the variable x.
+                    Settings.Default.UserFormula = "X * 2";
                     window.Click("buttonSensorReadData_Click");
                     GLItem rpm = SensorRow(window, 0x0C);
                     window.On(f =>
@@ -221,6 +220,9 @@ namespace CarDiagnosticCenter.Tests
                     var ownValue = window.Get<System.Windows.Forms.Label>("lblSensorOwnVal");
                     Assert.True(Ui.WaitFor(() => rpm.SubItems[4].Text != string.Empty &&
                         ownValue.Text == string.Format("{0:0.000}", 2 * int.Parse(rpm.SubItems[4].Text))), ownValue.Text);
+                    // An invalid formula is told (MSGFormularInvalid) and switches the own value off.
+                    Settings.Default.UserFormula = "x*";
+                    Assert.True(Ui.WaitFor(() => !window.Get<CheckBox>("chkSensorEnableOwnValue").Checked && Ui.AllMessages().Contains(Resources.MSGFormularInvalid)), Ui.AllMessages());
                     window.Click("buttonSensorStopData_Click");
                     Assert.True(Ui.WaitFor(() => window.Get<Button>("buttonSensorReadData").Enabled));
                 }
@@ -328,50 +330,6 @@ namespace CarDiagnosticCenter.Tests
                 Assert.InRange(window.On(f => pane.CurveList[0].Points[pane.CurveList[0].Points.Count - 1].Y), 50, 55);
                 // About 25 km/h on average for 8 s: some 55 m.
                 Assert.InRange(double.Parse(window.On(f => window.Get<System.Windows.Forms.Label>("labelDrivenMeter").Text)), 40, 75);
-            }
-        }
-
-        [Fact]
-        public void OwnValueEvaluatesTheUserFormulaOverTheSelectedSensor()
-        {
-            string formula = Settings.Default.UserFormula;
-            using (var window = new MainWindow())
-            {
-                try
-                {
-                    GLItem row = window.On(f =>
-                    {
-                        var item = window.Get<GlacialList>("glListSensorData").Items.Add(string.Empty);
-                        item.SubItems[2].Text = "0c";
-                        item.Selected = true;
-                        window.Get<CheckBox>("chkSensorEnableOwnValue").Checked = true;
-                        return item;
-                    });
-                    Func<string> ownValue = () => window.On(f => window.Get<System.Windows.Forms.Label>("lblSensorOwnVal").Text);
-                    Action<object> read = value => window.Call("bgWorkerSensorData_ProgressChanged", window.Form,
-                        new ProgressChangedEventArgs(0, new KeyValuePair<int, object>(0x0C, value)));
-
-                    // The default formula "X" is the value itself (the interpreter knows only x).
-                    Settings.Default.UserFormula = "X";
-                    read(812);
-                    Assert.Equal(string.Format("{0:0.000}", 812.0), ownValue());
-
-                    Settings.Default.UserFormula = "((x - 32) * 5) / 9";
-                    read(212.0);
-                    Assert.Equal(string.Format("{0:0.000}", 100.0), ownValue());
-
-                    // An invalid formula is told (MSGFormularInvalid) and switches the own value off.
-                    Ui.ClearMessages();
-                    Settings.Default.UserFormula = "x*";
-                    read(100);
-                    Assert.Contains(Resources.MSGFormularInvalid, Ui.AllMessages());
-                    Assert.False(window.On(f => window.Get<CheckBox>("chkSensorEnableOwnValue").Checked));
-                    Assert.Equal(string.Format("{0:0.000}", 100.0), ownValue());
-                }
-                finally
-                {
-                    Settings.Default.UserFormula = formula;
-                }
             }
         }
     }

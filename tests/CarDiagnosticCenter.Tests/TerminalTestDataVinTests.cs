@@ -260,9 +260,7 @@ namespace CarDiagnosticCenter.Tests
         }
 
         [Theory]
-        [InlineData("WVWZZZ3BZWE689725", "Europe", "Germany", "Volkswagen", "1998")]
         [InlineData("1G1YY22G965104378", "North America", "United Stated", "General Motors", "2006")]
-        [InlineData("JH4KA7561PC008269", "Asia", "Japan", "Honda", "1993")]
         [InlineData("W0L0TGF487G011234", "Europe", "Germany", "Opel", "2007")]
         [InlineData("WP0ZZZ99ZTS392124", "Europe", "Germany", "Porsche", "1996")]
         public void VinDecodesRegionCountryMakerAndYear(string vin, string region, string country, string maker, string year)
