@@ -1,4 +1,7 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Windows.Forms;
 
 using GlacialComponents.Controls;
@@ -185,12 +188,45 @@ namespace CarDiagnosticCenter.Tests
         [Fact]
         public void APortThatDoesNotOpenIsToldAndLeavesTheProgramDisconnected()
         {
-            using (var emulator = new Emulator("text"))
             using (var window = new MainWindow())
             {
-                emulator.Dispose();
+                // An adapter without a car answers every command with "F0", no protocol: the
+                // failed connect shows no adapter, as before any connection.
+                var adapter = new TcpListener(IPAddress.Loopback, 0);
+                adapter.Start();
+                new System.Threading.Thread(() =>
+                {
+                    using (TcpClient client = adapter.AcceptTcpClient())
+                    using (NetworkStream stream = client.GetStream())
+                    {
+                        byte[] reply = Encoding.ASCII.GetBytes("F0\r\r>");
+                        for (int b = stream.ReadByte(); b >= 0; b = stream.ReadByte())
+                        {
+                            if (b == '\r')
+                            {
+                                stream.Write(reply, 0, reply.Length);
+                            }
+                        }
+                    }
+                }) { IsBackground = true }.Start();
+                Action connect = () =>
+                {
+                    Settings.Default.EmulatorAddress = adapter.LocalEndpoint.ToString();
+                    Settings.Default.UseProtocol = 0;
+                    window.Choose(Obd2Interface.Emulation);
+                    Emulator.KillDefaultInstances();
+                    window.Click("buttonConStart_Click");
+                };
+                connect();
+                Assert.Contains(Resources.MSGNoProtocolFound, Ui.AllMessages());
+                Assert.Equal(new[] { Resources.RESNotAvailable, Resources.RESNotAvailable, Resources.RESStatusBarInterface + " <unknown>" },
+                    window.On(f => new[] { window.Get<Label>("lblInterfaceTypeData").Text, window.Get<Label>("lblInterfaceSNData").Text,
+                        window.Get<ToolStripItem>("toolBarInterfaceType").Text }));
+
+                // Its port, closed, does not open.
+                adapter.Stop();
                 Ui.ClearMessages();
-                window.Connect(emulator, Obd2Interface.Emulation);
+                connect();
                 Assert.False(window.Get<bool>("isConnected"));
                 Assert.False(window.Get<bool>("isConnectingNow"));
                 Assert.Contains(Resources.MSGErrOpenComPort, Ui.AllMessages());

@@ -14,11 +14,14 @@ using System.Windows.Forms;
 using TELDAFEN.CarDiagnosticCenter;
 using TELDAFEN.CarDiagnosticCenter.MBControls;
 using TELDAFEN.CarDiagnosticCenter.NavigationButton;
+using TELDAFEN.CarDiagnosticCenter.Obd2;
 using TELDAFEN.CarDiagnosticCenter.Properties;
 using TELDAFEN.CarDiagnosticCenter.TraceLogger;
+using TELDAFEN.CarDiagnosticCenter.UI.Controls.GroupPanel;
 using TELDAFEN.CarDiagnosticCenter.UI.Formulare;
 using Xunit;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 
 namespace CarDiagnosticCenter.Tests
 {
@@ -35,8 +38,17 @@ namespace CarDiagnosticCenter.Tests
         {
             using (new SavedSettings())
             {
+                using (var emulator = new Emulator("text"))
                 using (var window = new MainWindow())
                 {
+                    // Connected, on the sensor page: both stay as they are.
+                    window.Connect(emulator, Obd2Interface.Emulation);
+                    window.Call("mbNavButton_Click", window.Get<MBNavigationButton>("mbNavButtonSensor"), EventArgs.Empty);
+                    Func<string[]> texts = () => window.On(f => new[] { window.Get<Label>("lblInterfaceTypeData").Text, window.Get<Label>("lblInterfaceSNData").Text,
+                        window.Get<Label>("lblProtocolData").Text, window.Get<Label>("lblOBDTypeData").Text, window.Get<ToolStripItem>("toolBarInterfaceType").Text,
+                        window.Get<ToolStripItem>("toolBarConnStatus").Text, window.Get<MBGroupPanel>("mbGroupPanelMain").CaptionText });
+                    string[] connection = texts();
+                    Assert.DoesNotContain(Resources.RESNotAvailable, connection);
                     WhenOpen<ConfigDialog>(dialog =>
                     {
                         Field<ComboBox>(dialog, "comboLanguage").SelectedIndex = 1; // German
@@ -47,6 +59,8 @@ namespace CarDiagnosticCenter.Tests
                     });
                     window.Click("mnuMainConfigGeneric_Click");
                     AssertGermanBlackAndWideLines(window);
+                    // German falls back to the neutral texts, so they read as before.
+                    Assert.Equal(connection, texts());
                 }
 
                 // A restart reads what the dialog stored.

@@ -224,8 +224,22 @@ namespace CarDiagnosticCenter.Tests
             {
                 try
                 {
-                    // Blanks and the capital X of the help text are read as the variable x.
-                    Settings.Default.UserFormula = "X * 2";
+                    // Edit: a formula the interpreter cannot parse is told and the dialog stays
+                    // open; blanks and the capital X of the help text are read as the variable x.
+                    bool stayedOpen = false;
+                    Modal.Handle(form => form is FormulaDialog, form =>
+                    {
+                        Field<TextBox>(form, "textFormula").Text = "(";
+                        Field<Button>(form, "buttonOK").PerformClick();
+                        stayedOpen = form.Visible;
+                        Field<TextBox>(form, "textFormula").Text = "X * 2";
+                        Field<Button>(form, "buttonOK").PerformClick();
+                    });
+                    window.Click("buttonSensorEditVal_Click");
+                    Assert.True(stayedOpen);
+                    Assert.Contains(Resources.MSGFormularInvalid, Ui.AllMessages());
+                    Assert.Equal("x*2", Settings.Default.UserFormula);
+                    Ui.ClearMessages();
                     window.Click("buttonSensorReadData_Click");
                     GLItem rpm = SensorRow(window, 0x0C);
                     window.On(f =>

@@ -195,6 +195,9 @@ namespace CarDiagnosticCenter.Tests
                 Assert.True(window.Get<Button>("buttonSensorReadData").Enabled);
                 Assert.Contains(Resources.MSGDataRecordingFinished, Ui.AllMessages());
                 Assert.True(File.Exists(recordingFile));
+                // Each read cycle is one measuring point.
+                var cycles = window.Get<MBRecordingDataFile>("_dataFileView").Data.Tables[0].Rows.Cast<System.Data.DataRow>().Select(row => (int)row[0]);
+                Assert.Equal(cycles.Distinct().Count().ToString(), window.On(f => window.Get<Label>("labelAnalyzingNumerRec").Text));
                 window.Click("buttonConStop_Click");
             }
         }

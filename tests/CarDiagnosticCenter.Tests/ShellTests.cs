@@ -44,12 +44,14 @@ namespace CarDiagnosticCenter.Tests
         public void ClosingAsksSavesTheLayoutAndTheNextStartRestoresIt()
         {
             Size size;
+            Point location = new Point(60, 40);
             using (var window = new MainWindow())
             {
                 size = window.On(f =>
                 {
                     f.WindowState = FormWindowState.Normal;
                     f.Size = new Size(900, 640);
+                    f.Location = location;
                     return f.Size;
                 });
                 window.On(f => window.Get<Control>("mbGroupPanelNavigation").Width = 230);
@@ -69,6 +71,7 @@ namespace CarDiagnosticCenter.Tests
             using (var window = new MainWindow())
             {
                 Assert.Equal(size, window.On(f => f.Size));
+                Assert.Equal(location, window.On(f => f.Location));
                 Assert.Equal(230, window.On(f => window.Get<Control>("mbGroupPanelNavigation").Width));
             }
         }
