@@ -328,6 +328,8 @@ namespace TELDAFEN.CarDiagnosticCenter
                 Settings.Default.UserFormula = f.FormulaText;
                 Settings.Default.Save();
             }
+            // Disposed here, as in mnuModifyLORBETORInterface_Click.
+            f.Dispose();
         }
 
         private void chkSensorEnableOwnValue_CheckedChanged(object sender, EventArgs e)
@@ -615,6 +617,8 @@ namespace TELDAFEN.CarDiagnosticCenter
                 toolBarDataRecording.Visible = true;
                 buttonSensorReadData_Click(this, new EventArgs());
             }
+            // Disposed here, as in mnuModifyLORBETORInterface_Click.
+            dialog.Dispose();
         }
 
         private void mnuFile_OpenAnalysingFile_Click(object sender, EventArgs e)

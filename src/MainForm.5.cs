@@ -28,7 +28,10 @@ namespace TELDAFEN.CarDiagnosticCenter {
             Rectangle btnRect = buttonChooseAnalyzingMode.RectangleToScreen(buttonChooseAnalyzingMode.ClientRectangle);
             popup.Location = new Point(btnRect.X, btnRect.Y + buttonChooseAnalyzingMode.Size.Height);
             popup.StartPosition = FormStartPosition.Manual;
-            if (popup.ShowDialog() == DialogResult.OK) {
+            DialogResult result = popup.ShowDialog();
+            // Disposed here, as in mnuModifyLORBETORInterface_Click.
+            popup.Dispose();
+            if (result == DialogResult.OK) {
                 _analyzerDataView = popup.SelectedAnalyzerDataItem;
                 switch (popup.SelectedAnalyzerDataItem.ViewType) { 
                     case AnalyzerDataItem.AnalyzeViewType.FileInformation:
@@ -369,6 +372,8 @@ namespace TELDAFEN.CarDiagnosticCenter {
                 SetGraphScaleFromConfig(zedGraphSpeed);
                 SetGraphScaleFromConfig(zedGraphSpeedAnalyzing);
             }
+            // Disposed here, as in mnuModifyLORBETORInterface_Click.
+            dialog.Dispose();
         }
         #endregion
 
@@ -409,6 +414,8 @@ namespace TELDAFEN.CarDiagnosticCenter {
 
             VehicleInfoDialog vehicleInfoDialog = new VehicleInfoDialog(specInformation);
             vehicleInfoDialog.ShowDialog();
+            // Disposed here, as in mnuModifyLORBETORInterface_Click.
+            vehicleInfoDialog.Dispose();
         }
 
         private void button1_Click(object sender, EventArgs e) {
