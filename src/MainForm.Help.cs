@@ -71,8 +71,7 @@ namespace TELDAFEN.CarDiagnosticCenter
 
             // LoadConfiguration has set the diagram backgrounds; line width and points apply to
             // the curves that exist (the RPM curves, on Y axis 1, draw stars).
-            foreach (ZedGraphControl graph in new ZedGraphControl[] { zedGraphSpeed, zedGraphSensorData,
-                zedGraphSpeedAnalyzing, zedGraphAnalyzeLine, zedGraphAnalyzePie })
+            foreach (ZedGraphControl graph in AllGraphs)
             {
                 foreach (CurveItem curve in graph.GraphPane.CurveList)
                 {

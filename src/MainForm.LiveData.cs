@@ -513,12 +513,23 @@ namespace TELDAFEN.CarDiagnosticCenter
         #region Diagram tools
 
         /// <summary>
+        /// Every graph of the window: speed test, sensor diagram and the analysis views.
+        /// </summary>
+        private ZedGraphControl[] AllGraphs
+        {
+            get
+            {
+                return new ZedGraphControl[] { zedGraphSpeed, zedGraphSensorData, zedGraphAnalyzeLine,
+                    zedGraphAnalyzePie, zedGraphSpeedAnalyzing };
+            }
+        }
+
+        /// <summary>
         /// The graph the user sees now (speed test, sensor diagram or an analysis view), or null.
         /// </summary>
         private ZedGraphControl GetShownGraph()
         {
-            foreach (ZedGraphControl graph in new ZedGraphControl[] { zedGraphSpeed, zedGraphSensorData,
-                zedGraphAnalyzeLine, zedGraphAnalyzePie, zedGraphSpeedAnalyzing })
+            foreach (ZedGraphControl graph in AllGraphs)
             {
                 if (graph.Visible)
                 {
@@ -626,8 +637,7 @@ namespace TELDAFEN.CarDiagnosticCenter
         {
             toolBarMoveDiagramm.Checked = isMove;
             toolBarResizeDiagramm.Checked = !isMove;
-            foreach (ZedGraphControl graph in new ZedGraphControl[] { zedGraphSpeed, zedGraphSensorData,
-                zedGraphAnalyzeLine, zedGraphAnalyzePie, zedGraphSpeedAnalyzing })
+            foreach (ZedGraphControl graph in AllGraphs)
             {
                 graph.PanButtons = isMove ? MouseButtons.Left : MouseButtons.None;
                 graph.ZoomButtons = isMove ? MouseButtons.None : MouseButtons.Left;

@@ -104,10 +104,7 @@ namespace CarDiagnosticCenter.Tests
                 {
                     return;
                 }
-                if (Program.mbDeb == null)
-                {
-                    Program.mbDeb = new MBTraceLogger();
-                }
+                Harness.Logger();
                 ProvideProgramFolder();
                 var ready = new ManualResetEvent(false);
                 thread = new Thread(() =>
