@@ -316,18 +316,23 @@ namespace TELDAFEN.CarDiagnosticCenter {
         }
 
         /// <summary>
-        /// This runs even if DoWork returned early or threw an exception. e.Error is not checked,
-        /// so the success message is shown in every case.
+        /// This runs even if DoWork returned early or threw an exception. The success message is
+        /// shown only when the file was written.
         /// </summary>
         void bgWorkerCSVExport_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             toolStripExcelExport.Enabled = true;
+            if (e.Error != null) {
+                MessageBox.Show(e.Error.Message, Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            if (e.Cancelled) return;
             MessageBox.Show(Resources.MSGExportSuccessfull, Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         void bgWorkerCSVExport_DoWork(object sender, DoWorkEventArgs e) {
             // DoWork runs on a pool thread. It reads _dataFileView and _analyzerDataView directly,
             // so neither should be replaced while an export is running.
-            if (_dataFileView == null || e.Argument == null) return;
+            if (_dataFileView == null || e.Argument == null) { e.Cancel = true; return; }
 
             CSVExportData exportArgument = e.Argument as CSVExportData;
 
