@@ -155,7 +155,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.KL
 
 			// This byte is sent only after the six bytes above have arrived; the two reads after
 			// it collect the reply into bytes 6 and 7 of the buffer.
-			mDataAccess.Write(0xF7);
+			mDataAccess.Write((byte)~bufferObd2[5]);
 
 			bufferObd2[6]= mDataAccess.Read();
 			bufferObd2[7]= mDataAccess.Read();
@@ -432,18 +432,18 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.KL
 			Program.mbDeb.WriteLog("@Obd2ProtocolIso91412_0808::GetSupportedPidFromMode",MBTraceLogger.MBTraceTypes.Obd2Communication);
 			// Each byte written is followed by a read, so the byte coming back is consumed before
 			// the next one goes out. The last byte is the low byte of the sum of the bytes before
-			// it: 0x68+0x6A+0xF1+0x01+0x00 = 0x1C4, sent as 0xC4.
+			// it: 0x68+0x6A+0xF1+0x00 = 0x1C3, so 0xC3 plus mode, for example 0xC4 for mode 1.
 			dataAccessBase.Write(0x68);
 			dataAccessBase.Read();
 			dataAccessBase.Write(0x6A);
 			dataAccessBase.Read();
 			dataAccessBase.Write(0xF1);
 			dataAccessBase.Read();
-			dataAccessBase.Write(0x01);
+			dataAccessBase.Write((byte)mode);
 			dataAccessBase.Read();
 			dataAccessBase.Write(0x00);
 			dataAccessBase.Read();
-			dataAccessBase.Write(0xC4);
+			dataAccessBase.Write((byte)(0xC3 + mode));
 			dataAccessBase.Read();
 			
 			int len = 0;
@@ -521,7 +521,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.KL
 			
 			ClearBufferArray();
 			
-			// Same request and checksum as in GetSupportedPidFromMode; here only the sender of
+			// Same request and checksum as GetSupportedPidFromMode sends for mode 1; here only the sender of
 			// each reply frame is used.
 			dataAccessBase.Write(0x68);
 			dataAccessBase.Read();
