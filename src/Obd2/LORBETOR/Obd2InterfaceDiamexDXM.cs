@@ -729,9 +729,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             mDataAccess.Write("0100\r");
 
-            // Any known error text in the reply to the probe means the bus could not be reached
-            // with this protocol.
-            if(FormatResponseData(ReadResponse(ref mDataAccess)).ErrorResp.Length != 0)
+            // No reply at all, or any known error text in the reply to the probe, means the bus
+            // could not be reached with this protocol.
+            string probeResp = ReadResponse(ref mDataAccess);
+            if(probeResp.Length == 0 || FormatResponseData(probeResp).ErrorResp.Length != 0)
             {
                 return Obd2Protocol.NoProtocol;
             }
