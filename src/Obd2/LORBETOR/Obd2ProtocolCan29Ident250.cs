@@ -40,9 +40,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
         #region Publics Methods
 
         /// <summary>
-        /// Fills supportedPidsHashAll for one mode. Results are cached per mode, not per ECU, so
-        /// once any ECU has been queried in a mode, asking again for a different ecuTarget returns
-        /// at once without touching the bus.
+        /// Fills supportedPidsHashAll for one mode. Results are cached per mode and ECU, so asking
+        /// again for an ecuTarget already queried in that mode returns at once without touching
+        /// the bus.
         /// </summary>
         public override void GetSupportedPidFromMode(int ecuTarget, int mode)
         {
@@ -55,9 +55,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 throw new MBGeneralException("mode has no valid PID");
             }
 
-            // This early return is what stops the Add on line 92 from throwing: Hashtable.Add
-            // throws on a duplicate key, and the mode key is only ever added once.
-            if (supportedPidsHashAll.ContainsKey(mode))
+            // This early return skips the bus when this ECU was already queried in this mode.
+            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
             {
                 return;
             }
@@ -101,7 +100,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
 
             Hashtable ht;
-            // Because of the early return above, this check is always false at this point and a
+            // If another ECU was already queried in this mode, its table is reused; otherwise a
             // new table is built for the mode.
             if (supportedPidsHashAll.ContainsKey(mode))
             {
@@ -121,7 +120,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // row stays zero.
             ht.Add(ecuTarget, supportedPIDs);
 
-            supportedPidsHashAll.Add(mode, ht);
+            supportedPidsHashAll[mode] = ht;
 
             Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPIDs[mode - 1, 0]);
             Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPIDs[mode - 1, 1]);
@@ -154,7 +153,11 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 foreach (String itemSplit in responseTratada)
                 {
                     // Reads the two hex characters at position 9 of the line as the address. Any
-                    // line shorter than 11 characters, such as an adapter error text, throws here.
+                    // line shorter than 11 characters, such as an adapter error text, is skipped.
+                    if (itemSplit.Length < 11)
+                    {
+                        continue;
+                    }
                     int ecuAddress = int.Parse(itemSplit.Substring(9, 2),
                        NumberStyles.HexNumber);
                     listaEcu.Add(ecuAddress);
