@@ -44,9 +44,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 throw new MBGeneralException("mode has no valid PID");
             }
-            // Results are cached per mode, not per ECU. Once a mode is stored, later calls for any
-            // ecuTarget return here without sending a request.
-            if (supportedPidsHashAll.ContainsKey(mode))
+            // Results are cached per mode and ECU. Once this ECU's entry for the mode is stored,
+            // later calls for it return here without sending a request.
+            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
             {
                 return;
             }
@@ -103,9 +103,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 tableECUs.Remove(ecuTarget);
             }
             tableECUs.Add(ecuTarget, supportedPIDs);
-            // Add also throws if mode is already a key. The early return above keeps that from
-            // happening on this path.
-            supportedPidsHashAll.Add(mode, tableECUs);
+            // The indexer stores the table whether or not mode is already a key.
+            supportedPidsHashAll[mode] = tableECUs;
 
             Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPIDs[mode - 1, 0]);
             Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPIDs[mode - 1, 1]);
