@@ -41,7 +41,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				throw new MBGeneralException("mode has no valid PID");
 			}
 			//if already got supported pids
-			else if(supportedPidsHashAll.ContainsKey(mode))
+			else if(supportedPidsHashAll.ContainsKey(mode) &&
+				((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
 			{
 				// Cached result: nothing is sent to the adapter and the earlier bitmap stands.
 				return;
@@ -85,9 +86,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				hashTable.Remove(ecuTarget);
 			}
 			hashTable.Add(ecuTarget, response);
-			// Add cannot collide here, because a mode that is already cached returned early above.
-			// The result is that each mode is queried from the adapter at most once.
-			supportedPidsHashAll.Add(mode, hashTable);
+			// The mode's table may already hold other ECUs, so it is stored or replaced here.
+			// The result is that each mode is queried from the adapter at most once per ECU.
+			supportedPidsHashAll[mode] = hashTable;
 			Program.mbDeb.WriteLog("supportedPIDs 0:" + response[mode - 1, 0]);
 			Program.mbDeb.WriteLog("supportedPIDs 1:" + response[mode - 1, 1]);
 			Program.mbDeb.WriteLog("supportedPIDs 2:" + response[mode - 1, 2]);
