@@ -129,7 +129,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             supportedPidsHashMode.Add(ecuTarget, supportedPids);
 
             // Each mode's table is stored under its mode number in supportedPidsHashAll.
-            supportedPidsHashAll.Add(mode, supportedPidsHashMode);
+            supportedPidsHashAll[mode] = supportedPidsHashMode;
 
             Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPids[mode - 1, 0]);
             Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPids[mode - 1, 1]);
