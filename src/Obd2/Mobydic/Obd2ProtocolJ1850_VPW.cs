@@ -105,7 +105,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             if (htPidSupported.ContainsKey(ecuTarget)) 
                 htPidSupported.Remove(ecuTarget);
             htPidSupported.Add(ecuTarget, supportedPIDs);
-            supportedPidsHashAll.Add(mode, htPidSupported);
+            supportedPidsHashAll[mode] = htPidSupported;
             Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPIDs[mode - 1, 0]);
             Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPIDs[mode - 1, 1]);
             Program.mbDeb.WriteLog("supportedPIDs 2:" + supportedPIDs[mode - 1, 2]);
@@ -292,9 +292,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            // The bound here is read from bufferObd2[1] after the payload has overwritten it, so
-            // it is payload byte 1, not the length held in cntReadBuffer.
-            for (int i = 0; i <= (bufferObd2[1] - 8); i = (i + 8)) //Process pids x*8
+            // The bound here is the length held in cntReadBuffer, because the payload has
+            // overwritten bufferObd2[1].
+            for (int i = 0; i <= (cntReadBuffer - 8); i = (i + 8)) //Process pids x*8
             {
                 if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
                 {
@@ -340,7 +340,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            for (int i = 0; i <= (bufferObd2[1] - 7); i = (i + 7)) //Process pids x*7
+            for (int i = 0; i <= (cntReadBuffer - 7); i = (i + 7)) //Process pids x*7
             {
                 if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
                 {
@@ -575,7 +575,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            for (int i = 0; i <= (bufferObd2[1] - 7); i = (i + 7)) //Process pids x*7
+            for (int i = 0; i <= (cntReadBuffer - 7); i = (i + 7)) //Process pids x*7
             {
                 if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
                 {
@@ -620,8 +620,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            // The bound is the same as the 7-byte getters, but the step is 8 bytes.
-            for (int i = 0; i <= (bufferObd2[1] - 7); i = (i + 8)) //Process pids x*8
+            // The bound and the step are the same as the 7-byte getters.
+            for (int i = 0; i <= (cntReadBuffer - 7); i = (i + 7)) //Process pids x*7
             {
                 if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
                 {
@@ -666,7 +666,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            for (int i = 0; i <= (bufferObd2[1] - 8); i = (i + 8)) //Process pids x*8
+            for (int i = 0; i <= (cntReadBuffer - 8); i = (i + 8)) //Process pids x*8
             {
                 if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
                 {
@@ -711,7 +711,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            for (int i = 0; i <= (bufferObd2[1] - 8); i = (i + 8)) //Process pids x*8
+            for (int i = 0; i <= (cntReadBuffer - 8); i = (i + 8)) //Process pids x*8
             {
                 if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
                 {
@@ -923,7 +923,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            for (int i = 0; i <= (bufferObd2[1] - 7); i = (i + 7)) //Process pids x*7
+            for (int i = 0; i <= (cntReadBuffer - 7); i = (i + 7)) //Process pids x*7
             {
                 if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
                 {
@@ -969,7 +969,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            for (int i = 0; i <= (bufferObd2[1] - 8); i = (i + 8)) //Process pids x*8
+            for (int i = 0; i <= (cntReadBuffer - 8); i = (i + 8)) //Process pids x*8
             {
                 if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
                 {
@@ -1099,7 +1099,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            for (int i = 0; i <= (bufferObd2[1] - 7); i = (i + 7)) //Process pids x*7
+            for (int i = 0; i <= (cntReadBuffer - 7); i = (i + 7)) //Process pids x*7
             {
                 if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
                 {
