@@ -332,7 +332,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
             // every data set has 8 bytes
-            for (int i = 0; i <= (bufferObd2[1] - 8); i += 8)
+            for (int i = 0; i <= (bufferSize - 8); i += 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                     return ((bufferObd2[i + 5 + (mode == 2 ? 1 : 0)] * 256) + bufferObd2[i + 6 + (mode == 2 ? 1 : 0)]) / 4;
@@ -379,7 +379,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
             // every data set has 7 bytes
-            for (int i = 0; i <= (bufferObd2[1] - 7); i += 7)
+            for (int i = 0; i <= (bufferSize - 7); i += 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                     return (bufferObd2[i + 5 + (mode == 2 ? 1 : 0)]) - 40;
@@ -443,8 +443,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             // the first pass.
             int additionalOffset = 0;
             // Sets are taken 10 bytes apart, while the loop bound steps from a length of 8. The
-            // bound uses the overwritten bufferObd2[1].
-            for (int i = 0; i <= (bufferObd2[1] - 8); i += 10)
+            // bound uses bufferSize.
+            for (int i = 0; i <= (bufferSize - 8); i += 10)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                     switch (bufferObd2[i + 5 + additionalOffset + (mode == 2 ? 1 : 0)])
@@ -634,7 +634,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
             // every data set has 7 bytes
-            for (int i = 0; i <= (bufferObd2[1] - 7); i += 7)
+            for (int i = 0; i <= (bufferSize - 7); i += 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                     return ((bufferObd2[i + 5 + (mode == 2 ? 1 : 0)] - 128) * 100) / 128.0;
@@ -680,7 +680,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
             // every data set has 7 bytes
-            for (int i = 0; i <= (bufferObd2[1] - 7); i += 7)
+            for (int i = 0; i <= (bufferSize - 7); i += 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                     return ((bufferObd2[i + 5 + (mode == 2 ? 1 : 0)] - 128) * 100) / 128.0;
@@ -728,7 +728,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
             // every data set has 8 bytes
-            for (int i = 0; i <= (bufferObd2[1] - 8); i += 8)
+            for (int i = 0; i <= (bufferSize - 8); i += 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                     return ((bufferObd2[i + 5 + (mode == 2 ? 1 : 0)] - 128) * 100) / 128.0;
@@ -774,7 +774,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
             // every data set has 8 bytes
-            for (int i = 0; i <= (bufferObd2[1] - 8); i += 8)
+            for (int i = 0; i <= (bufferSize - 8); i += 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                     return ((bufferObd2[i + 5 + (mode == 2 ? 1 : 0)] - 128) * 100) / 128.0;
@@ -1017,7 +1017,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
             // every data set has 8 bytes
-            for (int i = 0; i <= (bufferObd2[1] - 8); i += 8)
+            for (int i = 0; i <= (bufferSize - 8); i += 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                     return ((bufferObd2[i + 5 + (mode == 2 ? 1 : 0)] * 256) + bufferObd2[i + 6 + (mode == 2 ? 1 : 0)]) * 0.01;
@@ -1063,7 +1063,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
             // every data set has 7 bytes
-            for (int i = 0; i <= (bufferObd2[1] - 7); i += 7)
+            for (int i = 0; i <= (bufferSize - 7); i += 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                     return (bufferObd2[i + 5 + (mode == 2 ? 1 : 0)]) - 40;
@@ -1197,7 +1197,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
             // every data set has 7 bytes
-            for (int i = 0; i <= (bufferObd2[1] - 7); i += 7)
+            for (int i = 0; i <= (bufferSize - 7); i += 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                     return (bufferObd2[i + 5 + (mode == 2 ? 1 : 0)] - 128) / 2.0;
