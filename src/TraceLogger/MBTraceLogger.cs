@@ -219,9 +219,8 @@ namespace TELDAFEN.CarDiagnosticCenter.TraceLogger
             if (TraceTypeLog == MBTraceTypes.None)
                 return;
 
-            // Passing All means every bit must be enabled, so this writes only when TraceTypeLog
-            // is All.
-            WriteLog(message, MBTraceTypes.All);
+            // Passing the enabled types writes the message under whatever types are enabled.
+            WriteLog(message, TraceTypeLog);
         }
 
         /// <summary>
