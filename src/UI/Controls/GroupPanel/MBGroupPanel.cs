@@ -85,6 +85,8 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Controls.GroupPanel
 
         private int mCaptionHeight = 25;
 
+        private int mCaptionPaddingApplied = 0;
+
         private Font mCaptionFont = new Font("Verdana", 10, FontStyle.Bold);
 
         private bool _ShowExitButton;
@@ -142,7 +144,8 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Controls.GroupPanel
                 mCaptionHeight = value;
                 // The top padding grows by the caption height, so docked or laid-out child
                 // controls start below the caption bar.
-                this.Padding = new Padding(this.Padding.Left, this.Padding.Top + mCaptionHeight, this.Padding.Right, this.Padding.Bottom);
+                this.Padding = new Padding(this.Padding.Left, this.Padding.Top - mCaptionPaddingApplied + mCaptionHeight, this.Padding.Right, this.Padding.Bottom);
+                mCaptionPaddingApplied = mCaptionHeight;
             }
         }
 
@@ -291,6 +294,7 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Controls.GroupPanel
                 // At width 268 this gives x = 249, so the 16-pixel button spans 249 to 264 and
                 // leaves 3 pixels before the right edge. y = 1 keeps it below the top border.
                 myHoverBtn.Location = new Point(this.Width - 19, 1);
+                myHoverBtn.Visible = true;
             }
             else{
                 myHoverBtn.Visible = false;
