@@ -42,6 +42,20 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Controls.MBFormulaInterpreter
         }
 
         /// <summary>
+        /// True if the "-" at i is a sign: it follows another operator or "(", or it is the
+        /// exponent sign of a number such as "1e-3". A leading "-" at 0 is handled after the scan.
+        /// </summary>
+        private static bool IsSignMinus(string Op, int i)
+        {
+            if (i == 0)
+                return false;
+            char p = Op[i - 1];
+            if ("+-*/%^(".IndexOf(p) != -1)
+                return true;
+            return ((p == 'e') || (p == 'E')) && (i > 1) && (char.IsDigit(Op[i - 2]) || (Op[i - 2] == '.'));
+        }
+
+        /// <summary>
         /// This returns the index of the ")" closing the "(" at start. It returns start itself if
         /// there is no "(" there or the brackets never balance. Example: "(a)+(b)" from 0 gives 2.
         /// </summary>
@@ -178,7 +192,7 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Controls.MBFormulaInterpreter
 
                             case "-":
                                 {
-                                    if (((klammer == 0) && (ebene > 1)))
+                                    if (((klammer == 0) && (ebene > 1)) && !IsSignMinus(Op, i))
                                     {
                                         pos = i;
                                         ebene = 1;
@@ -228,6 +242,10 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Controls.MBFormulaInterpreter
 
                         }
                     }
+
+                    // A leading "-" that is the lowest-ranked operator negates the rest.
+                    if ((pos == 0) && (ebene == 1))
+                        return new VFVal2Element(new VFNumberElement(0), Zuteilung(Op.Substring(1)), new Val2EH(VFCalc.Subtract));
 
                     // If no operator was found (pos stays 0), or the operator is the first or last
                     // character, the formula is an error.
