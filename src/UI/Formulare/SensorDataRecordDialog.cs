@@ -253,16 +253,27 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
 
 		private void wizardDatalogging_FinishButtonClick(object sender, EventArgs e)
 		{
+			// The Bitmap constructor throws if the file is missing or not an image; the picture is
+			// loaded first so Finish stops with the dialog open and the shared data file untouched.
+			Bitmap picture = null;
+			if (!String.IsNullOrEmpty(textBoxPicture.Text))
+			{
+				try
+				{ picture = new Bitmap(textBoxPicture.Text); }
+				catch (Exception ex)
+				{
+					MessageBox.Show(ex.Message, Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
+			}
 			// saving informations
 			Settings.Default.DataRecordingFile = textFilename.Text;
 			// These fields are set on the shared data file object only after all wizard steps were
 			// passed.
 			_dataFile.Description = textDescription.Text;
 			_dataFile.Title = textTitle.Text;
-			// The Bitmap constructor throws if the file is missing or not an image, which stops
-			// Finish before the sensor list is marked.
-			if (!String.IsNullOrEmpty(textBoxPicture.Text))
-			{ _dataFile.Image = new Bitmap(textBoxPicture.Text); }
+			if (picture != null)
+			{ _dataFile.Image = picture; }
 			// mark the chosen pids in the list
 			foreach (GLItem item in _glacialList.Items)
 			{
