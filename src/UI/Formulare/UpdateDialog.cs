@@ -96,6 +96,10 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, e.Error.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             base.Close();
         }
 
