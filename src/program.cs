@@ -38,6 +38,7 @@ namespace TELDAFEN.CarDiagnosticCenter {
                         form._cmdActions = cmdAction;
                         Application.Run(form);
                     }
+                    GC.KeepAlive(mutex);
                 }
             }
         }
@@ -68,7 +69,7 @@ namespace TELDAFEN.CarDiagnosticCenter {
                     Registry.ClassesRoot.CreateSubKey("cdd_auto_file\\DefaultIcon").SetValue(string.Empty, Path.Combine(Application.StartupPath, "cdcresource.dll") + ",0");
                     // Quoting %1 lets the shell pass recording paths that contain spaces as one
                     // argument.
-                    Registry.ClassesRoot.CreateSubKey("cdd_auto_file\\shell\\open\\command").SetValue(string.Empty, Path.Combine(Application.StartupPath, Assembly.GetExecutingAssembly().ManifestModule.Name) + " \"%1\"");
+                    Registry.ClassesRoot.CreateSubKey("cdd_auto_file\\shell\\open\\command").SetValue(string.Empty, "\"" + Path.Combine(Application.StartupPath, Assembly.GetExecutingAssembly().ManifestModule.Name) + "\" \"%1\"");
                     return false;
             }
             // A missing file or a different extension is ignored quietly and the program starts
