@@ -34,10 +34,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 throw new MBGeneralException("mode has no valid PID");
             }
 
-            // Results are cached per mode, so a second call for the same mode never touches the
-            // bus, even for another ecuTarget. The cache must be cleared elsewhere before it can
-            // be refreshed.
-            if (supportedPidsHashAll.ContainsKey(mode))
+            // Results are cached per mode and ECU, so a second call for the same ECU and mode never
+            // touches the bus. The cache must be cleared elsewhere before it can be refreshed.
+            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
                 return;
 
             if (mode == 0x02)

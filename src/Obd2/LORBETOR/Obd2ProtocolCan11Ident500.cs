@@ -42,9 +42,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 throw new MBGeneralException("mode has no valid PID");
             }
 
-            // Results are cached per mode, not per unit. Once a mode is stored, a later call for
-            // any ecuTarget returns here without asking the bus.
-            if (this.supportedPidsHashAll.ContainsKey(mode))
+            // Results are cached per mode and unit. Once this unit's entry for the mode is stored,
+            // a later call for it returns here without asking the bus.
+            if (this.supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)this.supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
             {
                 return;
             }
@@ -97,9 +97,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
             eachEcuPidsHash.Add(ecuTarget, pids);
 
-            // The ContainsKey check at the top keeps this key absent here, so Add does not throw
-            // for a duplicate mode.
-            this.supportedPidsHashAll.Add(mode, eachEcuPidsHash);
+            // The indexer stores the table whether or not mode is already a key.
+            this.supportedPidsHashAll[mode] = eachEcuPidsHash;
 
             Program.mbDeb.WriteLog("supportedPIDs 0:" + pids[mode - 1, 0]);
             Program.mbDeb.WriteLog("supportedPIDs 1:" + pids[mode - 1, 1]);

@@ -41,9 +41,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 throw new TELDAFEN.CarDiagnosticCenter.MBExceptions.MBGeneralException("mode has no valid PID");
             }
 
-            // Results are cached per mode. When a mode is already in the table the method returns
-            // without sending anything, so the Add at the end never meets an existing key.
-            if (supportedPidsHashAll.ContainsKey(mode))
+            // Results are cached per mode and ECU. When this ECU is already in the mode's table the
+            // method returns without sending anything.
+            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
             {
                 // already queried
                 return;
@@ -99,7 +99,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
             table2.Add(ecuTarget, supportedPids);// add ECU target
 
-            supportedPidsHashAll.Add(mode, table2);
+            supportedPidsHashAll[mode] = table2;
             Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPids[mode - 1, 0]);
             Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPids[mode - 1, 1]);
             Program.mbDeb.WriteLog("supportedPIDs 2:" + supportedPids[mode - 1, 2]);

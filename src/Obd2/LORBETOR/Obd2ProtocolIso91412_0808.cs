@@ -29,9 +29,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				throw new MBGeneralException("mode has no valid PID");
 			}
 			
-			// Results are cached per mode, so once any control unit has been queried in a mode,
-			// later calls for other control units in that mode send nothing and add nothing.
-			if(supportedPidsHashAll.ContainsKey(mode))
+			// Results are cached per mode and control unit, so a later call for a control unit
+			// already queried in that mode sends nothing and adds nothing.
+			if(supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
 			{
 				return;
 			}
@@ -88,9 +88,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
 			pids.Add(ecuTarget, pidSupported);
 
-			// Hashtable.Add throws if the mode key already exists, and the early return above
-			// keeps that from happening.
-			supportedPidsHashAll.Add(mode, pids);
+			// The indexer stores the table whether or not mode is already a key.
+			supportedPidsHashAll[mode] = pids;
 			Program.mbDeb.WriteLog("supportedPIDs 0:" + pidSupported[mode - 1, 0]);
 			Program.mbDeb.WriteLog("supportedPIDs 1:" + pidSupported[mode - 1, 1]);
 			Program.mbDeb.WriteLog("supportedPIDs 2:" + pidSupported[mode - 1, 2]);

@@ -29,10 +29,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             if (mode < 0x01 || mode > 0x09)
                 throw new MBExceptions.MBGeneralException("mode has no valid PID");
 
-            // Results are cached per mode, and a repeat call sends nothing. This cache check
-            // covers every ECU, so once any ECU is stored for a mode, a later call for another ECU
-            // of the same mode returns here without querying it.
-            if (this.supportedPidsHashAll.ContainsKey(mode))
+            // Results are cached per mode and ECU, and a repeat call for the same ECU sends nothing.
+            if (this.supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)this.supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
                 return;
 
             // Mode 02 requests take an extra frame-number byte, so the request is "020000" instead
@@ -68,8 +66,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // Holds the per-ECU bitmaps for this mode, keyed by ECU address.
             Hashtable tmp;
 
-            // This branch can only take the else path, because an existing mode already returned
-            // above. The lookup is kept so the per-ECU table could be reused.
+            // The mode's table is reused when other ECUs were already stored for it.
             if (this.supportedPidsHashAll.ContainsKey(mode))
                 tmp = (Hashtable)this.supportedPidsHashAll[mode];
             else
@@ -82,9 +79,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             tmp.Add(ecuTarget, supportedPids);
 
-            // Safe only because of the early return above: Hashtable.Add throws on a duplicate
-            // key, so a mode already present must never reach this line.
-            this.supportedPidsHashAll.Add(mode, tmp);
+            // The indexer stores the table whether or not mode is already a key.
+            this.supportedPidsHashAll[mode] = tmp;
 
               Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPids[mode - 1, 0]);
               Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPids[mode - 1, 1]);

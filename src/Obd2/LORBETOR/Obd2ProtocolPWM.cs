@@ -38,8 +38,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             if ((mode < 0x01) || (mode > 0x09))
                 throw new MBGeneralException("mode has no valid PID");
 
-            //If we actualy got SupportedPids for that mode, return it
-            if (supportedPidsHashAll.ContainsKey(mode))
+            //If we actualy got SupportedPids for that mode and ECU, return it
+            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
                 return;
 
             // Mode 2 requests take a trailing frame number "00" after the PID. For example, mode 2
@@ -101,9 +101,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             listofPidByMode.Add(ecuTarget, supportedPids);
 
-            // Add throws if the mode key is already present. The early return above is what keeps
-            // this from happening when the code runs as shown.
-            supportedPidsHashAll.Add(mode, listofPidByMode);
+            // The indexer stores the table whether or not mode is already a key.
+            supportedPidsHashAll[mode] = listofPidByMode;
 
             Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPids[mode - 1, 0]);
             Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPids[mode - 1, 1]);

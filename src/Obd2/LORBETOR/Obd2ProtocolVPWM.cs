@@ -39,9 +39,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 throw new MBGeneralException("mode has no valid PID");
             }
 
-            // The result is cached per mode. Once a mode has been read for any unit, later calls
-            // return at once, even for a different ecuTarget.
-            if (supportedPidsHashAll.ContainsKey(mode))
+            // The result is cached per mode and unit. Once a mode has been read for this unit,
+            // later calls for it return at once.
+            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
             {
                 return;
             }
@@ -97,9 +97,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 supportedPidHash.Remove(ecuTarget);
             }
             supportedPidHash.Add(ecuTarget, supportedPids);
-            // Add throws if the mode is already present. The early return above keeps that from
-            // happening.
-            supportedPidsHashAll.Add(mode, supportedPidHash);
+            // The indexer stores the table whether or not mode is already a key.
+            supportedPidsHashAll[mode] = supportedPidHash;
 
             Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPids[mode - 1, 0]);
             Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPids[mode - 1, 1]);
