@@ -80,9 +80,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			}
 			int data_length = bufferObd2[1];
 			// The frame is read into the buffer starting again at index 0, so the sync and length
-			// bytes are overwritten. From here on the length is only held in data_length. In
-			// methods that bound their loop with bufferObd2[1], that bound is the second received
-			// frame byte.
+			// bytes are overwritten. From here on the length is only held in data_length.
 			for (int i = 0; i <= data_length - 1; i++)
 			{
 				bufferObd2[i] = dataAccessBase.Read(1000);
@@ -329,7 +327,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-			for (int i = 0; i <= bufferObd2[1] - 8; i = i + 8)
+			for (int i = 0; i <= data_length - 8; i = i + 8)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{
@@ -376,7 +374,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-			for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
+			for (int i = 0; i <= data_length - 7; i = i + 7)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{
@@ -436,7 +434,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			// Records are taken as 10 bytes long. For the first record the status byte is read at
 			// offset 5. From the second record on, j is -2, so the status byte is read at offset 3
 			// of that record instead. Mode 2 shifts both by one.
-			for (int i = 0; i <= bufferObd2[1] - 8; i = i + 10)
+			for (int i = 0; i <= data_length - 8; i = i + 10)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{
@@ -626,7 +624,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-			for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
+			for (int i = 0; i <= data_length - 7; i = i + 7)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{
@@ -674,7 +672,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-			for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
+			for (int i = 0; i <= data_length - 7; i = i + 7)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{
@@ -721,7 +719,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-			for (int i = 0; i <= bufferObd2[1] - 8; i = i + 8)
+			for (int i = 0; i <= data_length - 8; i = i + 8)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{
@@ -767,7 +765,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-			for (int i = 0; i <= bufferObd2[1] - 8; i = i + 8)
+			for (int i = 0; i <= data_length - 8; i = i + 8)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{
@@ -1010,7 +1008,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-			for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
+			for (int i = 0; i <= data_length - 7; i = i + 7)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{
@@ -1056,7 +1054,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-			for (int i = 0; i <= bufferObd2[1] - 8; i = i + 8)
+			for (int i = 0; i <= data_length - 8; i = i + 8)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{
@@ -1191,7 +1189,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-			for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
+			for (int i = 0; i <= data_length - 7; i = i + 7)
 			{
 				if (ecuTarget==bufferObd2[i + 2])
 				{

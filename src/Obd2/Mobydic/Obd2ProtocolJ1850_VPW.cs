@@ -397,7 +397,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             // The first frame is read at offset 5. After each 10-byte step, plusPos moves the read
             // position two bytes earlier for all later frames.
             int plusPos = 0;
-            for (int i = 0; i <= (bufferObd2[1] - 8); i = (i + 10)) //Process pids x*10
+            for (int i = 0; i <= (cntReadBuffer - 8); i = (i + 10)) //Process pids x*10
             {
                 if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
                 {

@@ -328,10 +328,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            // This loop bounds on bufferObd2[1], which now holds a data byte rather than the
-            // length, because the read loop has overwritten index 1. The same applies to the other
-            // loops that use bufferObd2[1].
-            for (int i = 0; i <= bufferObd2[1] - 8; i = i + 8)
+            // This loop bounds on lengthBuffer, because the read loop has overwritten index 1
+            // with a data byte.
+            for (int i = 0; i <= lengthBuffer - 8; i = i + 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
@@ -382,7 +381,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
+            for (int i = 0; i <= lengthBuffer - 7; i = i + 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
@@ -444,7 +443,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             // becomes -2 after the first pass. The stride is 10 while the bound uses 8, so the
             // record layout of the first and later records differs. Changing the stride or the
             // offset on its own would read the wrong byte.
-            for (int i = 0; i <= bufferObd2[1] - 8; i = i + 10)
+            for (int i = 0; i <= lengthBuffer - 8; i = i + 10)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
@@ -643,7 +642,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
+            for (int i = 0; i <= lengthBuffer - 7; i = i + 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
@@ -691,7 +690,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
+            for (int i = 0; i <= lengthBuffer - 7; i = i + 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
@@ -737,7 +736,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            for (int i = 0; i <= bufferObd2[1] - 8; i = i + 8)
+            for (int i = 0; i <= lengthBuffer - 8; i = i + 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
@@ -783,7 +782,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            for (int i = 0; i <= bufferObd2[1] - 8; i = i + 8)
+            for (int i = 0; i <= lengthBuffer - 8; i = i + 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
@@ -1076,7 +1075,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
+            for (int i = 0; i <= lengthBuffer - 7; i = i + 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
@@ -1126,7 +1125,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            for (int i = 0; i <= bufferObd2[1] - 8; i = i + 8)
+            for (int i = 0; i <= lengthBuffer - 8; i = i + 8)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
@@ -1271,7 +1270,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
 
-            for (int i = 0; i <= bufferObd2[1] - 7; i = i + 7)
+            for (int i = 0; i <= lengthBuffer - 7; i = i + 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
