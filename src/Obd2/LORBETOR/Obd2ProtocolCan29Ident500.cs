@@ -117,9 +117,12 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Collection<long> ecuList = new Collection<long>();
             foreach (string resp in readValue)
             {
-                // The ECU id is the two hex characters at positions 9-10 of each reply line.
-                // int.Parse throws if a line is shorter than 11 characters or those characters are
-                // not hex.
+                // The ECU id is the two hex characters at positions 9-10 of each reply line. A line
+                // shorter than 11 characters, such as an adapter error text, is skipped.
+                if (resp.Length < 11)
+                {
+                    continue;
+                }
                 int temp = int.Parse(resp.Substring(9, 2), System.Globalization.NumberStyles.HexNumber);
                 ecuList.Add(temp);
             }
