@@ -37,6 +37,10 @@ namespace CarDiagnosticCenter.Tests
                 ReplayLine.Bytes(0x06, 0x02, 0x0E, 0x48, 0x6B, 0x10, 0x41, 0x07, 0x80, 0x00,
                                  0x48, 0x6B, 0x18, 0x41, 0x07, 0xA0, 0x00), new byte[0x100]);
             Assert.Equal(25.0, mobydic.GetLongFuelTrimBank1(0x18, 1), 6);
+            var vpw = new TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic.Obd2ProtocolJ1850_VPW(
+                ReplayLine.Bytes(0x06, 0x02, 0x0E, 0x48, 0x6B, 0x10, 0x41, 0x07, 0x80, 0x00,
+                                 0x48, 0x6B, 0x18, 0x41, 0x07, 0xA0, 0x00), new byte[0x100]);
+            Assert.Equal(25.0, vpw.GetLongFuelTrimBank1(0x18, 1), 6);
 
             // Text dialect, K-line: two 8-byte air flow records; ECU 0x18 sends 0x03E8 = 10 g/s.
             var kLine = new TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR.Obd2ProtocolIso91412_0808(
@@ -250,6 +254,9 @@ namespace CarDiagnosticCenter.Tests
                     var ownValue = window.Get<System.Windows.Forms.Label>("lblSensorOwnVal");
                     Assert.True(Ui.WaitFor(() => rpm.SubItems[4].Text != string.Empty &&
                         ownValue.Text == string.Format("{0:0.000}", 2 * int.Parse(rpm.SubItems[4].Text))), ownValue.Text);
+                    // A minus after an operator or at the start is a sign.
+                    Settings.Default.UserFormula = "-x*-3";
+                    Assert.True(Ui.WaitFor(() => ownValue.Text == string.Format("{0:0.000}", 3 * int.Parse(rpm.SubItems[4].Text))), ownValue.Text + Ui.AllMessages());
                     // An invalid formula is told (MSGFormularInvalid) and switches the own value off.
                     Settings.Default.UserFormula = "x*";
                     Assert.True(Ui.WaitFor(() => !window.Get<CheckBox>("chkSensorEnableOwnValue").Checked && Ui.AllMessages().Contains(Resources.MSGFormularInvalid)), Ui.AllMessages());

@@ -50,6 +50,19 @@ namespace CarDiagnosticCenter.Tests
             Assert.False(handler.IsPidSupported(0x10, 2, 0x0C));
         }
 
+        [Fact]
+        public void SupportedPidsOfASecondEcuAreReadInAModeAlreadyRead()
+        {
+            // ECU 0x10 supports PID 0C (0x10 in the second byte), ECU 0x18 only PID 0D (0x08).
+            var handler = new TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR.Obd2ProtocolIso91412_9494(
+                ReplayLine.Text("48 6B 10 41 00 00 10 00 00 00", "48 6B 18 41 00 00 08 00 00 00"), new byte[256]);
+            handler.GetSupportedPidFromMode(0x10, 1);
+            handler.GetSupportedPidFromMode(0x18, 1);
+            Assert.True(handler.IsPidSupported(0x10, 1, 0x0C));
+            Assert.True(handler.IsPidSupported(0x18, 1, 0x0D));
+            Assert.False(handler.IsPidSupported(0x18, 1, 0x0C));
+        }
+
         [Theory]
         [InlineData(0x01, 0x33, "P0133")]
         [InlineData(0x04, 0x20, "P0420")]

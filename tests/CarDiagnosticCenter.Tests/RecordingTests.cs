@@ -142,6 +142,7 @@ namespace CarDiagnosticCenter.Tests
 
                 var steps = new List<int>();
                 string finishText = null;
+                bool pictureRefused = false;
                 Modal.Handle(form => form is SensorDataRecordDialog, form =>
                 {
                     var wizard = (WizardBase.WizardControl)Modal.Field(form, "wizardDatalogging");
@@ -167,12 +168,19 @@ namespace CarDiagnosticCenter.Tests
                     next();
                     next();
                     finishText = buttonNext.Text;
+                    // A picture that cannot be read is told; the dialog stays open and the data
+                    // file keeps its title.
+                    ((TextBox)Modal.Field(form, "textBoxPicture")).Text = Path.Combine(folder, "missing.png");
+                    buttonNext.PerformClick();
+                    pictureRefused = form.Visible && ((MBRecordingDataFile)Modal.Field(form, "_dataFile")).Title != "Wizard drive";
+                    ((TextBox)Modal.Field(form, "textBoxPicture")).Text = string.Empty;
                     buttonNext.PerformClick();
                 });
                 window.Click("mnuSensorRecord_Click");
 
                 Assert.Equal(new[] { 1, 1, 2, 3, 2, 3, 4 }, steps.ToArray());
                 Assert.Equal(Resources.RESWizardFinishButton, finishText);
+                Assert.True(pictureRefused, Ui.AllMessages());
                 Assert.Contains(Resources.MSGNoSensorIsChoosen, Ui.AllMessages());
                 var marked = window.On(f => window.Get<GlacialList>("glListSensorData").Items.Cast<GLItem>()
                     .Where(i => i.SubItems[0].Checked).Select(i => i.SubItems[2].Text).ToArray());
@@ -331,6 +339,13 @@ namespace CarDiagnosticCenter.Tests
                 Assert.Equal(4, lines.Length);
                 Assert.Equal(new[] { "1;13", "2;13", "3;13" }, lines.Skip(1).Select(l => l.Substring(0, 4)).ToArray());
                 Assert.Equal(new[] { "20", "40", "60" }, lines.Skip(1).Select(l => l.Split(';')[3]).ToArray());
+
+                // A file that cannot be written is told, not reported as exported.
+                Ui.ClearMessages();
+                Modal.AnswerFileDialog(Path.Combine(folder, "missing", "export.csv"));
+                window.Click("toolStripExcelExport_Click");
+                Assert.True(Ui.WaitFor(() => window.On(f => window.Get<ToolStripItem>("toolStripExcelExport").Enabled) && Ui.AllMessages().Contains("export.csv")), Ui.AllMessages());
+                Assert.DoesNotContain(Resources.MSGExportSuccessfull, Ui.AllMessages());
             }
         }
 
