@@ -27,7 +27,7 @@ namespace CarDiagnosticCenter.Tests
 {
     /// <summary>
     /// Configuration, trace log, update check, homepage, about, bug report and the error
-    /// dialog's mail (J31-J37), with the stand-in update and mail servers on loopback.
+    /// dialog's mail, with the stand-in update and mail servers on loopback.
     /// </summary>
     public class HelpTests
     {

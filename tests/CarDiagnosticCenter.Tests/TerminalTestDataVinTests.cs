@@ -21,7 +21,7 @@ using Xunit;
 namespace CarDiagnosticCenter.Tests
 {
     /// <summary>
-    /// Terminal (J27), test data (J28) and vehicle info (J29).
+    /// Terminal, test data and vehicle info.
     /// </summary>
     public class TerminalTestDataVinTests
     {
