@@ -440,7 +440,7 @@ namespace TELDAFEN.CarDiagnosticCenter
 			this.buttonRefreshTestData.TabIndex = 11;
 			this.buttonRefreshTestData.Text = "Aktualisieren";
 			this.buttonRefreshTestData.UseVisualStyleBackColor = true;
-			this.buttonRefreshTestData.Click += new System.EventHandler(this.button1_Click);
+			this.buttonRefreshTestData.Click += new System.EventHandler(this.buttonRefreshTestData_Click);
 			// 
 			// panel14
 			// 

@@ -423,7 +423,7 @@ namespace TELDAFEN.CarDiagnosticCenter {
             vehicleInfoDialog.Dispose();
         }
 
-        private void button1_Click(object sender, EventArgs e) {
+        private void buttonRefreshTestData_Click(object sender, EventArgs e) {
             ReadTestData();
         }
         #endregion

@@ -103,7 +103,7 @@ namespace CarDiagnosticCenter.Tests
                 window.Connect(emulator, Obd2Interface.Emulation);
                 Assert.True(window.Get<bool>("isConnected"), Ui.AllMessages());
                 window.Call("mbNavButton_Click", window.Get<Control>("mbNavButtonTestData"), EventArgs.Empty);
-                window.Click("button1_Click");
+                window.Click("buttonRefreshTestData_Click");
 
                 // The stand-in's car: all continuous monitors complete; catalyst, EVAP, O2
                 // sensor, heater and EGR supported, EVAP not yet complete.
