@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace ComponentFactory.Krypton.Toolkit
 {
-    /// <summary>Palette modes the program chooses from (MainForm.4.cs).</summary>
+    /// <summary>Palette modes the program chooses from (MainForm.Events.cs).</summary>
     public enum PaletteModeManager
     {
         ProfessionalSystem,

@@ -10,7 +10,7 @@
 // codes with a freeze frame; every answer is computed from that state.
 //
 // CarDiagnosticCenter starts it without arguments as "obd2Emulator.exe" from its own folder
-// (MainForm.4.cs) and connects to 127.0.0.1:35000.
+// (MainForm.Events.cs) and connects to 127.0.0.1:35000.
 //
 // Usage: obd2Emulator.exe [--port N] [--dialect text|mobydic] [--protocol iso9141|can11] [--verbose]
 using System;
