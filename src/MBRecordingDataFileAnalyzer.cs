@@ -49,11 +49,11 @@ namespace TELDAFEN.CarDiagnosticCenter {
         /// ascending order of that column. Returns 0 for an empty table.
         /// </summary>
         public int GetSenorCount() {
-            int num = 0;
+            int count = 0;
             if (this._dataFile.Data.Tables[0].Rows.Count > 0) {
-                num = (int) this._dataFile.Data.Tables[0].Rows[this._dataFile.Data.Tables[0].Rows.Count - 1][0];
+                count = (int) this._dataFile.Data.Tables[0].Rows[this._dataFile.Data.Tables[0].Rows.Count - 1][0];
             }
-            return num;
+            return count;
         }
 
         /// <summary>
@@ -61,13 +61,13 @@ namespace TELDAFEN.CarDiagnosticCenter {
         /// the row count.
         /// </summary>
         public List<int> ListAllUsedSensor() {
-            List<int> list = new List<int>();
+            List<int> pids = new List<int>();
             foreach (DataRow row in this._dataFile.Data.Tables[0].Rows) {
-                if (!list.Contains((int) row[2])) {
-                    list.Add((int) row[2]);
+                if (!pids.Contains((int) row[2])) {
+                    pids.Add((int) row[2]);
                 }
             }
-            return list;
+            return pids;
         }
 
         /// <summary>
@@ -76,16 +76,16 @@ namespace TELDAFEN.CarDiagnosticCenter {
         /// rather than failing.
         /// </summary>
         public int GetSensorRangeCount(int pid, double min, double max) {
-            int num = 0;
+            int count = 0;
             foreach (DataRow row in this._dataFile.Data.Tables[0].Rows) {
                 if (((int) row[2]) == pid) {
-                    double result = 0.0;
-                    if (double.TryParse(row[3].ToString(), out result) && ((result >= min) && (result <= max))) {
-                        num++;
+                    double value = 0.0;
+                    if (double.TryParse(row[3].ToString(), out value) && ((value >= min) && (value <= max))) {
+                        count++;
                     }
                 }
             }
-            return num;
+            return count;
         }
 
         /// <summary>

@@ -55,9 +55,9 @@ namespace TELDAFEN.CarDiagnosticCenter {
         private byte mSpeed;
         private TimeSpan mUsedTime;
 
-        public MBThreadDataExchangeSpeedDataOutput(bool isDriven, double rPM, double drivenMeters, byte speed, TimeSpan usedTime) {
+        public MBThreadDataExchangeSpeedDataOutput(bool isDriven, double rpm, double drivenMeters, byte speed, TimeSpan usedTime) {
             this.mIsDriven = isDriven;
-            this.mRPM = rPM;
+            this.mRPM = rpm;
             this.mDrivenMeters = drivenMeters;
             this.mSpeed = speed;
             this.mUsedTime = usedTime;
@@ -67,9 +67,9 @@ namespace TELDAFEN.CarDiagnosticCenter {
         /// Leaves UsedTime at its default of TimeSpan.Zero, so callers cannot tell an unset time
         /// from a zero one.
         /// </summary>
-        public MBThreadDataExchangeSpeedDataOutput(bool isDriven, double rPM, double drivenMeters, byte speed) {
+        public MBThreadDataExchangeSpeedDataOutput(bool isDriven, double rpm, double drivenMeters, byte speed) {
             this.mIsDriven = isDriven;
-            this.mRPM = rPM;
+            this.mRPM = rpm;
             this.mDrivenMeters = drivenMeters;
             this.mSpeed = speed;
         }
@@ -130,9 +130,9 @@ namespace TELDAFEN.CarDiagnosticCenter {
         private int mSelectedAxis;
         private int mRefreshInterval;
 
-        public MBThreadDataExchangeSensorGraphInput(int ecuTarget, int pID, int selectedAxis, int refreshInterval) {
+        public MBThreadDataExchangeSensorGraphInput(int ecuTarget, int pid, int selectedAxis, int refreshInterval) {
             this.mEcuTarget = ecuTarget;
-            this.mPID = pID;
+            this.mPID = pid;
             this.mSelectedAxis = selectedAxis;
             this.mRefreshInterval = refreshInterval;
         }
