@@ -66,15 +66,15 @@ namespace TELDAFEN.CarDiagnosticCenter {
                         bindingSourceAnalyzerTable.Position = 0;
                         bindingSourceAnalyzerTable.Filter = "PID =  '" + popup.SelectedAnalyzerDataItem.Pid + "'";
 
-                        GraphPane zedGraphLine10 = zedGraphAnalyzeLine.GraphPane;
-                        zedGraphLine10.Title.Text = GetSensorTextFromPID(popup.SelectedAnalyzerDataItem.Pid);
-                        zedGraphLine10.CurveList.Clear();
+                        GraphPane linePane = zedGraphAnalyzeLine.GraphPane;
+                        linePane.Title.Text = GetSensorTextFromPID(popup.SelectedAnalyzerDataItem.Pid);
+                        linePane.CurveList.Clear();
 
                         // Y-Achse
-                        zedGraphLine10.YAxis.Color = System.Drawing.Color.Red;
-                        zedGraphLine10.YAxis.Scale.MinAuto = false;
-                        zedGraphLine10.YAxis.Scale.Min = 0;
-                        zedGraphLine10.YAxis.Title.Text = Resources.RESAnalyzeLineChartYAxis;
+                        linePane.YAxis.Color = System.Drawing.Color.Red;
+                        linePane.YAxis.Scale.MinAuto = false;
+                        linePane.YAxis.Scale.Min = 0;
+                        linePane.YAxis.Title.Text = Resources.RESAnalyzeLineChartYAxis;
 
                         zedGraphAnalyzeLine.GraphPane.AddCurve(string.Empty,
                             new PointPairList(),
@@ -82,9 +82,9 @@ namespace TELDAFEN.CarDiagnosticCenter {
                             Properties.Settings.Default.DiagrammShowSymbol ? SymbolType.Diamond : SymbolType.Default)
                             .Line.Width = Properties.Settings.Default.DiagrammLineWidth;
 
-                        zedGraphLine10.XAxis.MajorGrid.IsVisible = true;
-                        zedGraphLine10.YAxis.MajorGrid.IsVisible = true;
-                        zedGraphLine10.XAxis.Title.Text = Resources.RESAnalyzeLineChartXAxis;
+                        linePane.XAxis.MajorGrid.IsVisible = true;
+                        linePane.YAxis.MajorGrid.IsVisible = true;
+                        linePane.XAxis.Title.Text = Resources.RESAnalyzeLineChartXAxis;
 
                         foreach (DataRow row in _dataFileView.Data.Tables[0].Rows) {
                             // Column 2 holds the PID as an int, column 0 the x value and column 3
@@ -105,7 +105,7 @@ namespace TELDAFEN.CarDiagnosticCenter {
                         // RestoreScale and AxisChange rescale the axes after the new points are
                         // added, and Invalidate redraws the chart. The minimum of 0 set above
                         // stays, because MinAuto is off.
-                        zedGraphAnalyzeLine.RestoreScale(zedGraphLine10);
+                        zedGraphAnalyzeLine.RestoreScale(linePane);
                         zedGraphAnalyzeLine.AxisChange();
                         zedGraphAnalyzeLine.Invalidate();
 
@@ -218,10 +218,10 @@ namespace TELDAFEN.CarDiagnosticCenter {
 
                         // Add a second axis (Set in separate scope.)
                         {
-                            YAxis myAxis2 = new YAxis(Resources.RESSpeedGraphRPMTitle);
-                            speedPane.YAxisList.Add(myAxis2);
+                            YAxis rpmAxis = new YAxis(Resources.RESSpeedGraphRPMTitle);
+                            speedPane.YAxisList.Add(rpmAxis);
 
-                            myAxis2.Color = System.Drawing.Color.Blue;
+                            rpmAxis.Color = System.Drawing.Color.Blue;
                         }
                         
                         // Grid
@@ -298,11 +298,11 @@ namespace TELDAFEN.CarDiagnosticCenter {
 
             if (result == DialogResult.Cancel) return;
 
-            SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
 
-            saveFileDialog1.Filter = "CSV (*.csv)|*.csv";
+            saveFileDialog.Filter = "CSV (*.csv)|*.csv";
 
-            if (saveFileDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
+            if (saveFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
 
             BackgroundWorker bgWorkerCSVExport = new BackgroundWorker();
             bgWorkerCSVExport.DoWork += bgWorkerCSVExport_DoWork;
@@ -312,7 +312,7 @@ namespace TELDAFEN.CarDiagnosticCenter {
             // runs at a time.
             toolStripExcelExport.Enabled = false;
 
-            bgWorkerCSVExport.RunWorkerAsync(new CSVExportData(saveFileDialog1.FileName, result == System.Windows.Forms.DialogResult.Yes ? 1 : 0));
+            bgWorkerCSVExport.RunWorkerAsync(new CSVExportData(saveFileDialog.FileName, result == System.Windows.Forms.DialogResult.Yes ? 1 : 0));
         }
 
         /// <summary>
@@ -338,8 +338,8 @@ namespace TELDAFEN.CarDiagnosticCenter {
 
             // FileMode.Create overwrites any existing file. Disposing the writer flushes it and
             // closes the stream.
-            using (FileStream writer = new FileStream(exportArgument.FileName, FileMode.Create)) {
-                using (StreamWriter sw = new StreamWriter(writer)) {
+            using (FileStream stream = new FileStream(exportArgument.FileName, FileMode.Create)) {
+                using (StreamWriter sw = new StreamWriter(stream)) {
                     var dv = new DataView(_dataFileView.Data.Tables[0]);
 
                     if (exportArgument.Mode == 0) {

@@ -195,28 +195,28 @@ namespace TELDAFEN.CarDiagnosticCenter
             graphPane.YAxis.Color = Color.Red;
 
             // Inhalt hinzufügen
-            LineItem curve1 = graphPane.AddCurve(Resources.RESSpeedGraphSpeedTitle,
+            LineItem speedCurve = graphPane.AddCurve(Resources.RESSpeedGraphSpeedTitle,
                                                 new PointPairList(),
                                                 Color.Red,
                                                 Settings.Default.DiagrammShowSymbol ? SymbolType.Diamond : SymbolType.Default);
 
-            curve1.Line.Width = Settings.Default.DiagrammLineWidth;
+            speedCurve.Line.Width = Settings.Default.DiagrammLineWidth;
 
             // Speed is on Y axis 0 (red) and RPM on Y axis 1 (blue). The curve and axis colours
             // match so the user can tell which scale belongs to which line.
-            LineItem curve2 = graphPane.AddCurve(Resources.RESSpeedGraphRPMTitle,
+            LineItem rpmCurve = graphPane.AddCurve(Resources.RESSpeedGraphRPMTitle,
                                                 new PointPairList(),
                                                 Color.Blue,
                                                 Settings.Default.DiagrammShowSymbol ? SymbolType.Star : SymbolType.Default);
-            curve2.Line.Width = Settings.Default.DiagrammLineWidth;
+            rpmCurve.Line.Width = Settings.Default.DiagrammLineWidth;
 
             // Zweite Y-Achse setzen.
-            curve2.YAxisIndex = 1;
-            // curve2.YAxisIndex = 1 points at this axis. It must stay the second entry in
+            rpmCurve.YAxisIndex = 1;
+            // rpmCurve.YAxisIndex = 1 points at this axis. It must stay the second entry in
             // YAxisList, or the RPM curve is drawn against the wrong scale.
-            YAxis yAxis2 = new YAxis(Resources.RESSpeedGraphRPMTitle);
-            graphPane.YAxisList.Add(yAxis2);
-            yAxis2.Color = Color.Blue;
+            YAxis rpmAxis = new YAxis(Resources.RESSpeedGraphRPMTitle);
+            graphPane.YAxisList.Add(rpmAxis);
+            rpmAxis.Color = Color.Blue;
 
             // Datenbereich festlegen
             this.SetGraphScaleFromConfig(zedGraphSpeed);
@@ -240,13 +240,13 @@ namespace TELDAFEN.CarDiagnosticCenter
             graphPaneSensorData.YAxis.Color = Color.Red;
 
             // Inhalt hinzufügen
-            LineItem curve3 = graphPaneSensorData.AddCurve(string.Empty,
+            LineItem sensorCurve = graphPaneSensorData.AddCurve(string.Empty,
                                                 new PointPairList(),
                                                 Color.Black,
                                                 Settings.Default.DiagrammShowSymbol ? SymbolType.Diamond : SymbolType.Default);
-            curve3.Line.Width = Settings.Default.DiagrammLineWidth;
+            sensorCurve.Line.Width = Settings.Default.DiagrammLineWidth;
             // Fills the area under the sensor curve with a 45° gradient from white to red.
-            curve3.Line.Fill = new Fill(Color.White, Color.Red, 45.0F);            
+            sensorCurve.Line.Fill = new Fill(Color.White, Color.Red, 45.0F);            
 
             // Skala, Gitter etc...
             graphPaneSensorData.XAxis.MajorGrid.IsVisible = true;

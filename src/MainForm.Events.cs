@@ -202,12 +202,12 @@ namespace TELDAFEN.CarDiagnosticCenter
                 var isStarted = false;
                 // Any process named obd2emulator, in any case, counts as running, so a second
                 // emulator is not started.
-                foreach (Process item in Process.GetProcesses())
+                foreach (Process process in Process.GetProcesses())
                 {
                     // A process that ends between the listing and this read throws; it is skipped.
                     try
                     {
-                        if (item.ProcessName.Equals("obd2emulator", StringComparison.OrdinalIgnoreCase))
+                        if (process.ProcessName.Equals("obd2emulator", StringComparison.OrdinalIgnoreCase))
                         {
                             isStarted = true;
                         }
@@ -321,15 +321,15 @@ namespace TELDAFEN.CarDiagnosticCenter
 
         private void buttonSensorEditVal_Click(object sender, EventArgs e)
         {
-            var f = new FormulaDialog();
-            f.FormulaText = Settings.Default.UserFormula;
-            if (f.ShowDialog() == DialogResult.OK)
+            var dialog = new FormulaDialog();
+            dialog.FormulaText = Settings.Default.UserFormula;
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                Settings.Default.UserFormula = f.FormulaText;
+                Settings.Default.UserFormula = dialog.FormulaText;
                 Settings.Default.Save();
             }
             // Disposed here, as in mnuModifyLORBETORInterface_Click.
-            f.Dispose();
+            dialog.Dispose();
         }
 
         private void chkSensorEnableOwnValue_CheckedChanged(object sender, EventArgs e)
