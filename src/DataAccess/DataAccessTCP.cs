@@ -199,7 +199,7 @@ namespace TELDAFEN.CarDiagnosticCenter.DataAccess
                 throw new MBTCPException(ex.Message);
             }
 
-            Program.mbDeb.WriteLog("RETR:" + string.Format("{0:x2}", (byte)result),
+            Program.mbDeb.WriteLog("RETR:" + string.Format("{0:x2}", result),
                 MBTraceLogger.MBTraceTypes.DataAccess);
 
             return result;
