@@ -276,70 +276,70 @@ namespace TELDAFEN.CarDiagnosticCenter.NavigationButton
 		/// </summary>
 		private void UserControl1_Paint(object sender, PaintEventArgs e)
 		{
-			Color color = Color.White;
-			Color color2 = Color.White;
-			Color color3 = Color.White;
-			Color color4 = Color.White;
+			Color topColor1 = Color.White;
+			Color topColor2 = Color.White;
+			Color bottomColor1 = Color.White;
+			Color bottomColor2 = Color.White;
 			switch (_ButtonDrawStyle)
 			{
 			case DrawStyle.Normal:
 			{
-				Color color5 = ProfessionalColors.ButtonCheckedGradientBegin;
-				Color color6 = ProfessionalColors.ButtonCheckedGradientEnd;
-				Color color7 = ProfessionalColors.ButtonSelectedGradientEnd;
-				Color color8 = ProfessionalColors.ButtonSelectedGradientBegin;
-				Color color9 = ProfessionalColors.OverflowButtonGradientBegin;
+				Color checkedBegin = ProfessionalColors.ButtonCheckedGradientBegin;
+				Color checkedEnd = ProfessionalColors.ButtonCheckedGradientEnd;
+				Color selectedEnd = ProfessionalColors.ButtonSelectedGradientEnd;
+				Color selectedBegin = ProfessionalColors.ButtonSelectedGradientBegin;
+				Color overflowBegin = ProfessionalColors.OverflowButtonGradientBegin;
 				Color menuBorder = ProfessionalColors.MenuBorder;
 				if (!Enabled)
 				{
-					color = Color.FromArgb(226, 226, 226);
-					color2 = Color.WhiteSmoke;
+					topColor1 = Color.FromArgb(226, 226, 226);
+					topColor2 = Color.WhiteSmoke;
 				}
 				else if (isMouseIn)
 				{
 					if (buttonPress || buttonPressed)
 					{
-						color = color5;
-						color2 = color6;
+						topColor1 = checkedBegin;
+						topColor2 = checkedEnd;
 					}
 					else
 					{
-						color = color7;
-						color2 = color8;
+						topColor1 = selectedEnd;
+						topColor2 = selectedBegin;
 					}
 				}
 				else if (buttonPressed)
 				{
 					// Begin and end are swapped compared with hover-pressed, so a selected button
 					// away from the pointer shows the gradient reversed.
-					color = color6;
-					color2 = color5;
+					topColor1 = checkedEnd;
+					topColor2 = checkedBegin;
 				}
 				else
 				{
-					color = color9;
+					topColor1 = overflowBegin;
 					// The same colour at alpha 100, so the gradient fades toward a translucent
 					// end.
-					color2 = Color.FromArgb(100, color9.R, color9.G, color9.B);
+					topColor2 = Color.FromArgb(100, overflowBegin.R, overflowBegin.G, overflowBegin.B);
 				}
-				Rectangle rect = new Rectangle(1, 1, base.Size.Width - 1, base.Size.Height - 1);
-				Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, color2, color, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
-				e.Graphics.FillRectangle(brush, rect);
-				brush.Dispose();
+				Rectangle faceRect = new Rectangle(1, 1, base.Size.Width - 1, base.Size.Height - 1);
+				Brush faceBrush = new System.Drawing.Drawing2D.LinearGradientBrush(faceRect, topColor2, topColor1, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
+				e.Graphics.FillRectangle(faceBrush, faceRect);
+				faceBrush.Dispose();
 				// DrawRectangle outlines Width + 1 by Height + 1 pixels, so the size is reduced by
 				// one to keep the border inside the control.
-				Rectangle rect2 = new Rectangle(0, 0, base.Size.Width - 1, base.Size.Height - 1);
+				Rectangle borderRect = new Rectangle(0, 0, base.Size.Width - 1, base.Size.Height - 1);
 				using (Pen pen = new Pen(menuBorder, 1f))
 				{
-					e.Graphics.DrawRectangle(pen, rect2);
+					e.Graphics.DrawRectangle(pen, borderRect);
 				}
-				using (SolidBrush solidBrush = new SolidBrush(base.Enabled ? ForeColor : Color.Gray))
+				using (SolidBrush textBrush = new SolidBrush(base.Enabled ? ForeColor : Color.Gray))
 				{
-					SizeF sizeF = e.Graphics.MeasureString(mText, Font);
+					SizeF textSize = e.Graphics.MeasureString(mText, Font);
 					// The caption starts at x = 5, or at x = 30 when an ImageList or icon leaves
 					// room for an image. It is centred on the integer half height: for Height 42
 					// the top is 21 minus half the measured text height.
-					e.Graphics.DrawString(mText, Font, solidBrush, new PointF((ImageList == null && mButtonIcon == null) ? 5 : 30, (float)(base.Size.Height / 2) - sizeF.Height / 2f));
+					e.Graphics.DrawString(mText, Font, textBrush, new PointF((ImageList == null && mButtonIcon == null) ? 5 : 30, (float)(base.Size.Height / 2) - textSize.Height / 2f));
 				}
 				// An icon takes precedence over the ImageList. The list image is drawn only when
 				// ImageIndex is below the image count, left at x = 5 and centred vertically.
@@ -364,67 +364,67 @@ namespace TELDAFEN.CarDiagnosticCenter.NavigationButton
 			}
 			case DrawStyle.Office2007Black:
 			{
-				// When disabled, color3 and color4 keep their initial White, so the lower band is
+				// When disabled, bottomColor1 and bottomColor2 keep their initial White, so the lower band is
 				// drawn plain white.
 				if (!Enabled)
 				{
-					color = Color.FromArgb(226, 226, 226);
-					color2 = Color.WhiteSmoke;
+					topColor1 = Color.FromArgb(226, 226, 226);
+					topColor2 = Color.WhiteSmoke;
 				}
 				else if (isMouseIn)
 				{
 					if (buttonPress || buttonPressed)
 					{
-						color = col_Office2007Black_ButtonMousePressedTop1;
-						color2 = col_Office2007Black_ButtonMousePressedTop2;
-						color3 = col_Office2007Black_ButtonMousePressedBottom1;
-						color4 = col_Office2007Black_ButtonMousePressedBottom2;
+						topColor1 = col_Office2007Black_ButtonMousePressedTop1;
+						topColor2 = col_Office2007Black_ButtonMousePressedTop2;
+						bottomColor1 = col_Office2007Black_ButtonMousePressedBottom1;
+						bottomColor2 = col_Office2007Black_ButtonMousePressedBottom2;
 					}
 					else
 					{
-						color = col_Office2007Black_ButtonHoverTop1;
-						color2 = col_Office2007Black_ButtonHoverTop2;
-						color3 = col_Office2007Black_ButtonHoverBottom1;
-						color4 = col_Office2007Black_ButtonHoverBottom2;
+						topColor1 = col_Office2007Black_ButtonHoverTop1;
+						topColor2 = col_Office2007Black_ButtonHoverTop2;
+						bottomColor1 = col_Office2007Black_ButtonHoverBottom1;
+						bottomColor2 = col_Office2007Black_ButtonHoverBottom2;
 					}
 				}
 				else if (buttonPressed)
 				{
-					color = col_Office2007Black_ButtonPressedTop1;
-					color2 = col_Office2007Black_ButtonPressedTop2;
-					color3 = col_Office2007Black_ButtonPressedBottom1;
-					color4 = col_Office2007Black_ButtonPressedBottom2;
+					topColor1 = col_Office2007Black_ButtonPressedTop1;
+					topColor2 = col_Office2007Black_ButtonPressedTop2;
+					bottomColor1 = col_Office2007Black_ButtonPressedBottom1;
+					bottomColor2 = col_Office2007Black_ButtonPressedBottom2;
 				}
 				else
 				{
-					color = col_Office2007Black_ButtonUnpressTop1;
-					color2 = col_Office2007Black_ButtonUnpressTop2;
-					color3 = col_Office2007Black_ButtonUnpressBottom1;
-					color4 = col_Office2007Black_ButtonUnpressBottom2;
+					topColor1 = col_Office2007Black_ButtonUnpressTop1;
+					topColor2 = col_Office2007Black_ButtonUnpressTop2;
+					bottomColor1 = col_Office2007Black_ButtonUnpressBottom1;
+					bottomColor2 = col_Office2007Black_ButtonUnpressBottom2;
 				}
 				// The Office styles split the face at 40% of the inner height. For Height 42, (41
 				// * 0.4) = 16.4 truncates to 16, so the top band covers rows 1 to 16.
-				int num = (int)((base.Size.Height - 1) * 0.4);
-				Rectangle rect3 = new Rectangle(1, 1, base.Size.Width - 1, num);
-				Brush brush2 = new System.Drawing.Drawing2D.LinearGradientBrush(rect3, color, color2, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
-				e.Graphics.FillRectangle(brush2, rect3);
-				brush2.Dispose();
-				// The lower band starts at num - 1, so rows 15 and 16 are painted twice and no
+				int topHeight = (int)((base.Size.Height - 1) * 0.4);
+				Rectangle topRect = new Rectangle(1, 1, base.Size.Width - 1, topHeight);
+				Brush topBrush = new System.Drawing.Drawing2D.LinearGradientBrush(topRect, topColor1, topColor2, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
+				e.Graphics.FillRectangle(topBrush, topRect);
+				topBrush.Dispose();
+				// The lower band starts at topHeight - 1, so rows 15 and 16 are painted twice and no
 				// seam is left between the bands. With Height 42 it is 27 rows tall, reaching past
 				// the bottom edge, where it is clipped.
-				Rectangle rect4 = new Rectangle(1, num - 1, base.Size.Width - 1, base.Size.Height - num + 1);
-				Brush brush3 = new System.Drawing.Drawing2D.LinearGradientBrush(rect4, color3, color4, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
-				e.Graphics.FillRectangle(brush3, rect4);
-				brush3.Dispose();
-				Rectangle rect5 = new Rectangle(0, 0, base.Size.Width - 1, base.Size.Height - 1);
-				using (Pen pen2 = new Pen(col_Office2007Black_Border, 1f))
+				Rectangle bottomRect = new Rectangle(1, topHeight - 1, base.Size.Width - 1, base.Size.Height - topHeight + 1);
+				Brush bottomBrush = new System.Drawing.Drawing2D.LinearGradientBrush(bottomRect, bottomColor1, bottomColor2, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
+				e.Graphics.FillRectangle(bottomBrush, bottomRect);
+				bottomBrush.Dispose();
+				Rectangle borderRect = new Rectangle(0, 0, base.Size.Width - 1, base.Size.Height - 1);
+				using (Pen pen = new Pen(col_Office2007Black_Border, 1f))
 				{
-					e.Graphics.DrawRectangle(pen2, rect5);
+					e.Graphics.DrawRectangle(pen, borderRect);
 				}
-				using (SolidBrush solidBrush2 = new SolidBrush(base.Enabled ? ForeColor : Color.Gray))
+				using (SolidBrush textBrush = new SolidBrush(base.Enabled ? ForeColor : Color.Gray))
 				{
-					SizeF sizeF2 = e.Graphics.MeasureString(mText, Font);
-					e.Graphics.DrawString(mText, Font, solidBrush2, new PointF((ImageList == null && mButtonIcon == null) ? 5 : 30, (float)(base.Size.Height / 2) - sizeF2.Height / 2f));
+					SizeF textSize = e.Graphics.MeasureString(mText, Font);
+					e.Graphics.DrawString(mText, Font, textBrush, new PointF((ImageList == null && mButtonIcon == null) ? 5 : 30, (float)(base.Size.Height / 2) - textSize.Height / 2f));
 				}
 				if (mButtonIcon != null)
 				{
@@ -447,58 +447,58 @@ namespace TELDAFEN.CarDiagnosticCenter.NavigationButton
 			{
 				if (!Enabled)
 				{
-					color = Color.FromArgb(226, 226, 226);
-					color2 = Color.WhiteSmoke;
+					topColor1 = Color.FromArgb(226, 226, 226);
+					topColor2 = Color.WhiteSmoke;
 				}
 				else if (isMouseIn)
 				{
 					if (buttonPress || buttonPressed)
 					{
-						color = col_Office2007Blue_ButtonMousePressedTop1;
-						color2 = col_Office2007Blue_ButtonMousePressedTop2;
-						color3 = col_Office2007Blue_ButtonMousePressedBottom1;
-						color4 = col_Office2007Blue_ButtonMousePressedBottom2;
+						topColor1 = col_Office2007Blue_ButtonMousePressedTop1;
+						topColor2 = col_Office2007Blue_ButtonMousePressedTop2;
+						bottomColor1 = col_Office2007Blue_ButtonMousePressedBottom1;
+						bottomColor2 = col_Office2007Blue_ButtonMousePressedBottom2;
 					}
 					else
 					{
-						color = col_Office2007Blue_ButtonHoverTop1;
-						color2 = col_Office2007Blue_ButtonHoverTop2;
-						color3 = col_Office2007Blue_ButtonHoverBottom1;
-						color4 = col_Office2007Blue_ButtonHoverBottom2;
+						topColor1 = col_Office2007Blue_ButtonHoverTop1;
+						topColor2 = col_Office2007Blue_ButtonHoverTop2;
+						bottomColor1 = col_Office2007Blue_ButtonHoverBottom1;
+						bottomColor2 = col_Office2007Blue_ButtonHoverBottom2;
 					}
 				}
 				else if (buttonPressed)
 				{
-					color = col_Office2007Blue_ButtonPressedTop1;
-					color2 = col_Office2007Blue_ButtonPressedTop2;
-					color3 = col_Office2007Blue_ButtonPressedBottom1;
-					color4 = col_Office2007Blue_ButtonPressedBottom2;
+					topColor1 = col_Office2007Blue_ButtonPressedTop1;
+					topColor2 = col_Office2007Blue_ButtonPressedTop2;
+					bottomColor1 = col_Office2007Blue_ButtonPressedBottom1;
+					bottomColor2 = col_Office2007Blue_ButtonPressedBottom2;
 				}
 				else
 				{
-					color = col_Office2007Blue_ButtonUnpressTop1;
-					color2 = col_Office2007Blue_ButtonUnpressTop2;
-					color3 = col_Office2007Blue_ButtonUnpressBottom1;
-					color4 = col_Office2007Blue_ButtonUnpressBottom2;
+					topColor1 = col_Office2007Blue_ButtonUnpressTop1;
+					topColor2 = col_Office2007Blue_ButtonUnpressTop2;
+					bottomColor1 = col_Office2007Blue_ButtonUnpressBottom1;
+					bottomColor2 = col_Office2007Blue_ButtonUnpressBottom2;
 				}
-				int num2 = (int)((base.Size.Height - 1) * 0.4);
-				Rectangle rect6 = new Rectangle(1, 1, base.Size.Width - 1, num2);
-				Brush brush4 = new System.Drawing.Drawing2D.LinearGradientBrush(rect6, color, color2, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
-				e.Graphics.FillRectangle(brush4, rect6);
-				brush4.Dispose();
-				Rectangle rect7 = new Rectangle(1, num2 - 1, base.Size.Width - 1, base.Size.Height - num2 + 1);
-				Brush brush5 = new System.Drawing.Drawing2D.LinearGradientBrush(rect7, color3, color4, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
-				e.Graphics.FillRectangle(brush5, rect7);
-				brush5.Dispose();
-				Rectangle rect8 = new Rectangle(0, 0, base.Size.Width - 1, base.Size.Height - 1);
-				using (Pen pen3 = new Pen(col_Office2007Blue_Border, 1f))
+				int topHeight = (int)((base.Size.Height - 1) * 0.4);
+				Rectangle topRect = new Rectangle(1, 1, base.Size.Width - 1, topHeight);
+				Brush topBrush = new System.Drawing.Drawing2D.LinearGradientBrush(topRect, topColor1, topColor2, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
+				e.Graphics.FillRectangle(topBrush, topRect);
+				topBrush.Dispose();
+				Rectangle bottomRect = new Rectangle(1, topHeight - 1, base.Size.Width - 1, base.Size.Height - topHeight + 1);
+				Brush bottomBrush = new System.Drawing.Drawing2D.LinearGradientBrush(bottomRect, bottomColor1, bottomColor2, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
+				e.Graphics.FillRectangle(bottomBrush, bottomRect);
+				bottomBrush.Dispose();
+				Rectangle borderRect = new Rectangle(0, 0, base.Size.Width - 1, base.Size.Height - 1);
+				using (Pen pen = new Pen(col_Office2007Blue_Border, 1f))
 				{
-					e.Graphics.DrawRectangle(pen3, rect8);
+					e.Graphics.DrawRectangle(pen, borderRect);
 				}
-				using (SolidBrush solidBrush3 = new SolidBrush(base.Enabled ? ForeColor : Color.Gray))
+				using (SolidBrush textBrush = new SolidBrush(base.Enabled ? ForeColor : Color.Gray))
 				{
-					SizeF sizeF3 = e.Graphics.MeasureString(mText, Font);
-					e.Graphics.DrawString(mText, Font, solidBrush3, new PointF((ImageList == null && mButtonIcon == null) ? 5 : 30, (float)(base.Size.Height / 2) - sizeF3.Height / 2f));
+					SizeF textSize = e.Graphics.MeasureString(mText, Font);
+					e.Graphics.DrawString(mText, Font, textBrush, new PointF((ImageList == null && mButtonIcon == null) ? 5 : 30, (float)(base.Size.Height / 2) - textSize.Height / 2f));
 				}
 				if (mButtonIcon != null)
 				{
