@@ -63,10 +63,10 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
         private void GenerateTree(ref List<int> pids)
         {
             //Dateiinfo in die Baumansicht einfügen
-            TreeNode tn = treeView1.Nodes.Add(Properties.Resources.RESAnalyzeChartInfoFile);
-            tn.Tag = new AnalyzerDataItem(0, AnalyzerDataItem.AnalyzeViewType.FileInformation); //in den Tag wird das Menü ergänzt
+            TreeNode tnFileInfo = treeView1.Nodes.Add(Properties.Resources.RESAnalyzeChartInfoFile);
+            tnFileInfo.Tag = new AnalyzerDataItem(0, AnalyzerDataItem.AnalyzeViewType.FileInformation); //in den Tag wird das Menü ergänzt
             if (_dataItem != null && _dataItem.ViewType == AnalyzerDataItem.AnalyzeViewType.FileInformation)
-                MakeNodeVisible(ref treeView1, ref tn);
+                MakeNodeVisible(ref treeView1, ref tnFileInfo);
 
             TreeNode tnSensor =   treeView1.Nodes.Add(Properties.Resources.RESAnalyzeChartSensordata);
             

@@ -280,9 +280,9 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
 				// SubItems[2] must hold the sensor id as plain hex without a "0x" prefix; a row
 				// with other text makes int.Parse throw and aborts Finish with the dialog still
 				// open.
-				int value = int.Parse(item.SubItems[2].Text, System.Globalization.NumberStyles.HexNumber);
+				int pid = int.Parse(item.SubItems[2].Text, System.Globalization.NumberStyles.HexNumber);
 				// extration of pids	
-				if (IsSensorChoosen(value))
+				if (IsSensorChoosen(pid))
 				{
 					item.SubItems[0].Checked = true;
 				}

@@ -214,9 +214,9 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Controls.GroupPanel
                                 // left and right sides lie on the outer frame.
                                 e.Graphics.DrawRectangle(p_Border, 0, 0, rect_CaptionBar.Width + 1, rect_CaptionBar.Height);
                             }
-                            using (SolidBrush sbr = new SolidBrush(Color.FromArgb(25, 73, 130)))
+                            using (SolidBrush br_CaptionText = new SolidBrush(Color.FromArgb(25, 73, 130)))
                             {
-                                e.Graphics.DrawString(mCaptionText, mCaptionFont, sbr, 3f, 3f);
+                                e.Graphics.DrawString(mCaptionText, mCaptionFont, br_CaptionText, 3f, 3f);
                             }
                             break;
 
@@ -231,9 +231,9 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Controls.GroupPanel
                                 e.Graphics.DrawRectangle(p_Border, rect_Framing);
                                 e.Graphics.DrawRectangle(p_Border, 0, 0, rect_CaptionBar.Width + 1, rect_CaptionBar.Height);
                             }
-                            using (SolidBrush sbr = new SolidBrush(Color.FromArgb(25, 73, 130)))
+                            using (SolidBrush br_CaptionText = new SolidBrush(Color.FromArgb(25, 73, 130)))
                             {
-                                e.Graphics.DrawString(mCaptionText, mCaptionFont, sbr, 3f, 3f);
+                                e.Graphics.DrawString(mCaptionText, mCaptionFont, br_CaptionText, 3f, 3f);
                             }
                             break;
                     }
@@ -259,9 +259,9 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Controls.GroupPanel
                     }
 
                     // draw caption text
-                    using (SolidBrush sbr = new SolidBrush(Color.White))
+                    using (SolidBrush br_CaptionText = new SolidBrush(Color.White))
                     {
-                        e.Graphics.DrawString(mCaptionText, mCaptionFont, sbr, 3f, 3f);
+                        e.Graphics.DrawString(mCaptionText, mCaptionFont, br_CaptionText, 3f, 3f);
                     }
                     break;
 
