@@ -30,7 +30,7 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Formulare
         private void UpdateDialog_Paint(object sender, PaintEventArgs e)
         {
             Rectangle rect = new Rectangle(0, 0, base.Size.Width - 1, base.Size.Height - 1);
-            e.Graphics.FillRectangle(new LinearGradientBrush(rect, Color.FromArgb(214, 0xe2, 0xf7), Color.FromArgb(0x7b, 0xa5, 0xde), (float)90f), rect);
+            e.Graphics.FillRectangle(new LinearGradientBrush(rect, Color.FromArgb(214, 0xe2, 0xf7), Color.FromArgb(0x7b, 0xa5, 0xde), 90f), rect);
             e.Graphics.DrawRectangle(new Pen(Color.DarkBlue), rect);
         }
 

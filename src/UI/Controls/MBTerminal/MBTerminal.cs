@@ -313,7 +313,7 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Controls.MBTerminal
                             ReadLineEventArgs re = new ReadLineEventArgs(commingInputString, true);
                             if (ReadLine != null)
                             {
-                                ReadLine((object)this, re);
+                                ReadLine(this, re);
                             }
 
                             this.DrawInputString(re.CommingInputStrWithNL);

@@ -40,7 +40,7 @@ namespace TELDAFEN.CarDiagnosticCenter.UI.Controls.misc
             }
             else if (this.state == ButtonState.Hover)
             {
-                e.Graphics.FillRectangle(new LinearGradientBrush(e.ClipRectangle, Color.FromArgb(200, 180, 140), Color.FromArgb(0xff, 240, 200), (float) 90f, true), e.ClipRectangle);
+                e.Graphics.FillRectangle(new LinearGradientBrush(e.ClipRectangle, Color.FromArgb(200, 180, 140), Color.FromArgb(0xff, 240, 200), 90f, true), e.ClipRectangle);
                 e.Graphics.DrawRectangle(new Pen(Color.DarkBlue, 1f), 0, 0, e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1);
                 e.Graphics.DrawString("x", new Font("Arial", 8f, FontStyle.Bold), new SolidBrush(Color.Black), new PointF(4f, 1f));
             }
