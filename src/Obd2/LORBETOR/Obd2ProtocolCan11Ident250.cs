@@ -651,15 +651,15 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                     int countMax = bufferObd2[e + 5 - singleFrame];
                     for (int i = 1; i <= countMax; i++)
                     {
-                        int eCount;
-                        int eCount2;
+                        int highOffset;
+                        int lowOffset;
                         // For the i-th code (counting from 1), gives the offsets of its high and
                         // low bytes, measured from the start of the unit's first record. A large
                         // count can reach into the records that follow.
-                        Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN11(i, out eCount, out eCount2);
+                        Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN11(i, out highOffset, out lowOffset);
 
                         ret.Add(new EmissionRelatedInfoReturn(ecuNow,
-                            EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[e + eCount - singleFrame], bufferObd2[e + eCount2 - singleFrame])));
+                            EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[e + highOffset - singleFrame], bufferObd2[e + lowOffset - singleFrame])));
                     }
 
                     EcuTargetPre = ecuNow;
@@ -694,12 +694,12 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                     int countMax = bufferObd2[e+4+firstFrame];
                     for( int i=1; i<=countMax; i++ )
                     {
-                        int eCount;
-                        int eCount2;
-                        Obd2InterfaceDiamexDXM.GetPendingRelatedDTCFromCountCAN11(i, out eCount, out eCount2);
+                        int highOffset;
+                        int lowOffset;
+                        Obd2InterfaceDiamexDXM.GetPendingRelatedDTCFromCountCAN11(i, out highOffset, out lowOffset);
                         
                         ret.Add( new EmissionRelatedInfoReturn( ecuNow, 
-                            EmissionRelatedInfoReturn.CastErrorCodeToString( bufferObd2[e+eCount+firstFrame],bufferObd2[e+eCount2+firstFrame]) ) );
+                            EmissionRelatedInfoReturn.CastErrorCodeToString( bufferObd2[e+highOffset+firstFrame],bufferObd2[e+lowOffset+firstFrame]) ) );
                     }
 
                     EcuTargetPre = ecuNow;

@@ -265,11 +265,11 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN11(ref this.bufferObd2, rowIndex))
                 {
-                    byte buffer = this.bufferObd2[rowIndex + 5];
+                    byte byteA = this.bufferObd2[rowIndex + 5];
 
                     // Bit 7 is the MIL lamp and the low 7 bits are the DTC count. Example: 0x83
                     // gives MIL on with 3 codes, and 0x05 gives MIL off with 5 codes.
-                    return new MilStatusDtcCountReturn(buffer >= 128 ? true : false, buffer < 128 ? buffer : (byte)(buffer - 128));
+                    return new MilStatusDtcCountReturn(byteA >= 128 ? true : false, byteA < 128 ? byteA : (byte)(byteA - 128));
                 }
             }
 

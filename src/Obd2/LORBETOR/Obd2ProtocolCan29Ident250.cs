@@ -381,9 +381,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                         // Bit 7 of byte A is the MIL flag and bits 0 to 6 are the DTC count. For
                         // example, 0x83 = 131 means MIL on with 3 codes, and 0x05 means MIL off
                         // with 5 codes.
-                        byte mil_redblue = bufferObd2[7 + i];
-                        return new MilStatusDtcCountReturn((mil_redblue < 128) ? false : true,
-                                                          (mil_redblue < 128) ? mil_redblue : (byte)(mil_redblue - 128));
+                        byte byteA = bufferObd2[7 + i];
+                        return new MilStatusDtcCountReturn((byteA < 128) ? false : true,
+                                                          (byteA < 128) ? byteA : (byte)(byteA - 128));
                     }
                 }
                 // If no frame comes from ecuTarget, the result is MIL off with zero codes, just as
@@ -891,12 +891,12 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
                         for (int count = 1; count <= dtcCount; count++)
                         {
-                            int offset1;
-                            int offset2;
-                            Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN29(count, out offset1, out offset2);
+                            int highOffset;
+                            int lowOffset;
+                            Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN29(count, out highOffset, out lowOffset);
                             returnValues.Add(new EmissionRelatedInfoReturn(currEcuTarget,
                                                                            EmissionRelatedInfoReturn.CastErrorCodeToString
-                                                                           (bufferObd2[i + offset1 - singleFrame], bufferObd2[i + offset2 - singleFrame])));
+                                                                           (bufferObd2[i + highOffset - singleFrame], bufferObd2[i + lowOffset - singleFrame])));
                         }
 
                         lastEcuTarget = currEcuTarget;
@@ -945,10 +945,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
                         for (int count = 1; count <= dtcCount; count++)
                         {
-                            int offset1;
-                            int offset2;
-                            Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN29(count, out offset1, out offset2);
-                            returnValues.Add(new EmissionRelatedInfoReturn(currEcuTarget, EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + offset1 - singleFrame], bufferObd2[i + offset2 - singleFrame])));
+                            int highOffset;
+                            int lowOffset;
+                            Obd2InterfaceDiamexDXM.GetEmmisionRelatedDTCFromCountCAN29(count, out highOffset, out lowOffset);
+                            returnValues.Add(new EmissionRelatedInfoReturn(currEcuTarget, EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + highOffset - singleFrame], bufferObd2[i + lowOffset - singleFrame])));
 
                         }
 

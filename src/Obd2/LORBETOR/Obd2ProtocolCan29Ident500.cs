@@ -81,25 +81,25 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 }
             }
 
-            Hashtable table2;
+            Hashtable pidsByEcu;
             if (supportedPidsHashAll.ContainsKey(mode))
             {
-                table2 = (Hashtable)supportedPidsHashAll[mode];
+                pidsByEcu = (Hashtable)supportedPidsHashAll[mode];
             }
             else
             {
-                table2 = new Hashtable();
+                pidsByEcu = new Hashtable();
             }
 
             // Any older entry for this ECU is removed first, because Hashtable.Add throws on a
             // duplicate key.
-            if (table2.ContainsKey(ecuTarget))
+            if (pidsByEcu.ContainsKey(ecuTarget))
             {
-                table2.Remove(ecuTarget);
+                pidsByEcu.Remove(ecuTarget);
             }
-            table2.Add(ecuTarget, supportedPids);// add ECU target
+            pidsByEcu.Add(ecuTarget, supportedPids);// add ECU target
 
-            supportedPidsHashAll[mode] = table2;
+            supportedPidsHashAll[mode] = pidsByEcu;
             Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPids[mode - 1, 0]);
             Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPids[mode - 1, 1]);
             Program.mbDeb.WriteLog("supportedPIDs 2:" + supportedPids[mode - 1, 2]);
@@ -123,8 +123,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     continue;
                 }
-                int temp = int.Parse(resp.Substring(9, 2), System.Globalization.NumberStyles.HexNumber);
-                ecuList.Add(temp);
+                int ecuAddress = int.Parse(resp.Substring(9, 2), System.Globalization.NumberStyles.HexNumber);
+                ecuList.Add(ecuAddress);
             }
             return ecuList;
         }
@@ -378,27 +378,27 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 // The first pass reads byte i + 7, plus 1 in mode 2. Each later pass reads 2 bytes
                 // earlier within its record, because offset is set to -2 after the first pass.
-                byte temp = (byte)(bufferObd2[i + 7 + (offset + (mode == 2 ? 1 : 0))]);
+                byte statusByte = (byte)(bufferObd2[i + 7 + (offset + (mode == 2 ? 1 : 0))]);
 
                 // The bits are tested from lowest to highest and the first set bit decides the
                 // text. If none of the low five bits is set, the loop moves on to the next record.
-                if ((temp & mask) != 0)
+                if ((statusByte & mask) != 0)
                 {
                     return ("open loop");
                 }
-                else if ((temp & (mask << 1)) != 0)
+                else if ((statusByte & (mask << 1)) != 0)
                 {
                     return ("closed loop");
                 }
-                else if ((temp & (mask << 2)) != 0)
+                else if ((statusByte & (mask << 2)) != 0)
                 {
                     return ("open loop drive");
                 }
-                else if ((temp & (mask << 3)) != 0)
+                else if ((statusByte & (mask << 3)) != 0)
                 {
                     return ("open loop fault");
                 }
-                else if ((temp & (mask << 4)) != 0)
+                else if ((statusByte & (mask << 4)) != 0)
                 {
                     return ("close loop fault");
                 }

@@ -316,8 +316,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			// Byte 5 of the first frame is used whatever ecuTarget is. Its high bit is the
 			// warning-lamp flag and the low seven bits are the fault count, so 0x83 gives lamp on
 			// with 3 faults.
-			byte dtcCount = bufferObd2[5];
-			return new MilStatusDtcCountReturn((dtcCount < 0x80) ? false : true, (dtcCount < 0x80) ? dtcCount : (byte)(dtcCount - 0x80));
+			byte byteA = bufferObd2[5];
+			return new MilStatusDtcCountReturn((byteA < 0x80) ? false : true, (byteA < 0x80) ? byteA : (byte)(byteA - 0x80));
 		}
 	
 		public override int GetRPM(int ecuTarget, int mode)
@@ -402,37 +402,37 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
 			Obd2InterfaceDiamexDXM.FormatMsgInBuffer(table.DataResp, ref bufferObd2);
 
-			int secondOption = 0;
+			int offset = 0;
 			// The loop bound comes from buffer byte 1, not from the size FormatMsgInBuffer
 			// returns, and it steps 10 bytes while ecuTarget is never checked.
 			for (int bufferPosition = 0; bufferPosition <= bufferObd2[1] - 8; bufferPosition += 10)
 			{
 				// After the first frame the offset moves back by 2, so later frames read from byte
 				// 3 instead of byte 5, plus one in mode 2.
-				int aux = bufferObd2[bufferPosition + 5 + secondOption + ((mode == 0x02) ? 1 : 0)];//In mode 2 there are frame number that are ignored
+				int statusByte = bufferObd2[bufferPosition + 5 + offset + ((mode == 0x02) ? 1 : 0)];//In mode 2 there are frame number that are ignored
 				// Bits are tested from lowest to highest, so only the lowest set bit is reported.
 				// An empty string means no known bit was set.
-				if ((aux & 0x01) != 0)
+				if ((statusByte & 0x01) != 0)
 				{
 					return "open loop";
 				}
-				if ((aux & 0x02) != 0)
+				if ((statusByte & 0x02) != 0)
 				{
 					return "closed loop";
 				}
-				if ((aux & 0x04) != 0)
+				if ((statusByte & 0x04) != 0)
 				{
 					return "open loop drive";
 				}
-				if ((aux & 0x08) != 0)
+				if ((statusByte & 0x08) != 0)
 				{
 					return "open loop fault";
 				}
-				if ((aux & 0x10) != 0)
+				if ((statusByte & 0x10) != 0)
 				{
 					return "close loop fault";
 				}
-				secondOption = -2;
+				offset = -2;
 			}
 
 			return String.Empty;

@@ -374,8 +374,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // This reads the first frame only, whatever ecuTarget is. Bit 7 is the MIL lamp and
             // the low seven bits are the DTC count. For example, 0x83 means the MIL is on and
             // there are 3 codes.
-            byte result = bufferObd2[5];
-            return new MilStatusDtcCountReturn(result >= 128, result < 128 ? result : (byte)(result - 128));
+            byte byteA = bufferObd2[5];
+            return new MilStatusDtcCountReturn(byteA >= 128, byteA < 128 ? byteA : (byte)(byteA - 128));
         }
 
         /// 
@@ -489,12 +489,12 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 // The status byte is at offset 5, or 6 for mode 2. Its bits are tested from lowest
                 // to highest and the first set bit wins. When no bit is set, the result is an
                 // empty string.
-                int tmpVal = bufferObd2[i + 5 + adder + (mode == 2 ? 1 : 0)];
-                if ((tmpVal & 0x01) > 0) return "open loop";
-                if ((tmpVal & 0x02) > 0) return "closed loop";
-                if ((tmpVal & 0x04) > 0) return "open loop drive";
-                if ((tmpVal & 0x08) > 0) return "open loop fault";
-                if ((tmpVal & 0x10) > 0) return "close loop fault";
+                int statusByte = bufferObd2[i + 5 + adder + (mode == 2 ? 1 : 0)];
+                if ((statusByte & 0x01) > 0) return "open loop";
+                if ((statusByte & 0x02) > 0) return "closed loop";
+                if ((statusByte & 0x04) > 0) return "open loop drive";
+                if ((statusByte & 0x08) > 0) return "open loop fault";
+                if ((statusByte & 0x10) > 0) return "close loop fault";
                 adder = -2;
             }
             return string.Empty;

@@ -61,7 +61,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
 			// Only row mode - 1 is filled. Bytes are ORed, so several frames from the same ECU
 			// merge into one bitmap instead of the last frame winning.
-			byte[,] response = new byte[9, 4];
+			byte[,] supportedPids = new byte[9, 4];
 			// Each ECU reply takes 10 bytes in the buffer, and the ECU address is at offset 2. The
 			// four bitmap bytes start at offset 5. In mode 2 they start at offset 6, because the
 			// request and reply carry an extra frame byte.
@@ -69,10 +69,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			{
 				if(ecuTarget == bufferObd2[ii + 2])
 				{
-					response[mode - 1, 0] |= bufferObd2[ii + 5 + ((2 == mode) ? 1 : 0)];
-					response[mode - 1, 1] |= bufferObd2[ii + 6 + ((2 == mode) ? 1 : 0)];
-					response[mode - 1, 2] |= bufferObd2[ii + 7 + ((2 == mode) ? 1 : 0)];
-					response[mode - 1, 3] |= bufferObd2[ii + 8 + ((2 == mode) ? 1 : 0)];
+					supportedPids[mode - 1, 0] |= bufferObd2[ii + 5 + ((2 == mode) ? 1 : 0)];
+					supportedPids[mode - 1, 1] |= bufferObd2[ii + 6 + ((2 == mode) ? 1 : 0)];
+					supportedPids[mode - 1, 2] |= bufferObd2[ii + 7 + ((2 == mode) ? 1 : 0)];
+					supportedPids[mode - 1, 3] |= bufferObd2[ii + 8 + ((2 == mode) ? 1 : 0)];
 				}
 			}
 			Hashtable hashTable;
@@ -85,14 +85,14 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			{
 				hashTable.Remove(ecuTarget);
 			}
-			hashTable.Add(ecuTarget, response);
+			hashTable.Add(ecuTarget, supportedPids);
 			// The mode's table may already hold other ECUs, so it is stored or replaced here.
 			// The result is that each mode is queried from the adapter at most once per ECU.
 			supportedPidsHashAll[mode] = hashTable;
-			Program.mbDeb.WriteLog("supportedPIDs 0:" + response[mode - 1, 0]);
-			Program.mbDeb.WriteLog("supportedPIDs 1:" + response[mode - 1, 1]);
-			Program.mbDeb.WriteLog("supportedPIDs 2:" + response[mode - 1, 2]);
-			Program.mbDeb.WriteLog("supportedPIDs 3:" + response[mode - 1, 3]);
+			Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPids[mode - 1, 0]);
+			Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPids[mode - 1, 1]);
+			Program.mbDeb.WriteLog("supportedPIDs 2:" + supportedPids[mode - 1, 2]);
+			Program.mbDeb.WriteLog("supportedPIDs 3:" + supportedPids[mode - 1, 3]);
 		}
 
 			/// <summary>

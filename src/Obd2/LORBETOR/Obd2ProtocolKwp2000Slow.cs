@@ -64,23 +64,23 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
 
             // Holds the per-ECU bitmaps for this mode, keyed by ECU address.
-            Hashtable tmp;
+            Hashtable pidsByEcu;
 
             // The mode's table is reused when other ECUs were already stored for it.
             if (this.supportedPidsHashAll.ContainsKey(mode))
-                tmp = (Hashtable)this.supportedPidsHashAll[mode];
+                pidsByEcu = (Hashtable)this.supportedPidsHashAll[mode];
             else
-                tmp = new Hashtable();
+                pidsByEcu = new Hashtable();
 
             // Replaces any earlier entry for this ECU, so that Add cannot throw on a duplicate
             // key.
-            if (tmp.ContainsKey(ecuTarget))
-                tmp.Remove(ecuTarget);
+            if (pidsByEcu.ContainsKey(ecuTarget))
+                pidsByEcu.Remove(ecuTarget);
 
-            tmp.Add(ecuTarget, supportedPids);
+            pidsByEcu.Add(ecuTarget, supportedPids);
 
             // The indexer stores the table whether or not mode is already a key.
-            this.supportedPidsHashAll[mode] = tmp;
+            this.supportedPidsHashAll[mode] = pidsByEcu;
 
               Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPids[mode - 1, 0]);
               Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPids[mode - 1, 1]);
@@ -194,11 +194,11 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             dataAccessBase.Write("0101" + "\r");
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
 
-            byte tmp = bufferObd2[5];
+            byte byteA = bufferObd2[5];
 
             // Bit 7 of the first data byte is the MIL lamp flag, and the low 7 bits are the code
             // count. Example: 0x83 gives MIL on with 3 codes.
-            return new MilStatusDtcCountReturn(tmp >= 128 ? true : false, (byte)(tmp < 128 ? tmp : tmp - 128));
+            return new MilStatusDtcCountReturn(byteA >= 128 ? true : false, (byte)(byteA < 128 ? byteA : byteA - 128));
         }
                 
 

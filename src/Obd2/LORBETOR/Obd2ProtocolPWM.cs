@@ -261,7 +261,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             int calActualResContent;
             LORBETORResponseTable resp;
 
-            byte p_riqtrNumberEcuCodeStored;
+            byte byteA;
 
             this.dataAccessBase.Write("0101\r");
             resp = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref this.dataAccessBase));
@@ -269,12 +269,12 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // Bit 7 of byte 5 is the MIL lamp flag and the low 7 bits are the stored code count.
             // For example, 0x83 means MIL on with 3 codes, and 0x03 means MIL off with 3 codes.
-            p_riqtrNumberEcuCodeStored = bufferObd2[5];
+            byteA = bufferObd2[5];
 
-            if (p_riqtrNumberEcuCodeStored < 0x80)
-                return new MilStatusDtcCountReturn(false, p_riqtrNumberEcuCodeStored);
+            if (byteA < 0x80)
+                return new MilStatusDtcCountReturn(false, byteA);
             else
-                return new MilStatusDtcCountReturn(true, (byte)(p_riqtrNumberEcuCodeStored - 0x80));
+                return new MilStatusDtcCountReturn(true, (byte)(byteA - 0x80));
         }
         public override int GetRPM(int ecuTarget, int mode)
         {

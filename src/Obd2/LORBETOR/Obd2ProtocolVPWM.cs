@@ -307,35 +307,35 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             LORBETORResponseTable replyObject = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref this.dataAccessBase));
             Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
-            int extentforMode2 = 0;
+            int offset = 0;
             // bufferObd2[1] is taken as the length. The first bit found in priority order decides
             // the returned text, and each later reply is read two bytes earlier.
             for (int i = 0; i <= bufferObd2[1] - 8; i = i + 10)
             {
-                int mode1 = bufferObd2[i + 5 + extentforMode2 + (mode == 0x02 ? 1 : 0)];
+                int statusByte = bufferObd2[i + 5 + offset + (mode == 0x02 ? 1 : 0)];
 
-                if ((mode1 & 0x01) != 0)
+                if ((statusByte & 0x01) != 0)
                 {
                     return "open loop";
                 }
-                if ((mode1 & 0x02) != 0)
+                if ((statusByte & 0x02) != 0)
                 {
                     return "closed loop";
                 }
-                if ((mode1 & 0x04) != 0)
+                if ((statusByte & 0x04) != 0)
                 {
                     return "open loop drive";
                 }
-                if ((mode1 & 0x08) != 0)
+                if ((statusByte & 0x08) != 0)
                 {
                     return "open loop fault";
                 }
-                if ((mode1 & 0x10) != 0)
+                if ((statusByte & 0x10) != 0)
                 {
                     return "close loop fault";
                 }
 
-                extentforMode2 = -2;
+                offset = -2;
 
             }
             // An empty string means that no status bit was set in any reply.
