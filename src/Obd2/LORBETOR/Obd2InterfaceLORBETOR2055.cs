@@ -128,8 +128,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 		public static void ClearBufferArray(ref byte[] buffer)
 		{
 			// The last valid index; the loop sets every element from 0 to it.
-			int bufferObd2_LayoutPosition=buffer.GetLength(0) - 1;
-			for(int i=0; i<=bufferObd2_LayoutPosition; i++)
+			int lastIndex=buffer.GetLength(0) - 1;
+			for(int i=0; i<=lastIndex; i++)
 			{
 				buffer[i] = 0;
 			}
@@ -225,12 +225,12 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			ClearBufferArray(ref buffer);
 
 			int msgLength=0;
-			var msgLength2=0;
+			var byteIndex=0;
 			for(int i=0; i<=message.Length - 1; i += 2)
 			{
-				buffer[msgLength2] = byte.Parse(message.Substring(i, 2), System.Globalization.NumberStyles.HexNumber);
-				msgLength=msgLength2 + 1;
-				msgLength2++;
+				buffer[byteIndex] = byte.Parse(message.Substring(i, 2), System.Globalization.NumberStyles.HexNumber);
+				msgLength=byteIndex + 1;
+				byteIndex++;
 			}
 
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(buffer, buffer.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
