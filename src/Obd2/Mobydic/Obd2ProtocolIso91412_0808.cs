@@ -284,12 +284,12 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 			
 			// Only the first record is read, whatever ecuTarget is.
-			byte DtcCount = this.bufferObd2[5];
+			byte byteA = this.bufferObd2[5];
 			// Bit 7 of the byte is the warning lamp, and bits 0 to 6 hold the code count. For
 			// example, 0x83 means the lamp is on with 3 codes, and 0x03 means the lamp is off with
 			// 3 codes.
-			bool DtcState = DtcCount < 0x80 ? false : true;
-			return new MilStatusDtcCountReturn(DtcState, (DtcState == false? DtcCount : Convert.ToByte(DtcCount - 128)));
+			bool milOn = byteA < 0x80 ? false : true;
+			return new MilStatusDtcCountReturn(milOn, (milOn == false? byteA : Convert.ToByte(byteA - 128)));
 		}//GetMilStatusDtcCount
 
 		public override int GetRPM(int ecuTarget, int mode)

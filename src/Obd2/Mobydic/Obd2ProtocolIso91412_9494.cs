@@ -77,7 +77,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                                    MBTraceLogger.MBTraceTypes.Obd2Communication);
             // Only row mode - 1 of this 9 x 4 array is filled. Callers read the four support bytes
             // for this mode from that row of the stored array.
-            var temp = new Byte[9, 4];
+            var supportedPids = new Byte[9, 4];
             // The reply holds one 10-byte record per answering control unit, with the unit's
             // address at offset 2. Records from other units are skipped, and a partial record at
             // the end is ignored.
@@ -90,10 +90,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 // Bytes from several records of the same unit are OR-ed together, so a PID counts
                 // as supported if any of them reports it. In mode 2 the data is shifted one byte
                 // to the right, which is why every mode 2 index gets + 1.
-                temp[mode - 1, 0] |= bufferObd2[j + 5 + ((mode == 2) ? 1 : 0)];
-                temp[mode - 1, 1] |= bufferObd2[j + 6 + ((mode == 2) ? 1 : 0)];
-                temp[mode - 1, 2] |= bufferObd2[j + 7 + ((mode == 2) ? 1 : 0)];
-                temp[mode - 1, 3] |= bufferObd2[j + 8 + ((mode == 2) ? 1 : 0)];
+                supportedPids[mode - 1, 0] |= bufferObd2[j + 5 + ((mode == 2) ? 1 : 0)];
+                supportedPids[mode - 1, 1] |= bufferObd2[j + 6 + ((mode == 2) ? 1 : 0)];
+                supportedPids[mode - 1, 2] |= bufferObd2[j + 7 + ((mode == 2) ? 1 : 0)];
+                supportedPids[mode - 1, 3] |= bufferObd2[j + 8 + ((mode == 2) ? 1 : 0)];
             }
 
             Hashtable suppPidsModeECU;
@@ -112,16 +112,16 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             {
                 suppPidsModeECU.Remove(ecuTarget);
             }
-            suppPidsModeECU.Add(ecuTarget, temp);
+            suppPidsModeECU.Add(ecuTarget, supportedPids);
             
             // The table is keyed first by mode and then by unit address. A mode seen for the first
             // time gets its own inner table here.
             supportedPidsHashAll[mode] = suppPidsModeECU;
 
-            Program.mbDeb.WriteLog("supportedPIDs 0:" + temp [mode - 1, 0]);
-            Program.mbDeb.WriteLog("supportedPIDs 1:" + temp [mode - 1, 1]);
-            Program.mbDeb.WriteLog("supportedPIDs 2:" + temp [mode - 1, 2]);
-            Program.mbDeb.WriteLog("supportedPIDs 3:" + temp [mode - 1, 3]);
+            Program.mbDeb.WriteLog("supportedPIDs 0:" + supportedPids [mode - 1, 0]);
+            Program.mbDeb.WriteLog("supportedPIDs 1:" + supportedPids [mode - 1, 1]);
+            Program.mbDeb.WriteLog("supportedPIDs 2:" + supportedPids [mode - 1, 2]);
+            Program.mbDeb.WriteLog("supportedPIDs 3:" + supportedPids [mode - 1, 3]);
         }
 
         public override Collection<FreezeFrameReturn> GetFreezeFrameData(int ecuTarget)
@@ -383,14 +383,14 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             // The fuel system status byte is read at offset 5 in the first record only. The offset
             // shift set at the end of each pass makes every later record read from offset 3
             // instead.
-            var i_fsc = 0;
+            var offset = 0;
             // Records are stepped in units of 10 bytes. The loop stops once fewer than 8 bytes of
             // the current record remain.
             for (int j = 0; j + 8 <= bufferObd2[1]; j += 10)
             {
                 if (ecuTarget == bufferObd2[j + 2])
                 {
-                    switch (bufferObd2[(j + 5 + i_fsc) + ((mode == 2) ? 1 : 0)])
+                    switch (bufferObd2[(j + 5 + offset) + ((mode == 2) ? 1 : 0)])
                     {
                         // Only the J1979 status bits are mapped. Any other byte falls through, and
                         // the loop moves on to the next record.
@@ -412,7 +412,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                             return "reserved";
                     }
                 }
-                i_fsc = -2;
+                offset = -2;
             }
             // An empty string means no matching record carried a known status value.
             return string.Empty;
@@ -1120,7 +1120,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             {
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
-            var coll = new VehicleSpecificInformation();
+            var vehicleInfo = new VehicleSpecificInformation();
             // Each 11-byte record holds four characters at offsets 6 to 9, and zero bytes are
             // skipped as padding. With five records this gives at most 20 characters before
             // padding is removed.
@@ -1128,22 +1128,22 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             {
                 if (bufferObd2[j + 6] != 0)
                 {
-                    coll.VIN = coll.VIN + Convert.ToString((char) bufferObd2[j + 6]);
+                    vehicleInfo.VIN = vehicleInfo.VIN + Convert.ToString((char) bufferObd2[j + 6]);
                 }
                 if (bufferObd2[j + 7] != 0)
                 {
-                    coll.VIN = coll.VIN + Convert.ToString((char) bufferObd2[j + 7]);
+                    vehicleInfo.VIN = vehicleInfo.VIN + Convert.ToString((char) bufferObd2[j + 7]);
                 }
                 if (bufferObd2[j + 8] != 0)
                 {
-                    coll.VIN = coll.VIN + Convert.ToString((char) bufferObd2[j + 8]);
+                    vehicleInfo.VIN = vehicleInfo.VIN + Convert.ToString((char) bufferObd2[j + 8]);
                 }
                 if (bufferObd2[j + 9] != 0)
                 {
-                    coll.VIN = coll.VIN + Convert.ToString((char) bufferObd2[j + 9]);
+                    vehicleInfo.VIN = vehicleInfo.VIN + Convert.ToString((char) bufferObd2[j + 9]);
                 }
             }
-            return coll;
+            return vehicleInfo;
         }
 
         public override double GetFuelRailPressure(int ecuTarget, int mode)

@@ -292,10 +292,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             // Only the first record is read. The ecuTarget argument is not compared against the
             // record's address here.
-            Byte errTemp = bufferObd2[5];
+            Byte byteA = bufferObd2[5];
             // Bit 7 is the MIL flag, and the low seven bits are the DTC count. Example: 0x83 gives
             // MIL on with 3 codes, and 0x05 gives MIL off with 5 codes.
-            return new MilStatusDtcCountReturn(errTemp >= 128, errTemp < 128 ? errTemp : (Byte)(errTemp - 128));
+            return new MilStatusDtcCountReturn(byteA >= 128, byteA < 128 ? byteA : (Byte)(byteA - 128));
 
         }
 

@@ -251,10 +251,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            byte intCountDtc = bufferObd2[5];
+            byte byteA = bufferObd2[5];
             // Bit 7 is the MIL flag and the lower seven bits are the DTC count. For example, 0x83
             // (131) gives MIL on with 3 codes, and 0x05 gives MIL off with 5 codes.
-            return new MilStatusDtcCountReturn((intCountDtc >= 128), (intCountDtc >= 128) ? (byte)(intCountDtc - 128) : intCountDtc);
+            return new MilStatusDtcCountReturn((byteA >= 128), (byteA >= 128) ? (byte)(byteA - 128) : byteA);
         }
 
         /// <summary>

@@ -287,10 +287,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             // Only the first data set is read, so ecuTarget has no effect here. In a multi-ECU
             // reply, the first ECU's byte is used.
-            var returnByte = bufferObd2[5];
+            var byteA = bufferObd2[5];
             // The top bit is the MIL flag and the lower seven bits are the count. For example,
             // 0x83 means the lamp is on with 3 codes; 0x05 means the lamp is off with 5 codes.
-            return new MilStatusDtcCountReturn(returnByte >= 0x80, (byte)(returnByte < 0x80 ? returnByte : returnByte - 0x80));
+            return new MilStatusDtcCountReturn(byteA >= 0x80, (byte)(byteA < 0x80 ? byteA : byteA - 0x80));
         }
 
         /// <summary>

@@ -239,7 +239,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
         public override MilStatusDtcCountReturn GetMilStatusDtcCount(Int32 ecuTarget)
         {
-            byte bMilOn;
+            byte byteA;
             int iLengthBuffer;
 
             Program.mbDeb.WriteLog("@_Obd2ProtocolKwp2000Slow::GetMilStatusDtcCount",
@@ -284,11 +284,11 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             // Byte 5 packs the MIL flag into bit 7 and the DTC count into bits 0 to 6. For
             // example, 0x83 means MIL on with 3 codes, and 0x03 means MIL off with 3 codes. Only
             // the first record is read, and ecuTarget is ignored.
-            bMilOn = (byte)bufferObd2[5];
+            byteA = (byte)bufferObd2[5];
 
             // MIL on or MIL off. MIL off = LED is not colored, MIL on = LED is colored
             // see http://en.wikipedia.org/wiki/Malfunction_indicator_lamp for additional information
-            return new MilStatusDtcCountReturn(bMilOn >= 128, bMilOn < 128 ? (byte)bMilOn : (byte)(bMilOn - 128));
+            return new MilStatusDtcCountReturn(byteA >= 128, byteA < 128 ? (byte)byteA : (byte)(byteA - 128));
         }
 
         public override int GetRPM(Int32 ecuTarget, Int32 mode)
