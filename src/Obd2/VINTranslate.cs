@@ -109,93 +109,93 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2
         /// <returns>Reutrn the Country</returns>
         private string VINGetCountry()
         {
-            // vin13 holds the first character and vin1213 holds the first two. The first test that
-            // matches decides the country, so the order of the checks matters wherever ranges
-            // overlap.
-            String vin13 = _vinCode.Substring(0, 1);
-            String vin1213 = _vinCode.Substring(0, 2);
+            // firstChar holds the first character and firstTwoChars holds the first two. The
+            // first test that matches decides the country, so the order of the checks matters
+            // wherever ranges overlap.
+            String firstChar = _vinCode.Substring(0, 1);
+            String firstTwoChars = _vinCode.Substring(0, 2);
 
             //Check Country Code Position 1 AND 2
-            if (IsInRange(vin1213, "AA", "AH"))
+            if (IsInRange(firstTwoChars, "AA", "AH"))
                 return "South Africa";
-            if (IsInRange(vin13, "J", "J"))
+            if (IsInRange(firstChar, "J", "J"))
                 return "Japan";
-            if (IsInRange(vin1213, "KL", "KR"))
+            if (IsInRange(firstTwoChars, "KL", "KR"))
                 return "South Korea";
-            if (IsInRange(vin13, "L", "L"))
+            if (IsInRange(firstChar, "L", "L"))
                 return "China";
-            if (IsInRange(vin1213, "MA", "ME"))
+            if (IsInRange(firstTwoChars, "MA", "ME"))
                 return "India";
-            if (IsInRange(vin1213, "MF", "MK"))
+            if (IsInRange(firstTwoChars, "MF", "MK"))
                 return "Indonesia";
-            if (IsInRange(vin1213, "ML", "MR"))
+            if (IsInRange(firstTwoChars, "ML", "MR"))
                 return "Thailand";
-            if (IsInRange(vin1213, "PA", "PE"))
+            if (IsInRange(firstTwoChars, "PA", "PE"))
                 return "Philippines";
-            if (IsInRange(vin1213, "PL", "PR"))
+            if (IsInRange(firstTwoChars, "PL", "PR"))
                 return "Malaysia";
-            if (IsInRange(vin1213, "SA", "SM"))
+            if (IsInRange(firstTwoChars, "SA", "SM"))
                 return "United Kingdom";
             // A VIN starting with 'W' counts as Germany whatever its second character is.
-            if (IsInRange(vin1213, "SN", "ST") || IsInRange(vin13, "W", "W"))
+            if (IsInRange(firstTwoChars, "SN", "ST") || IsInRange(firstChar, "W", "W"))
                 return "Germany";
-            if (IsInRange(vin1213, "SU", "SZ"))
+            if (IsInRange(firstTwoChars, "SU", "SZ"))
                 return "Poland";
-            if (IsInRange(vin1213, "TA", "TH"))
+            if (IsInRange(firstTwoChars, "TA", "TH"))
                 return "Switzerland";
-            if (IsInRange(vin1213, "TJ", "TP"))
+            if (IsInRange(firstTwoChars, "TJ", "TP"))
                 return "Czech Republic";
-            if (IsInRange(vin1213, "TR", "TV"))
+            if (IsInRange(firstTwoChars, "TR", "TV"))
                 return "Hungary";
-            if (IsInRange(vin1213, "VA", "VE"))
+            if (IsInRange(firstTwoChars, "VA", "VE"))
                 return "Austria";
-            if (IsInRange(vin1213, "VF", "VR"))
+            if (IsInRange(firstTwoChars, "VF", "VR"))
                 return "France";
-            if (IsInRange(vin1213, "VS", "VW"))
+            if (IsInRange(firstTwoChars, "VS", "VW"))
                 return "Spain";
             // With VINCharVal order, the second character runs from X through Z and then 1 through
             // 2. For example, "VY" and "V1" match.
-            if (IsInRange(vin1213, "VX", "V2"))
+            if (IsInRange(firstTwoChars, "VX", "V2"))
                 return "Yugoslavia";
-            if (IsInRange(vin1213, "XL", "XL"))
+            if (IsInRange(firstTwoChars, "XL", "XL"))
                 return "Netherlands";
-            if (IsInRange(vin1213, "XS", "XW"))
+            if (IsInRange(firstTwoChars, "XS", "XW"))
                 return "USSR";
             // '3' gives 93 and '0' gives 100, so this covers X3 through X9 and X0.
-            if (IsInRange(vin1213, "X3", "X0"))
+            if (IsInRange(firstTwoChars, "X3", "X0"))
                 return "Russia";
-            if (IsInRange(vin1213, "YA", "YE"))
+            if (IsInRange(firstTwoChars, "YA", "YE"))
                 return "Belgium";
-            if (IsInRange(vin1213, "YF", "YK"))
+            if (IsInRange(firstTwoChars, "YF", "YK"))
                 return "Finland";
-            if (IsInRange(vin1213, "YS", "YW"))
+            if (IsInRange(firstTwoChars, "YS", "YW"))
                 return "Sweden";
-            if (IsInRange(vin1213, "ZA", "ZR"))
+            if (IsInRange(firstTwoChars, "ZA", "ZR"))
                 return "Italy";
 
-            if (IsInRange(vin13, "1", "1") || IsInRange(vin13, "4", "5"))
+            if (IsInRange(firstChar, "1", "1") || IsInRange(firstChar, "4", "5"))
                 return "United Stated";
-            if (IsInRange(vin13, "2", "2"))
+            if (IsInRange(firstChar, "2", "2"))
                 return "Canada";
-            if (IsInRange(vin13, "3", "3"))
+            if (IsInRange(firstChar, "3", "3"))
                 return "Mexico";
-            if (IsInRange(vin1213, "6A", "6W"))
+            if (IsInRange(firstTwoChars, "6A", "6W"))
                 return "Australia";
-            if (IsInRange(vin1213, "7A", "7E"))
+            if (IsInRange(firstTwoChars, "7A", "7E"))
                 return "New Zealand";
-            if (IsInRange(vin1213, "8A", "8E"))
+            if (IsInRange(firstTwoChars, "8A", "8E"))
                 return "Argentinia";
-            if (IsInRange(vin1213, "8F", "8J"))
+            if (IsInRange(firstTwoChars, "8F", "8J"))
                 return "Chile";
             // X is 23 and '2' is 92, so the second character runs from X through Z and then 1
             // through 2.
-            if (IsInRange(vin1213, "8X", "82"))
+            if (IsInRange(firstTwoChars, "8X", "82"))
                 return "Venezuela";
             // "93".."99" accepts second characters 3 through 9 only. "90" does not match, because
             // '0' sorts after '9'.
-            if (IsInRange(vin1213, "9A", "9E") || IsInRange(vin1213, "93", "99"))
+            if (IsInRange(firstTwoChars, "9A", "9E") || IsInRange(firstTwoChars, "93", "99"))
                 return "Brazil";
-            if (IsInRange(vin1213, "9F", "9J"))
+            if (IsInRange(firstTwoChars, "9F", "9J"))
                 return "Colombia";
 
             // Returns an empty string when no range matches.
