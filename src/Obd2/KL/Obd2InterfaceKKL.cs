@@ -14,7 +14,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.KL
 
 		DataAccess.DataAccessBase mDataAccess;
 
-		Obd2ProtocolKLBase mCommand2;
+		Obd2ProtocolKLBase mCommand;
 
 		Obd2Protocol mProtocolType;
 		
@@ -40,15 +40,15 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.KL
 				switch (value)
 				{
 					case Obd2Protocol.Iso914120808:
-						mCommand2 = new Obd2ProtocolIso91412_0808(mDataAccess, bufferObd2);
+						mCommand = new Obd2ProtocolIso91412_0808(mDataAccess, bufferObd2);
 						break;
 
 					case Obd2Protocol.Iso914129494:
-						mCommand2 = new Obd2ProtocolIso91412_9494(mDataAccess, bufferObd2);
+						mCommand = new Obd2ProtocolIso91412_9494(mDataAccess, bufferObd2);
 						break;
 
 					default:
-						mCommand2 = null;
+						mCommand = null;
 						break;
 				}
 
@@ -82,14 +82,14 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.KL
 			get
 			{
 				Program.mbDeb.WriteLog("@Obd2InterfaceKKL::GenericMode:get", MBTraceLogger.MBTraceTypes.Obd2Communication);
-				// mCommand2 is only assigned in the ProtocolType setter, so this property throws
+				// mCommand is only assigned in the ProtocolType setter, so this property throws
 				// until that setter has run with a known protocol.
-				if(mCommand2 == null)
+				if(mCommand == null)
 				{
 					throw new MBGeneralException("Protocol isn't initialisized, yet. Make sure you are setting 'ProtocolType' first.");
 				}
 				
-				return mCommand2;
+				return mCommand;
 			}
 		}
 		

@@ -25,7 +25,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             set { mDataAccess = value; }
         }
 
-        private Obd2ProtocolLORBETORBase mCommand2;
+        private Obd2ProtocolLORBETORBase mCommand;
 
         
         public override Obd2ProtocolBase GenericMode
@@ -34,13 +34,13 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 Program.mbDeb.WriteLog("@_Obd2InterfaceDiamexDXM::GenericMode:get",
                                        MBTraceLogger.MBTraceTypes.Obd2Communication);
-                if (mCommand2 == null)
+                if (mCommand == null)
                 {
                     throw new
                         MBExceptions.MBGeneralException(
                         "Protocol isn't initialisized, yet. Make sure you are setting 'ProtocolType' first.");
                 }
-                return mCommand2;
+                return mCommand;
             }
         }
 
@@ -65,37 +65,37 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 switch (value)
                 {
                     case Obd2Protocol.Iso914129494:
-                        mCommand2 = new Obd2ProtocolIso91412_9494(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolIso91412_9494(mDataAccess, bufferObd2);
                         break;
                     case Obd2Protocol.Iso914120808:
-                        mCommand2 = new Obd2ProtocolIso91412_0808(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolIso91412_0808(mDataAccess, bufferObd2);
                         break;
                     case Obd2Protocol.Kwp2000FastInit:
-                        mCommand2 = new Obd2ProtocolKwp2000Fast(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolKwp2000Fast(mDataAccess, bufferObd2);
                         break;
                     case Obd2Protocol.Kwp2000SlowInit:
-                        mCommand2 = new Obd2ProtocolKwp2000Slow(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolKwp2000Slow(mDataAccess, bufferObd2);
                         break;
                     case Obd2Protocol.CAN11Ident250:
-                        mCommand2 = new Obd2ProtocolCan11Ident250(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolCan11Ident250(mDataAccess, bufferObd2);
                         break;
                     case Obd2Protocol.CAN11Ident500:
-                        mCommand2 = new Obd2ProtocolCan11Ident500(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolCan11Ident500(mDataAccess, bufferObd2);
                         break;
                     case Obd2Protocol.CAN29Ident250:
-                        mCommand2 = new Obd2ProtocolCan29Ident250(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolCan29Ident250(mDataAccess, bufferObd2);
                         break;
                     case Obd2Protocol.CAN29Ident500:
-                        mCommand2 = new Obd2ProtocolCan29Ident500(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolCan29Ident500(mDataAccess, bufferObd2);
                         break;
                     case Obd2Protocol.J1850Pwm:
-                        mCommand2 = new Obd2ProtocolPWM(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolPWM(mDataAccess, bufferObd2);
                         break;
                     case Obd2Protocol.J1850VPwm:
-                        mCommand2 = new Obd2ProtocolVPWM(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolVPWM(mDataAccess, bufferObd2);
                         break;
                     default:
-                        mCommand2 = null;
+                        mCommand = null;
                         break;
                 }
 

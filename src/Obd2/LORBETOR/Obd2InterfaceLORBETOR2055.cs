@@ -22,17 +22,17 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			}
 		}
 
-		private Obd2ProtocolLORBETORBase mCommand2;
+		private Obd2ProtocolLORBETORBase mCommand;
 		public override Obd2ProtocolBase GenericMode
 		{
 			get
 			{
 				Program.mbDeb.WriteLog("@_Obd2InterfaceLORBETOR2055::GenericMode:get", MBTraceLogger.MBTraceTypes.Obd2Communication);
-				if (mCommand2 == null)
+				if (mCommand == null)
 				{
 					throw new MBGeneralException("Protocol isn't initialisized, yet. Make sure you are setting 'ProtocolType' first.");
 				}
-				return mCommand2;
+				return mCommand;
 			}
 		}
 
@@ -52,20 +52,20 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				switch (value)
 				{
 					case Obd2Protocol.Iso914129494:
-						this.mCommand2 = new Obd2ProtocolIso91412_9494(mDataAccess, bufferObd2);
+						this.mCommand = new Obd2ProtocolIso91412_9494(mDataAccess, bufferObd2);
 						break;
 					case Obd2Protocol.Iso914120808:
-						this.mCommand2 = new Obd2ProtocolIso91412_0808(mDataAccess, bufferObd2);
+						this.mCommand = new Obd2ProtocolIso91412_0808(mDataAccess, bufferObd2);
 						break;
 					case Obd2Protocol.Kwp2000FastInit:
-						this.mCommand2 = new Obd2ProtocolKwp2000Fast(mDataAccess, bufferObd2);
+						this.mCommand = new Obd2ProtocolKwp2000Fast(mDataAccess, bufferObd2);
 						break;
 					case Obd2Protocol.Kwp2000SlowInit:
-						this.mCommand2 = new Obd2ProtocolKwp2000Slow(mDataAccess, bufferObd2);
+						this.mCommand = new Obd2ProtocolKwp2000Slow(mDataAccess, bufferObd2);
 						break;
 					default:
 						// Any other protocol leaves no handler, so GenericMode then throws.
-						this.mCommand2 = null;
+						this.mCommand = null;
 						break;
 				}
 				mProtocolType = value;

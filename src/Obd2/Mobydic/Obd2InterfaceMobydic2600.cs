@@ -12,7 +12,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
         #region Member variables ****************************************
 
         private DataAccessBase mDataAccess;
-        private Obd2ProtocolMobydicBase mCommand2;
+        private Obd2ProtocolMobydicBase mCommand;
         private Obd2Protocol mProtocolType; 
 
         #endregion *******************************************************
@@ -37,12 +37,12 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             {
                 Program.mbDeb.WriteLog("@_Obd2InterfaceMobydic2600::GenericMode:get", MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-                // mCommand2 is only assigned in the ProtocolType setter, so that must be called
+                // mCommand is only assigned in the ProtocolType setter, so that must be called
                 // before this is read.
-                if (mCommand2 == null)
+                if (mCommand == null)
                     throw new MBExceptions.MBGeneralException("Protocol isn't initialisized, yet. Make sure you are setting 'ProtocolType' first.");
 
-                return mCommand2;
+                return mCommand;
             }
         }
 
@@ -61,33 +61,33 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                         // Each handler gets the DataAccess held at this moment and shares
                         // bufferObd2 with this class. Set DataAccess before ProtocolType; a later
                         // change to DataAccess does not reach a handler that already exists.
-                        mCommand2 = new Obd2ProtocolIso91412_0808(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolIso91412_0808(mDataAccess, bufferObd2);
                         break;
 
                     case Obd2Protocol.Iso914129494:
-                        mCommand2 = new Obd2ProtocolIso91412_9494(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolIso91412_9494(mDataAccess, bufferObd2);
                         break;
 
                     case Obd2Protocol.J1850Pwm:
-                        mCommand2 = new Obd2ProtocolJ1850_PWM(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolJ1850_PWM(mDataAccess, bufferObd2);
                         break;
 
                     case Obd2Protocol.J1850VPwm:
-                        mCommand2 = new Obd2ProtocolJ1850_VPW(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolJ1850_VPW(mDataAccess, bufferObd2);
                         break;
 
                     case Obd2Protocol.Kwp2000FastInit:
-                        mCommand2 = new Obd2ProtocolKwp2000Fast(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolKwp2000Fast(mDataAccess, bufferObd2);
                         break;
 
                     case Obd2Protocol.Kwp2000SlowInit:
-                        mCommand2 = new Obd2ProtocolKwp2000Slow(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolKwp2000Slow(mDataAccess, bufferObd2);
                         break;
 
                     // An unsupported protocol clears the handler, so GenericMode then throws,
                     // while ProtocolType still reports the requested value.
                     default:
-                        mCommand2 = null;
+                        mCommand = null;
                         break;
                 }
 

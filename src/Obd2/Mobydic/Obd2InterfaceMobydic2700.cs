@@ -35,7 +35,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
         /// <summary>
         /// The command member which is distinguished by the interface type (RS232, USB, BT)
         /// </summary>
-        Obd2ProtocolMobydicBase mCommand2;
+        Obd2ProtocolMobydicBase mCommand;
 
         /// <summary>
         /// Stored even when no handler exists for it, so ProtocolType can report a CAN protocol
@@ -66,14 +66,14 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             {
                 Program.mbDeb.WriteLog("@_Obd2InterfaceMobydic2700::GenericMode:get", MBTraceTypes.Obd2Communication);
 
-                if (mCommand2 == null)
+                if (mCommand == null)
                 {
                     // Reached before ProtocolType is set and also after it is set to any CAN
-                    // protocol or unknown value, since those leave mCommand2 null.
+                    // protocol or unknown value, since those leave mCommand null.
                     throw new MBGeneralException("Protocol isn't initialisized, yet. Make sure you are setting 'ProtocolType' first.");
                 }
 
-                return mCommand2;
+                return mCommand;
             }
         }
 
@@ -98,27 +98,27 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 switch (value)
                 {
                     case Obd2Protocol.Iso914120808:
-                        mCommand2 = new Obd2ProtocolIso91412_0808(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolIso91412_0808(mDataAccess, bufferObd2);
                         break;
 
                     case Obd2Protocol.Iso914129494:
-                        mCommand2 = new Obd2ProtocolIso91412_9494(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolIso91412_9494(mDataAccess, bufferObd2);
                         break;
 
                     case Obd2Protocol.J1850Pwm:
-                        mCommand2 = new Obd2ProtocolJ1850_PWM(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolJ1850_PWM(mDataAccess, bufferObd2);
                         break;
 
                     case Obd2Protocol.J1850VPwm:
-                        mCommand2 = new Obd2ProtocolJ1850_VPW(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolJ1850_VPW(mDataAccess, bufferObd2);
                         break;
 
                     case Obd2Protocol.Kwp2000FastInit:
-                        mCommand2 = new Obd2ProtocolKwp2000Fast(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolKwp2000Fast(mDataAccess, bufferObd2);
                         break;
 
                     case Obd2Protocol.Kwp2000SlowInit:
-                        mCommand2 = new Obd2ProtocolKwp2000Slow(mDataAccess, bufferObd2);
+                        mCommand = new Obd2ProtocolKwp2000Slow(mDataAccess, bufferObd2);
                         break;
 
                     case Obd2Protocol.CAN11Ident500:
@@ -128,7 +128,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                     default:
                         // CAN protocols and unknown values have no handler here; GenericMode
                         // throws for them.
-                        mCommand2 = null;
+                        mCommand = null;
                         break;
                 }
 
