@@ -378,7 +378,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 // The first pass reads byte i + 7, plus 1 in mode 2. Each later pass reads 2 bytes
                 // earlier within its record, because offset is set to -2 after the first pass.
-                byte statusByte = (byte)(bufferObd2[i + 7 + (offset + (mode == 2 ? 1 : 0))]);
+                byte statusByte = bufferObd2[i + 7 + (offset + (mode == 2 ? 1 : 0))];
 
                 // The bits are tested from lowest to highest and the first set bit decides the
                 // text. If none of the low five bits is set, the loop moves on to the next record.

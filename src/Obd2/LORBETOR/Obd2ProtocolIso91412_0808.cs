@@ -153,7 +153,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 					// number passed with it is their sum, not a combined 16-bit value, so bytes
 					// 0x01 and 0x23 give "P0123" and 36.
 					codeDiagnosticCollection.Add(new FreezeFrameReturn(bufferObd2[bufferPosition + 2], EmissionRelatedInfoReturn.CastErrorCodeToString(
-						bufferObd2[bufferPosition + 6], bufferObd2[bufferPosition + 7]), (int)(bufferObd2[bufferPosition + 6] + bufferObd2[bufferPosition + 7])));
+						bufferObd2[bufferPosition + 6], bufferObd2[bufferPosition + 7]), bufferObd2[bufferPosition + 6] + bufferObd2[bufferPosition + 7]));
 				}
 			}
 
@@ -345,7 +345,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				{
 					// Combines two bytes into a quarter-rpm count. 0x1A 0xF8 gives 6904 / 4 =
 					// 1726. Integer division drops any fraction.
-					return (int)((bufferObd2[bufferPosition + 5 + ((mode == 0x02) ? 1 : 0)] * 256 + bufferObd2[bufferPosition + 6 + ((mode == 0x02) ? 1 : 0)]) / 4);
+					return ((bufferObd2[bufferPosition + 5 + ((mode == 0x02) ? 1 : 0)] * 256 + bufferObd2[bufferPosition + 6 + ((mode == 0x02) ? 1 : 0)]) / 4);
 				}
 			}
 			
