@@ -179,7 +179,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                     // Freeze frame records are 8 bytes long. The last value is the plain sum of
                     // the two code bytes, not a combined 16-bit code; for example, 0x01 and 0x33
                     // give 52.
-                    errorCodes.Add(new FreezeFrameReturn((Byte)bufferObd2[i + 2], EmissionRelatedInfoReturn.CastErrorCodeToString((Byte)bufferObd2[i + 6], (Byte)bufferObd2[i + 7]), bufferObd2[i + 6] + bufferObd2[i + 7]));
+                    errorCodes.Add(new FreezeFrameReturn(bufferObd2[i + 2], EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + 6], bufferObd2[i + 7]), bufferObd2[i + 6] + bufferObd2[i + 7]));
                 }
             }
 
@@ -230,7 +230,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 {
                     // The speed byte is returned raw in km/h, and 0 is also returned when no ECU
                     // matches.
-                    return (byte)bufferObd2[i + 5 + (mode == 2 ? 1 : 0)];
+                    return bufferObd2[i + 5 + (mode == 2 ? 1 : 0)];
                 }
             }
 
@@ -284,11 +284,11 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             // Byte 5 packs the MIL flag into bit 7 and the DTC count into bits 0 to 6. For
             // example, 0x83 means MIL on with 3 codes, and 0x03 means MIL off with 3 codes. Only
             // the first record is read, and ecuTarget is ignored.
-            byteA = (byte)bufferObd2[5];
+            byteA = bufferObd2[5];
 
             // MIL on or MIL off. MIL off = LED is not colored, MIL on = LED is colored
             // see http://en.wikipedia.org/wiki/Malfunction_indicator_lamp for additional information
-            return new MilStatusDtcCountReturn(byteA >= 128, byteA < 128 ? (byte)byteA : (byte)(byteA - 128));
+            return new MilStatusDtcCountReturn(byteA >= 128, byteA < 128 ? byteA : (byte)(byteA - 128));
         }
 
         public override int GetRPM(Int32 ecuTarget, Int32 mode)
@@ -889,8 +889,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 {
                     dtcs.Add(
                         new EmissionRelatedInfoReturn(
-                            (Byte)bufferObd2[2],
-                            EmissionRelatedInfoReturn.CastErrorCodeToString((Byte)bufferObd2[4], (Byte)bufferObd2[5])));
+                            bufferObd2[2],
+                            EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[4], bufferObd2[5])));
                 }
             }
             else
@@ -916,22 +916,22 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                         {
                             dtcs.Add(
                                 new EmissionRelatedInfoReturn(
-                                    (Byte)bufferObd2[i + 2],
-                                    EmissionRelatedInfoReturn.CastErrorCodeToString((Byte)bufferObd2[i + 4], (Byte)bufferObd2[i + 5])));
+                                    bufferObd2[i + 2],
+                                    EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + 4], bufferObd2[i + 5])));
                         }
                         if ((bufferObd2[i + 6] + bufferObd2[i + 7]) > 0)
                         {
                             dtcs.Add(
                                 new EmissionRelatedInfoReturn(
-                                    (Byte)bufferObd2[i + 2],
-                                    EmissionRelatedInfoReturn.CastErrorCodeToString((Byte)bufferObd2[i + 6], (Byte)bufferObd2[i + 7])));
+                                    bufferObd2[i + 2],
+                                    EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + 6], bufferObd2[i + 7])));
                         }
                         if ((bufferObd2[i + 8] + bufferObd2[i + 9]) > 0)
                         {
                             dtcs.Add(
                                 new EmissionRelatedInfoReturn(
-                                    (Byte)bufferObd2[i + 2],
-                                    EmissionRelatedInfoReturn.CastErrorCodeToString((Byte)bufferObd2[i + 8], (Byte)bufferObd2[i + 9])));
+                                    bufferObd2[i + 2],
+                                    EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + 8], bufferObd2[i + 9])));
                         }
                     }
                 }
@@ -989,8 +989,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 {
                     dtcs.Add(
                         new EmissionRelatedInfoReturn(
-                            (Byte)bufferObd2[2],
-                            EmissionRelatedInfoReturn.CastErrorCodeToString((Byte)bufferObd2[4], (Byte)bufferObd2[5])));
+                            bufferObd2[2],
+                            EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[4], bufferObd2[5])));
                 }
             }
             else
@@ -1014,22 +1014,22 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                         {
                             dtcs.Add(
                                 new EmissionRelatedInfoReturn(
-                                    (Byte)bufferObd2[i + 2],
-                                    EmissionRelatedInfoReturn.CastErrorCodeToString((Byte)bufferObd2[i + 4], (Byte)bufferObd2[i + 5])));
+                                    bufferObd2[i + 2],
+                                    EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + 4], bufferObd2[i + 5])));
                         }
                         if ((bufferObd2[i + 6] + bufferObd2[i + 7]) > 0)
                         {
                             dtcs.Add(
                                 new EmissionRelatedInfoReturn(
-                                    (Byte)bufferObd2[i + 2],
-                                    EmissionRelatedInfoReturn.CastErrorCodeToString((Byte)bufferObd2[i + 6], (Byte)bufferObd2[i + 7])));
+                                    bufferObd2[i + 2],
+                                    EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + 6], bufferObd2[i + 7])));
                         }
                         if ((bufferObd2[i + 8] + bufferObd2[i + 9]) > 0)
                         {
                             dtcs.Add(
                                 new EmissionRelatedInfoReturn(
-                                    (Byte)bufferObd2[i + 2],
-                                    EmissionRelatedInfoReturn.CastErrorCodeToString((Byte)bufferObd2[i + 8], (Byte)bufferObd2[i + 9])));
+                                    bufferObd2[i + 2],
+                                    EmissionRelatedInfoReturn.CastErrorCodeToString(bufferObd2[i + 8], bufferObd2[i + 9])));
                         }
                     }
                 }
@@ -1224,7 +1224,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 {
                     // Pressure is returned as the raw byte A, which is kPa absolute with no
                     // scaling.
-                    return (byte)bufferObd2[i + 5 + (mode == 2 ? 1 : 0)];
+                    return bufferObd2[i + 5 + (mode == 2 ? 1 : 0)];
                 }
             }
 
