@@ -246,9 +246,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // 0x83 means the lamp is on with 3 codes.
             byte mstatus = bufferObd2[5];
 
-            MilStatusDtcCountReturn milStatus = new MilStatusDtcCountReturn(mstatus >= 128, mstatus < 128 ? mstatus : (byte)(mstatus - 128));
-
-            return milStatus;
+            return new MilStatusDtcCountReturn(mstatus >= 128, mstatus < 128 ? mstatus : (byte)(mstatus - 128));
         }
 
         public override int GetRPM(int ecuTarget, int mode)
