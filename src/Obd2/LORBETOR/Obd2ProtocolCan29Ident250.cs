@@ -92,10 +92,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // The four bitmap bytes sit at offsets 7 to 10. In mode 2 they move one byte
                     // later because the reply echoes the frame number.
-                    supportedPIDs[mode - 1, 0] |= bufferObd2[i + 7 + (mode == 2 ? 1 : 0)];
-                    supportedPIDs[mode - 1, 1] |= bufferObd2[i + 8 + (mode == 2 ? 1 : 0)];
-                    supportedPIDs[mode - 1, 2] |= bufferObd2[i + 9 + (mode == 2 ? 1 : 0)];
-                    supportedPIDs[mode - 1, 3] |= bufferObd2[i + 10 + (mode == 2 ? 1 : 0)];
+                    supportedPIDs[mode - 1, 0] |= bufferObd2[i + 7 + (mode == (int)Obd2Mode.Mode2 ? 1 : 0)];
+                    supportedPIDs[mode - 1, 1] |= bufferObd2[i + 8 + (mode == (int)Obd2Mode.Mode2 ? 1 : 0)];
+                    supportedPIDs[mode - 1, 2] |= bufferObd2[i + 9 + (mode == (int)Obd2Mode.Mode2 ? 1 : 0)];
+                    supportedPIDs[mode - 1, 3] |= bufferObd2[i + 10 + (mode == (int)Obd2Mode.Mode2 ? 1 : 0)];
                 }
             }
 
@@ -263,7 +263,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // The speed byte is taken straight from offset 7 as km/h (0 to 255). This
                     // offset is not moved in mode 2, unlike the offset in GetSupportedPidFromMode.
-                    return (bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)]);
+                    return (bufferObd2[i + 7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)]);
                 }
             }
 
@@ -306,7 +306,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Ignition advance is (A - 128) / 2 degrees. A = 128 gives 0 degrees, A = 0
                     // gives -64 degrees and A = 255 gives 63.5 degrees.
-                    return ((bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] - 128d) / 2d);
+                    return ((bufferObd2[i + 7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)] - 128d) / 2d);
                 }
             }
 
@@ -347,7 +347,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i))
                 {
                     // Manifold absolute pressure is the raw byte in kPa, from 0 to 255.
-                    return (bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)]);
+                    return (bufferObd2[i + 7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)]);
                 }
             }
 
@@ -427,7 +427,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // RPM is (A * 256 + B) / 4 using integer division, so the quarter steps are
                     // lost. A = 0x1A and B = 0xF8 give 6904 / 4 = 1726 rpm.
-                    return (((bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] * 256) + bufferObd2[i + 8 + ((mode == 0x02) ? 1 : 0)]) / 4);
+                    return (((bufferObd2[i + 7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)] * 256) + bufferObd2[i + 8 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)]) / 4);
                 }
             }
 
@@ -469,7 +469,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                     // Coolant temperature is A - 40 in degrees Celsius, covering -40 to 215. A =
                     // 130 gives 90 degrees. If no frame matches, the result is 0, which is also a
                     // valid temperature.
-                    return (bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] - 40);
+                    return (bufferObd2[i + 7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)] - 40);
                 }
             }
 
@@ -510,7 +510,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 // From the second frame on, posInit moves the read two bytes lower. The extra +1
                 // in mode 2 allows for the echoed frame number.
-                int value = bufferObd2[7 + posInit + i + (mode == 2 ? 1 : 0)];
+                int value = bufferObd2[7 + posInit + i + (mode == (int)Obd2Mode.Mode2 ? 1 : 0)];
 
                 // The first set bit in the fuel system status byte wins, checked from bit 0
                 // upward, so only one state is reported even if more bits are set.
@@ -558,7 +558,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(respostaTratada.DataResp, ref bufferObd2);
 
             // Load is A * 100 / 255 percent. A = 255 gives 100 and A = 128 gives about 50.2.
-            return (((double)bufferObd2[7 + ((mode == 0x02) ? 1 : 0)]) * 100 / 255);
+            return (((double)bufferObd2[7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)]) * 100 / 255);
         }
 
         /// <summary>
@@ -595,7 +595,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // Fuel trim is (A - 128) * 100 / 128 percent, covering -100 to +99.2. A = 128 gives 0
             // and A = 140 gives +9.375. The same formula is used for both banks and for short and
             // long trim.
-            return ((bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d / (128d));
+            return ((bufferObd2[7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)] - 128) * 100d / (128d));
         }
 
         /// <summary>
@@ -625,7 +625,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(respostaTratada.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d / (128d));
+            return ((bufferObd2[7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)] - 128) * 100d / (128d));
         }
 
         /// <summary>
@@ -659,7 +659,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(respostaTratada.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d / (128d));
+            return ((bufferObd2[7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)] - 128) * 100d / (128d));
         }
 
         /// <summary>
@@ -689,7 +689,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(respostaTratada.DataResp, ref bufferObd2);
 
-            return ((bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] - 128) * 100d / (128d));
+            return ((bufferObd2[7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)] - 128) * 100d / (128d));
         }
 
         /// <summary>
@@ -720,7 +720,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             Obd2InterfaceDiamexDXM.FormatMsgInBufferCAN29(respostaTratada.DataResp, ref bufferObd2);
 
             // Throttle position is A * 100 / 255 percent, the same scale as the calculated load.
-            return ((bufferObd2[7 + ((mode == 0x02) ? 1 : 0)] * 100) / 255d);
+            return ((bufferObd2[7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)] * 100) / 255d);
         }
 
         /// <summary>
@@ -751,7 +751,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // Intake air temperature is A - 40 in degrees Celsius, the same offset as the coolant
             // temperature.
-            return (((int)bufferObd2[7 + ((mode == 0x02) ? 1 : 0)]) - 40);
+            return (((int)bufferObd2[7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)]) - 40);
         }
 
         /// <summary>
@@ -790,7 +790,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // MAF is (A * 256 + B) / 100 in grams per second. A = 0x01 and B = 0xF4 give
                     // 500 * 0.01 = 5.0 g/s.
-                    return ((bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] * 256d + bufferObd2[i + 8 + ((mode == 0x02) ? 1 : 0)]) * 0.01d);
+                    return ((bufferObd2[i + 7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)] * 256d + bufferObd2[i + 8 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)]) * 0.01d);
                 }
             }
 
@@ -1047,7 +1047,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 {
                     // Rail pressure is A * 3 kPa, then multiplied by 0.1450377 to convert kPa to
                     // psi. A = 100 gives 300 kPa, about 43.5 psi.
-                    return (bufferObd2[i + 7 + ((mode == 0x02) ? 1 : 0)] * 3 * 0.1450377);
+                    return (bufferObd2[i + 7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)] * 3 * 0.1450377);
                 }
             }
 
