@@ -261,8 +261,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             {
                 if (ecuTarget == Obd2InterfaceDiamexDXM.GetEcuTargetFromBufferCAN29(ref bufferObd2, i))
                 {
-                    // The speed byte is taken straight from offset 7 as km/h (0 to 255). This
-                    // offset is not moved in mode 2, unlike the offset in GetSupportedPidFromMode.
+                    // The speed byte is taken straight from offset 7 as km/h (0 to 255). In mode 2
+                    // it sits one byte later, as in GetSupportedPidFromMode.
                     return (bufferObd2[i + 7 + ((mode == (int)Obd2Mode.Mode2) ? 1 : 0)]);
                 }
             }

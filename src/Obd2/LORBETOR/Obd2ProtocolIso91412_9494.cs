@@ -216,8 +216,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             int respLength = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(response.DataResp, ref bufferObd2);
 
-            // Each one-byte PID answer frame is 7 bytes long, with the value at offset 5. The
-            // offset does not shift for mode 2.
+            // Each one-byte PID answer frame is 7 bytes long, with the value at offset 5, or 6
+            // for mode 2.
             for (int i = 0; i <= respLength - 7; i += 7)
             {
                 if (ecuTarget == bufferObd2[i + 2])
