@@ -44,6 +44,15 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2
         }
 
         /// <summary>
+        /// True once the supported PIDs of the ECU in the mode are cached.
+        /// </summary>
+        protected bool HasSupportedPids(int ecuTarget, int mode)
+        {
+            Hashtable ecuHash = supportedPidsHashAll[mode] as Hashtable;
+            return ecuHash != null && ecuHash.ContainsKey(ecuTarget);
+        }
+
+        /// <summary>
         /// Tells from the cached PID 00 bitmap whether the ECU supports the PID (1..32) in the
         /// mode. Without a cached bitmap the PID counts as not supported.
         /// </summary>

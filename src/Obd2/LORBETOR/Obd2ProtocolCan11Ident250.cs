@@ -36,7 +36,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // Results are cached per mode and ECU, so a second call for the same ECU and mode never
             // touches the bus. The cache must be cleared elsewhere before it can be refreshed.
-            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
+            if (HasSupportedPids(ecuTarget, mode))
                 return;
 
             if (mode == 0x02)

@@ -44,7 +44,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // Results are cached per mode and unit. Once this unit's entry for the mode is stored,
             // a later call for it returns here without asking the bus.
-            if (this.supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)this.supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
+            if (this.HasSupportedPids(ecuTarget, mode))
             {
                 return;
             }

@@ -56,7 +56,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
 
             // This early return skips the bus when this ECU was already queried in this mode.
-            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
+            if (HasSupportedPids(ecuTarget, mode))
             {
                 return;
             }

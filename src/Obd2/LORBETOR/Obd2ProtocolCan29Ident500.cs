@@ -43,7 +43,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // Results are cached per mode and ECU. When this ECU is already in the mode's table the
             // method returns without sending anything.
-            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
+            if (HasSupportedPids(ecuTarget, mode))
             {
                 // already queried
                 return;

@@ -31,7 +31,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			
 			// Results are cached per mode and control unit, so a later call for a control unit
 			// already queried in that mode sends nothing and adds nothing.
-			if(supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
+			if(HasSupportedPids(ecuTarget, mode))
 			{
 				return;
 			}

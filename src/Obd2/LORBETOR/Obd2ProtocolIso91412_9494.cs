@@ -46,7 +46,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             }
             // Results are cached per mode and ECU. Once this ECU's entry for the mode is stored,
             // later calls for it return here without sending a request.
-            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
+            if (HasSupportedPids(ecuTarget, mode))
             {
                 return;
             }

@@ -41,8 +41,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				throw new MBGeneralException("mode has no valid PID");
 			}
 			//if already got supported pids
-			else if(supportedPidsHashAll.ContainsKey(mode) &&
-				((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
+			else if(HasSupportedPids(ecuTarget, mode))
 			{
 				// Cached result: nothing is sent to the adapter and the earlier bitmap stands.
 				return;

@@ -30,7 +30,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 throw new MBExceptions.MBGeneralException("mode has no valid PID");
 
             // Results are cached per mode and ECU, and a repeat call for the same ECU sends nothing.
-            if (this.supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)this.supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
+            if (this.HasSupportedPids(ecuTarget, mode))
                 return;
 
             // Mode 02 requests take an extra frame-number byte, so the request is "020000" instead

@@ -39,7 +39,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
                 throw new MBGeneralException("mode has no valid PID");
 
             //If we actualy got SupportedPids for that mode and ECU, return it
-            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
+            if (HasSupportedPids(ecuTarget, mode))
                 return;
 
             // Mode 2 requests take a trailing frame number "00" after the PID. For example, mode 2

@@ -41,7 +41,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             // The result is cached per mode and unit. Once a mode has been read for this unit,
             // later calls for it return at once.
-            if (supportedPidsHashAll.ContainsKey(mode) && ((Hashtable)supportedPidsHashAll[mode]).ContainsKey(ecuTarget))
+            if (HasSupportedPids(ecuTarget, mode))
             {
                 return;
             }
