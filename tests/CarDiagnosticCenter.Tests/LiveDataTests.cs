@@ -362,7 +362,9 @@ namespace CarDiagnosticCenter.Tests
                 GraphPane pane = window.On(f => window.Get<ZedGraphControl>("zedGraphSpeed").GraphPane);
                 double seconds = window.On(f => pane.CurveList[0].Points[pane.CurveList[0].Points.Count - 1].X);
                 Assert.InRange(seconds, 7, 9.5);
-                Assert.Equal(TimeSpan.FromSeconds(seconds).ToString(@"mm\:ss\:ff"), window.On(f => window.Get<System.Windows.Forms.Label>("labelSpeedTimeMeter").Text));
+                // The time label shows the last point's time, cut to hundredths.
+                string[] shown = window.On(f => window.Get<System.Windows.Forms.Label>("labelSpeedTimeMeter").Text).Split(':');
+                Assert.InRange(seconds - (int.Parse(shown[0]) * 60 + int.Parse(shown[1]) + int.Parse(shown[2]) / 100.0), -0.0001, 0.0101);
                 Assert.True(window.On(f => pane.CurveList[0].Points.Count > 5 && pane.CurveList[1].Points.Count == pane.CurveList[0].Points.Count));
                 Assert.InRange(window.On(f => pane.CurveList[0].Points[pane.CurveList[0].Points.Count - 1].Y), 50, 55);
                 // About 25 km/h on average for 8 s: some 55 m.
