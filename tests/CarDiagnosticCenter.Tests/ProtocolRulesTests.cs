@@ -64,6 +64,25 @@ namespace CarDiagnosticCenter.Tests
         }
 
         [Theory]
+        [InlineData("Iso91412_0808")]
+        [InlineData("Iso91412_9494")]
+        [InlineData("Kwp2000Fast")]
+        [InlineData("Kwp2000Slow")]
+        [InlineData("PWM")]
+        [InlineData("VPWM")]
+        public void Mode2SupportedPidsOfASecondEcuAreReadAtTheReplyLengthWithTheFrameNumber(string protocolName)
+        {
+            // Mode 2 replies carry the frame number, so each takes 11 bytes; ECU 0x18 supports PID 0D.
+            var line = ReplayLine.Text("48 6B 10 42 00 00 00 10 00 00 00\r48 6B 18 42 00 00 00 08 00 00 00");
+            var handler = (Obd2ProtocolBase)System.Activator.CreateInstance(
+                typeof(Obd2ProtocolBase).Assembly.GetType(
+                    "TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR.Obd2Protocol" + protocolName), line, new byte[256]);
+            handler.GetSupportedPidFromMode(0x18, 2);
+            Assert.True(handler.IsPidSupported(0x18, 2, 0x0D));
+            Assert.False(handler.IsPidSupported(0x18, 2, 0x0C));
+        }
+
+        [Theory]
         [InlineData(0x01, 0x33, "P0133")]
         [InlineData(0x04, 0x20, "P0420")]
         [InlineData(0x4A, 0xBC, "C0ABC")]

@@ -53,9 +53,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
 			byte[,] pidSupported = new byte[0x09, 0x04];
 
-			// Each reply frame takes 10 bytes in the buffer, and byte 2 of a frame holds the
-			// sending control unit's address.
-			for (int bufferPosition = 0; bufferPosition <= bufferSize - 10; bufferPosition += 10)
+			// Each reply frame takes 10 bytes in the buffer (11 in mode 2, with the frame number),
+			// and byte 2 of a frame holds the sending control unit's address.
+			for (int bufferPosition = 0; bufferPosition <= bufferSize - 10; bufferPosition += (mode == 0x02) ? 11 : 10)
 			{
 				if (ecuTarget == bufferObd2[bufferPosition + 2])
 				{

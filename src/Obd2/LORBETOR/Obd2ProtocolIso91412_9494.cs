@@ -71,9 +71,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // has the same shape, whatever the mode.
             byte[,] supportedPIDs = new byte[9, 4];
 
-            // Each answer frame is 10 bytes long: header, address at offset 2, then four bitmask
-            // bytes. A trailing partial frame is skipped because i stops at respLength - 10.
-            for (int i = 0; i <= respLength - 10; i += 10)
+            // Each answer frame is 10 bytes long (11 in mode 2, with the frame number): header,
+            // address at offset 2, then four bitmask bytes. A trailing partial frame is skipped
+            // because i stops at respLength - 10.
+            for (int i = 0; i <= respLength - 10; i += (mode == 2) ? 11 : 10)
             {
                 // Frames from other ECUs on the bus are ignored. If the target sends several
                 // frames, their bitmasks are ORed together, so a bit set in any frame counts as

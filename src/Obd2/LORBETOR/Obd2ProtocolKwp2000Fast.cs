@@ -62,9 +62,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 			// merge into one bitmap instead of the last frame winning.
 			byte[,] supportedPids = new byte[9, 4];
 			// Each ECU reply takes 10 bytes in the buffer, and the ECU address is at offset 2. The
-			// four bitmap bytes start at offset 5. In mode 2 they start at offset 6, because the
-			// request and reply carry an extra frame byte.
-			for(int ii = 0; ii <= (size - 10); ii += 10)
+			// four bitmap bytes start at offset 5. In mode 2 they start at offset 6 and the reply
+			// takes 11 bytes, because the request and reply carry an extra frame byte.
+			for(int ii = 0; ii <= (size - 10); ii += (2 == mode) ? 11 : 10)
 			{
 				if(ecuTarget == bufferObd2[ii + 2])
 				{

@@ -47,10 +47,11 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             // whole 9x4 array.
             byte[,] supportedPids = new byte[9, 4];
 
-            // Each answering ECU takes a 10-byte record in the buffer. Byte 2 is the ECU address,
-            // and the four support bitmap bytes follow at offset 5, or offset 6 for mode 02. A
-            // trailing partial record is ignored, and an empty reply leaves the bitmap all zero.
-            for (int i = 0; i <= byteRet - 10; i += 10)
+            // Each answering ECU takes a 10-byte record in the buffer (11 bytes in mode 02, with the
+            // frame number). Byte 2 is the ECU address, and the four support bitmap bytes follow at
+            // offset 5, or offset 6 for mode 02. A trailing partial record is ignored, and an empty
+            // reply leaves the bitmap all zero.
+            for (int i = 0; i <= byteRet - 10; i += (mode == 2) ? 11 : 10)
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {

@@ -55,10 +55,10 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
 
-            // Each reply occupies 10 bytes of bufferObd2 with the sender's address at offset 2,
-            // and the loop runs only while a full 10-byte record remains. A trailing partial
-            // record is ignored, and a content length under 10 skips the loop entirely.
-            for (int j = 0; j <= (calActualResContent - 10); j += 10)
+            // Each reply occupies 10 bytes of bufferObd2 (11 in mode 2, with the frame number)
+            // with the sender's address at offset 2, and the loop runs only while the bitmap of a
+            // record remains. A content length under 10 skips the loop entirely.
+            for (int j = 0; j <= (calActualResContent - 10); j += (mode == 2) ? 11 : 10)
             {
                 if (ecuTarget == bufferObd2[j + 2])
                 {

@@ -66,9 +66,9 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             int bufferLenth = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
 
-            // Each unit's reply takes 10 bytes in the buffer, and the unit address is at offset 2
-            // of each reply. A trailing partial reply is skipped.
-            for (int i = 0; i <= bufferLenth - 10; i = i + 10)
+            // Each unit's reply takes 10 bytes in the buffer (11 in mode 2, with the frame number),
+            // and the unit address is at offset 2 of each reply. A trailing partial reply is skipped.
+            for (int i = 0; i <= bufferLenth - 10; i = i + ((mode == 2) ? 11 : 10))
             {
                 if (ecuTarget == bufferObd2[i + 2])
                 {
