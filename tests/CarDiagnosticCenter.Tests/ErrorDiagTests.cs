@@ -266,6 +266,32 @@ namespace CarDiagnosticCenter.Tests
             Assert.Equal(new[] { "P0133", "P0301", "P0420" }, Codes(new Lorbetor.Obd2ProtocolCan11Ident500(ReplayLine.Text(multi[0].Replace(" 43 ", " 47 ")), new byte[256]).GetPendingEmissionRelatedInfo(0x7E8)));
         }
 
+        [Theory]
+        [InlineData("Mobydic", "Iso91412_0808")]
+        [InlineData("Mobydic", "Iso91412_9494")]
+        [InlineData("Mobydic", "J1850_PWM")]
+        [InlineData("Mobydic", "J1850_VPW")]
+        [InlineData("Mobydic", "Kwp2000Fast")]
+        [InlineData("Mobydic", "Kwp2000Slow")]
+        [InlineData("LORBETOR", "Iso91412_0808")]
+        [InlineData("LORBETOR", "Iso91412_9494")]
+        [InlineData("LORBETOR", "Kwp2000Fast")]
+        [InlineData("LORBETOR", "Kwp2000Slow")]
+        [InlineData("LORBETOR", "PWM")]
+        [InlineData("LORBETOR", "VPWM")]
+        public void MilStatusAndDtcCountAreThoseOfTheTargetEcu(string dialect, string protocolName)
+        {
+            // ECU 0x10 reports MIL off with no codes, ECU 0x18 MIL on with 3 codes.
+            string reply = "48 6B 10 41 01 00 07 E5 00 00\r48 6B 18 41 01 83 07 E5 00 00";
+            DataAccessBase line = dialect == "LORBETOR" ? ReplayLine.Text(reply)
+                : ReplayLine.Bytes(new[] { 0x06, 0x02, 20 }.Concat(reply.Split(' ', '\r').Select(b => Convert.ToInt32(b, 16))).ToArray());
+            var protocol = (Obd2ProtocolBase)Activator.CreateInstance(typeof(Obd2ProtocolBase).Assembly.GetType(
+                "TELDAFEN.CarDiagnosticCenter.Obd2." + dialect + ".Obd2Protocol" + protocolName), line, new byte[256]);
+            MilStatusDtcCountReturn mil = protocol.GetMilStatusDtcCount(0x18);
+            Assert.True(mil.MilOn);
+            Assert.Equal(3, mil.DtcCount);
+        }
+
         private static string[] Codes(Collection<EmissionRelatedInfoReturn> codes)
         {
             return codes.Select(c => c.ErrorCode).ToArray();

@@ -313,10 +313,17 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
 			int bufferSize = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(table.DataResp, ref bufferObd2);
 
-			// Byte 5 of the first frame is used whatever ecuTarget is. Its high bit is the
-			// warning-lamp flag and the low seven bits are the fault count, so 0x83 gives lamp on
-			// with 3 faults.
-			byte byteA = bufferObd2[5];
+			// Byte 5 of ecuTarget's 10-byte frame is used; with none, the lamp is off with no
+			// faults. Its high bit is the warning-lamp flag and the low seven bits are the fault
+			// count, so 0x83 gives lamp on with 3 faults.
+			byte byteA = 0;
+			for (int bufferPosition = 0; bufferPosition <= bufferSize - 10; bufferPosition += 10)
+			{
+				if (ecuTarget == bufferObd2[bufferPosition + 2])
+				{
+					byteA = bufferObd2[bufferPosition + 5];
+				}
+			}
 			return new MilStatusDtcCountReturn((byteA < 0x80) ? false : true, (byteA < 0x80) ? byteA : (byte)(byteA - 0x80));
 		}
 	

@@ -370,12 +370,19 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             LORBETORResponseTable response =
                         Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase));
 
-            Obd2InterfaceDiamexDXM.FormatMsgInBuffer(response.DataResp, ref bufferObd2);
+            int respLength = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(response.DataResp, ref bufferObd2);
 
-            // This reads the first frame only, whatever ecuTarget is. Bit 7 is the MIL lamp and
-            // the low seven bits are the DTC count. For example, 0x83 means the MIL is on and
-            // there are 3 codes.
-            byte byteA = bufferObd2[5];
+            // This reads the 10-byte frame of ecuTarget; with none, the MIL is off with no codes.
+            // Bit 7 is the MIL lamp and the low seven bits are the DTC count. For example, 0x83
+            // means the MIL is on and there are 3 codes.
+            byte byteA = 0;
+            for (int i = 0; i <= respLength - 10; i += 10)
+            {
+                if (ecuTarget == bufferObd2[i + 2])
+                {
+                    byteA = bufferObd2[i + 5];
+                }
+            }
             return new MilStatusDtcCountReturn(byteA >= 128, byteA < 128 ? byteA : (byte)(byteA - 128));
         }
 

@@ -260,9 +260,18 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 				Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
 
 			// Bit 7 is the MIL flag and the low 7 bits are the code count. For example, 0x83 gives
-			// MIL on with 3 codes, and 0x05 gives MIL off with 5 codes.
-			return new MilStatusDtcCountReturn((bufferObd2[5] < 128) ? false: true, 
-				(bufferObd2[5] < 128) ? bufferObd2[5] : (byte)(bufferObd2[5] - 128));
+			// MIL on with 3 codes, and 0x05 gives MIL off with 5 codes. The 10-byte reply of
+			// ecuTarget is read; with none, the MIL is off with no codes.
+			byte byteA = 0;
+			for(int ii = 0; ii <= (size - 10); ii += 10)
+			{
+				if(ecuTarget == bufferObd2[ii + 2])
+				{
+					byteA = bufferObd2[ii + 5];
+				}
+			}
+			return new MilStatusDtcCountReturn((byteA < 128) ? false: true, 
+				(byteA < 128) ? byteA : (byte)(byteA - 128));
 		}
 
 		/// <summary>

@@ -193,12 +193,18 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
         {
             Program.mbDeb.WriteLog("@_Obd2ProtocolKwp2000Slow::GetMilStatusDtcCount", TELDAFEN.CarDiagnosticCenter.TraceLogger.MBTraceLogger.MBTraceTypes.Obd2Communication); 
             dataAccessBase.Write("0101" + "\r");
-            Obd2InterfaceDiamexDXM.FormatMsgInBuffer(Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
+            int byteRet = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref dataAccessBase)).DataResp, ref bufferObd2);
 
-            byte byteA = bufferObd2[5];
+            byte byteA = 0;
+            for (int i = 0; i <= byteRet - 10; i += 10)
+            {
+                if (ecuTarget == bufferObd2[i + 2])
+                    byteA = bufferObd2[i + 5];
+            }
 
-            // Bit 7 of the first data byte is the MIL lamp flag, and the low 7 bits are the code
-            // count. Example: 0x83 gives MIL on with 3 codes.
+            // Bit 7 of the first data byte of ecuTarget's 10-byte record is the MIL lamp flag, and
+            // the low 7 bits are the code count; with no record, the MIL is off with no codes.
+            // Example: 0x83 gives MIL on with 3 codes.
             return new MilStatusDtcCountReturn(byteA >= 128 ? true : false, (byte)(byteA < 128 ? byteA : byteA - 128));
         }
                 

@@ -267,9 +267,13 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
             resp = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref this.dataAccessBase));
             calActualResContent = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(resp.DataResp, ref bufferObd2);
 
-            // Bit 7 of byte 5 is the MIL lamp flag and the low 7 bits are the stored code count.
-            // For example, 0x83 means MIL on with 3 codes, and 0x03 means MIL off with 3 codes.
-            byteA = bufferObd2[5];
+            // Bit 7 of byte 5 of ecuTarget's 10-byte reply is the MIL lamp flag and the low 7 bits
+            // are the stored code count; with no reply, the MIL is off with no codes. For example,
+            // 0x83 means MIL on with 3 codes, and 0x03 means MIL off with 3 codes.
+            byteA = 0;
+            for (int j = 0; j <= (calActualResContent - 10); j += 10)
+                if (ecuTarget == bufferObd2[j + 2])
+                    byteA = bufferObd2[j + 5];
 
             if (byteA < 0x80)
                 return new MilStatusDtcCountReturn(false, byteA);

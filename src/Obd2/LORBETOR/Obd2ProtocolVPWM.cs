@@ -240,11 +240,19 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.LORBETOR
 
             dataAccessBase.Write("0101\r");
             LORBETORResponseTable replyObject = Obd2InterfaceDiamexDXM.FormatResponseData(Obd2InterfaceDiamexDXM.ReadResponse(ref this.dataAccessBase));
-            Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
+            int bufferLenth = Obd2InterfaceDiamexDXM.FormatMsgInBuffer(replyObject.DataResp, ref bufferObd2);
             
             // Bit 7 is the MIL lamp and the low 7 bits are the stored code count. For example,
-            // 0x83 means the lamp is on with 3 codes.
-            byte mstatus = bufferObd2[5];
+            // 0x83 means the lamp is on with 3 codes. The 10-byte reply of ecuTarget is read; with
+            // none, the lamp is off with no codes.
+            byte mstatus = 0;
+            for (int i = 0; i <= bufferLenth - 10; i = i + 10)
+            {
+                if (ecuTarget == bufferObd2[i + 2])
+                {
+                    mstatus = bufferObd2[i + 5];
+                }
+            }
 
             return new MilStatusDtcCountReturn(mstatus >= 128, mstatus < 128 ? mstatus : (byte)(mstatus - 128));
         }

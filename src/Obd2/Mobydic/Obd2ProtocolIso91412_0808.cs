@@ -283,8 +283,15 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 			#endregion
 			Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 			
-			// Only the first record is read, whatever ecuTarget is.
-			byte byteA = this.bufferObd2[5];
+			// The 10-byte record of ecuTarget is read; with none, the result is MIL off with no codes.
+			byte byteA = 0;
+			for (int i = 0; i <= data_length - 10; i = i + 10)
+			{
+				if (ecuTarget == bufferObd2[i + 2])
+				{
+					byteA = bufferObd2[i + 5];
+				}
+			}
 			// Bit 7 of the byte is the warning lamp, and bits 0 to 6 hold the code count. For
 			// example, 0x83 means the lamp is on with 3 codes, and 0x03 means the lamp is off with
 			// 3 codes.

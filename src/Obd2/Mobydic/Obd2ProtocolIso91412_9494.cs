@@ -247,11 +247,18 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true),
                                    MBTraceLogger.MBTraceTypes.Obd2Communication);
-            // Reads the first record only and does not check the unit address, so ecuTarget has no
-            // effect here. Bit 7 is the warning lamp flag and the low seven bits are the stored
-            // code count. For example, 0x83 means the lamp is on with 3 codes, and 0x05 means the
-            // lamp is off with 5 codes.
-            byte byteA = bufferObd2[5];
+            // Reads the 10-byte record of ecuTarget; with none, the result is the lamp off with no
+            // codes. Bit 7 is the warning lamp flag and the low seven bits are the stored code
+            // count. For example, 0x83 means the lamp is on with 3 codes, and 0x05 means the lamp
+            // is off with 5 codes.
+            byte byteA = 0;
+            for (int i = 0; i <= length - 10; i = i + 10)
+            {
+                if (ecuTarget == bufferObd2[i + 2])
+                {
+                    byteA = bufferObd2[i + 5];
+                }
+            }
             bool milOn = byteA >= 0x80;
             // Subtracting 128 clears bit 7. This is only done when bit 7 is set, so the count
             // stays between 0 and 127.

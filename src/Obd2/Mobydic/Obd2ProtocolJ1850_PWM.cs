@@ -290,9 +290,14 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + TraceLogger.MBTraceLogger.ConvertByteToString(this.bufferObd2, this.bufferObd2.Length, true), TraceLogger.MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            // Only the first record is read. The ecuTarget argument is not compared against the
-            // record's address here.
-            Byte byteA = bufferObd2[5];
+            // The 10-byte record of ecuTarget is read; with none, the result is MIL off with no
+            // codes.
+            Byte byteA = 0;
+            for (var i = 0; i <= (intFrameLenght - 10); i = i + 10)
+            {
+                if (ecuTarget == bufferObd2[i + 2])
+                    byteA = bufferObd2[i + 5];
+            }
             // Bit 7 is the MIL flag, and the low seven bits are the DTC count. Example: 0x83 gives
             // MIL on with 3 codes, and 0x05 gives MIL off with 5 codes.
             return new MilStatusDtcCountReturn(byteA >= 128, byteA < 128 ? byteA : (Byte)(byteA - 128));

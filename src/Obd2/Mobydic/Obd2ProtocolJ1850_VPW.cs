@@ -231,8 +231,8 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             {
                 throw new MBHandshakeException("Handshaking failed");
             }
-            // The request is fixed to mode 1, PID 1. The reply is read from fixed index 5, so the
-            // first frame is used whatever its ECU, and ecuTarget is not consulted.
+            // The request is fixed to mode 1, PID 1. The 10-byte record of ecuTarget is read; with
+            // none, the result is MIL off with no codes.
             dataAccessBase.Write(0x01);
             dataAccessBase.Write(0x01);
             bufferObd2[0] = dataAccessBase.Read(1000);
@@ -251,7 +251,14 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
                 bufferObd2[i] = dataAccessBase.Read(1000);
             }
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
-            byte byteA = bufferObd2[5];
+            byte byteA = 0;
+            for (int i = 0; i <= (cntReadBuffer - 10); i = (i + 10)) //Process pids x*10
+            {
+                if (ecuTarget == bufferObd2[i + 2]) //Only ECU asked for
+                {
+                    byteA = bufferObd2[i + 5];
+                }
+            }
             // Bit 7 is the MIL flag and the lower seven bits are the DTC count. For example, 0x83
             // (131) gives MIL on with 3 codes, and 0x05 gives MIL off with 5 codes.
             return new MilStatusDtcCountReturn((byteA >= 128), (byteA >= 128) ? (byte)(byteA - 128) : byteA);

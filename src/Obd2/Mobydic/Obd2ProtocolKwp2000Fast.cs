@@ -285,9 +285,12 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
-            // Only the first data set is read, so ecuTarget has no effect here. In a multi-ECU
-            // reply, the first ECU's byte is used.
-            var byteA = bufferObd2[5];
+            // The 10-byte data set of ecuTarget is read; with none, the result is MIL off with no
+            // codes.
+            byte byteA = 0;
+            for (int i = 0; i <= (bufferSize - 10); i += 10)
+                if (ecuTarget == bufferObd2[i + 2])
+                    byteA = bufferObd2[i + 5];
             // The top bit is the MIL flag and the lower seven bits are the count. For example,
             // 0x83 means the lamp is on with 3 codes; 0x05 means the lamp is off with 5 codes.
             return new MilStatusDtcCountReturn(byteA >= 0x80, (byte)(byteA < 0x80 ? byteA : byteA - 0x80));

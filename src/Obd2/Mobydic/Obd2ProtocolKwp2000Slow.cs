@@ -239,7 +239,7 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
 
         public override MilStatusDtcCountReturn GetMilStatusDtcCount(Int32 ecuTarget)
         {
-            byte byteA;
+            byte byteA = 0;
             int iLengthBuffer;
 
             Program.mbDeb.WriteLog("@_Obd2ProtocolKwp2000Slow::GetMilStatusDtcCount",
@@ -282,9 +282,15 @@ namespace TELDAFEN.CarDiagnosticCenter.Obd2.Mobydic
             Program.mbDeb.WriteLog("TmpBuffer: " + MBTraceLogger.ConvertByteToString(bufferObd2, bufferObd2.Length, true), MBTraceLogger.MBTraceTypes.Obd2Communication);
 
             // Byte 5 packs the MIL flag into bit 7 and the DTC count into bits 0 to 6. For
-            // example, 0x83 means MIL on with 3 codes, and 0x03 means MIL off with 3 codes. Only
-            // the first record is read, and ecuTarget is ignored.
-            byteA = bufferObd2[5];
+            // example, 0x83 means MIL on with 3 codes, and 0x03 means MIL off with 3 codes. The
+            // 10-byte record of ecuTarget is read; with none, the result is MIL off with no codes.
+            for (int i = 0; i <= iLengthBuffer - 10; i = i + 10)
+            {
+                if (ecuTarget == bufferObd2[i + 2])
+                {
+                    byteA = bufferObd2[i + 5];
+                }
+            }
 
             // MIL on or MIL off. MIL off = LED is not colored, MIL on = LED is colored
             // see http://en.wikipedia.org/wiki/Malfunction_indicator_lamp for additional information
